@@ -1,0 +1,50 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class RandomTextAtLoading : MonoBehaviour
+{
+    void Start()
+    {
+        if (Localize.currentLanguage == "English")
+        {
+            // Calls RandomText by name now and then every 2 seconds, so renaming that method
+            // silently stops the hints.
+            InvokeRepeating("RandomText", 0, 2);
+        }
+        else
+        {
+            // A single space rather than a hint, because the hints exist only in English.
+            GetComponent<Text>().text = " ";
+        }
+    }
+    private void RandomText()
+    {
+        // The int overload excludes the maximum, giving 0 to 5. Cases 0 and 3 share the No Ads
+        // hint, so it shows twice as often.
+        int xx = Random.Range(0, 6);
+        if (xx == 0)
+        {
+            GetComponent<Text>().text = "Hint : Remove Ads by pressing the No Ads button.";
+        }
+        if (xx == 1)
+        {
+            GetComponent<Text>().text = "Hint : Rotate Camera by dragging finger on screen.";
+        }
+        if (xx == 2)
+        {
+            GetComponent<Text>().text = "Hint : Slow time if your need less sensitivity.";
+        }
+        if (xx == 3)
+        {
+            GetComponent<Text>().text = "Hint : Remove Ads by pressing the No Ads button.";
+        }
+        if (xx == 4)
+        {
+            GetComponent<Text>().text = "Hint : You can adjust game graphics manually.";
+        }
+        if (xx == 5)
+        {
+            GetComponent<Text>().text = "Hint : You can adjust game difficulty.";
+        }
+    }
+}

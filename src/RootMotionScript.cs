@@ -1,0 +1,21 @@
+using UnityEngine;
+
+[RequireComponent(typeof(Animator))]
+
+public class RootMotionScript : MonoBehaviour
+{
+    /// <summary>
+    /// Ignores the animation's own root motion and moves the object along world z at 10 units per
+    /// second.
+    /// </summary>
+    void OnAnimatorMove()
+    {
+        if (GetComponent<Animator>())
+        {
+            Vector3 velocity = transform.position;
+            velocity.z += 10 * Time.deltaTime;
+            transform.position = velocity;
+
+        }
+    }
+}

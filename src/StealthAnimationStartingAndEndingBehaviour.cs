@@ -1,0 +1,8 @@
+using UnityEngine;
+/// <summary>
+/// Has no overrides, so attaching it to an animator state changes nothing.
+/// </summary>
+public class StealthAnimationStartingAndEndingBehaviour : StateMachineBehaviour
+{
+   
+}
