@@ -155,7 +155,7 @@ public class EnemyTankTurret : MonoBehaviour {
             angle, -maxElevation, -minElevation
         );
         elevator.localEulerAngles = new Vector3(
-            angle, elevator.localEulerAngles.y + 1, elevator.localEulerAngles.z
+            angle, elevator.localEulerAngles.y, elevator.localEulerAngles.z
         );
     }
 

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Player cannon. It fires on LeftControl or when Fire is set, spawns the projectile and smoke,
-/// applies recoil, plays a sound, and sets coolingdown.
+/// applies recoil, plays a sound, and cools down for cooldownCounter seconds.
 /// </summary>
 public class FireScript : MonoBehaviour
 {
@@ -133,6 +133,17 @@ public class FireScript : MonoBehaviour
                 GetComponent<AudioHandlingScript>().ShootSound();
             }
         }
+        else
+        {
+            cooldownCounter -= Time.deltaTime;
+            if (cooldownCounter <= 0)
+            {
+                cooldownCounter = originalCounter;
+                coolingdown = false;
+            }
+        }
+        TurretBackRecoil();
+        TurretForwardRecoil();
     }
 
 

@@ -31,7 +31,7 @@ public class KillAllEnemies_EnemiesInstantiatingMission : MonoBehaviour {
 			DisablingGameObjects [i].gameObject.SetActive (false);
 		}
 		for (int i = 0; i < EnablingGameObjects.Length; i++) {
-			EnablingGameObjects [i].gameObject.SetActive (false);
+			EnablingGameObjects [i].gameObject.SetActive (true);
 		}
 		Invoke ("StartInstantiation", 1);
 	}

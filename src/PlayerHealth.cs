@@ -11,7 +11,7 @@ public class PlayerHealth : MonoBehaviour
     public GameObject IfCarMachineGunner;
 
     public static PlayerHealth Instance;
-    private void Init()
+    private void Awake()
     {
         Instance = this;
         optimizeCode = GetComponent<OptimizeCode>();

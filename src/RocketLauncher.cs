@@ -138,14 +138,6 @@ public class RocketLauncher : MonoBehaviour
             }
 
         }
-
-        // This runs after the branches above. A contact that already matched the first branch
-        // therefore reaches KillAtRange again, while PlaySound's flag keeps it to one sound.
-        if (col.gameObject.tag != "Tank" && col.gameObject.layer != 11 && col.gameObject.layer != 0)
-        {
-            PlaySound();
-            KillAtRange(gameObject);
-        }
     }
     private void OnTriggerEnter(Collider col)
     {
@@ -311,12 +303,12 @@ public class RocketLauncher : MonoBehaviour
                     {
 
                         // This second alert uses a radius of 40, wider than the 20 used elsewhere.
-                        cols[i].transform.GetComponent<AlliesBehavior>().AlertEveryoneInsideRangeTowardsPlayer(40, GetComponent<CharacterStats>());
+                        cols[i].transform.GetComponent<AlliesBehavior>().AlertEveryoneInsideRangeTowardsPlayer(40, PlayerControl.Instance.GetComponent<CharacterStats>());
                     }
                     if (cols[i].transform.GetComponent<EnemyAI>())
                     {
 
-                        cols[i].transform.GetComponent<EnemyAI>().target = transform.GetComponent<CharacterStats>();
+                        cols[i].transform.GetComponent<EnemyAI>().target = PlayerControl.Instance.GetComponent<CharacterStats>();
                         cols[i].transform.GetComponent<EnemyAI>().AI_State_Chase();
                     }
 

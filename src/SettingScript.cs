@@ -98,12 +98,12 @@ public class SettingScript : MonoBehaviour
         }
         if (PlayerPrefs.GetInt("TwoShoot") == 1 || PlayerPrefs.GetInt("TwoShoot") == 0)
         {
-            MusicButton.GetComponent<Toggle>().isOn = false;
+            TwoShoot.GetComponent<Toggle>().isOn = false;
 
         }
         else
         {
-            MusicButton.GetComponent<Toggle>().isOn = true;
+            TwoShoot.GetComponent<Toggle>().isOn = true;
 
         }
         // After 1.5 seconds first is cleared even if no toggle event arrived, so later taps flip

@@ -226,7 +226,7 @@ public class SurvalanceCamera : MonoBehaviour {
     public void AlertEnemies()
     {
         // Enemies within 150 units that are not on team 0, not yet alerted and have EnemyAI chase
-        // the player at alert level 100. Turrets get this camera as their target.
+        // the player at alert level 100. Turrets get the player as their target too.
         Collider[] colliders = Physics.OverlapSphere(this.transform.position, 150f);
         for (int i = 0; i < colliders.Length; i++)
         {
@@ -243,7 +243,7 @@ public class SurvalanceCamera : MonoBehaviour {
             }
             else if(colliders[i].transform.GetComponent<Turret>())
             {
-                colliders[i].transform.GetComponent<Turret>().target = this.transform;
+                colliders[i].transform.GetComponent<Turret>().target = PlayerControl.Instance.transform;
             }
         }
     }

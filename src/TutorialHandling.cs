@@ -517,6 +517,7 @@ public class TutorialHandling : MonoBehaviour
             if (OnlyOnce)
             {
                 GameOverAndCompleteHandler.Instance.GameCompleteFunc();
+                OnlyOnce = false;
             }
         }
     }
