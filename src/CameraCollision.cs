@@ -1,9 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Keeps the camera out of walls: each frame it looks from the camera rig toward the camera's
-/// resting place and, if something is in the way, pulls the camera in front of it. Scripts that
-/// place the camera themselves (dialogue, stealth and melee cameras) turn this off first.
+/// Keeps the camera out of walls: each frame it looks from the camera rig toward the camera's own
+/// place and, if something is in the way, pulls the camera in front of it; the pull is taken off
+/// again once the way is clear. Scripts that place the camera themselves (dialogue, stealth and
+/// melee cameras) turn this off first.
 /// </summary>
 public class CameraCollision : MonoBehaviour
 {
@@ -12,25 +13,23 @@ public class CameraCollision : MonoBehaviour
     /// </summary>
     const float Padding = 0.2f;
 
-    Vector3 restLocalPosition;
-
-    void Awake()
-    {
-        restLocalPosition = transform.localPosition;
-    }
+    /// <summary>
+    /// The local move this component made last frame.
+    /// </summary>
+    Vector3 lastPull;
 
     void LateUpdate()
     {
-        if (transform.parent == null)
+        transform.localPosition -= lastPull;
+        lastPull = Vector3.zero;
+        if (FreeCameraLook.Instance == null)
         {
             return;
         }
-        Vector3 rest = transform.parent.TransformPoint(restLocalPosition);
-        Vector3 origin = FreeCameraLook.Instance != null ? FreeCameraLook.Instance.transform.position : transform.parent.position;
-        Vector3 toCamera = rest - origin;
-        float distance = toCamera.magnitude;
 
-        transform.localPosition = restLocalPosition;
+        Vector3 origin = FreeCameraLook.Instance.transform.position;
+        Vector3 toCamera = transform.position - origin;
+        float distance = toCamera.magnitude;
         if (distance < 0.001f)
         {
             return;
@@ -41,7 +40,15 @@ public class CameraCollision : MonoBehaviour
         RaycastHit hit;
         if (Physics.Raycast(origin, toCamera / distance, out hit, distance, mask))
         {
+            Vector3 before = transform.localPosition;
             transform.position = origin + toCamera / distance * Mathf.Max(0, hit.distance - Padding);
+            lastPull = transform.localPosition - before;
         }
+    }
+
+    void OnDisable()
+    {
+        transform.localPosition -= lastPull;
+        lastPull = Vector3.zero;
     }
 }

@@ -1,43 +1,37 @@
 using UnityEngine;
 
 /// <summary>
-/// Sways this object (a camera pivot's parent) around its starting local position while
-/// positionShakeSpeed is above 0. HandleShooting sets the speed every frame: about 0.1 standing,
-/// 0.3 walking, 0.5 under recoil; higher is faster and wider.
+/// Sways this object (a camera pivot's parent) while positionShakeSpeed is above 0. HandleShooting
+/// sets the speed every frame: about 0.1 standing, 0.3 walking, 0.5 under recoil; higher is faster
+/// and wider. The sway is added on top of wherever other scripts put the object (e.g. the zoom
+/// offset), and taken off again when the speed drops to 0.
 /// </summary>
 public class ShakeCamera : MonoBehaviour
 {
     public float positionShakeSpeed;
 
     /// <summary>
-    /// Largest offset from the rest position, in world units, at speed 1.
+    /// Largest offset, in local units, at speed 1.
     /// </summary>
     const float Amount = 0.05f;
     /// <summary>
-    /// Sway cycles per second at speed 1.
+    /// Sway rate at speed 1.
     /// </summary>
     const float Frequency = 20f;
 
-    Vector3 restPosition;
+    Vector3 lastOffset;
     float phase;
-
-    void Awake()
-    {
-        restPosition = transform.localPosition;
-    }
 
     void Update()
     {
+        Vector3 offset = Vector3.zero;
         if (positionShakeSpeed > 0)
         {
             phase += Time.deltaTime * positionShakeSpeed * Frequency;
             // Two unrelated rates on x and y keep the sway from tracing a plain line.
-            Vector3 offset = new Vector3(Mathf.Sin(phase * 1.3f), Mathf.Sin(phase * 1.7f + 1f), 0) * (Amount * positionShakeSpeed);
-            transform.localPosition = restPosition + offset;
+            offset = new Vector3(Mathf.Sin(phase * 1.3f), Mathf.Sin(phase * 1.7f + 1f), 0) * (Amount * positionShakeSpeed);
         }
-        else
-        {
-            transform.localPosition = restPosition;
-        }
+        transform.localPosition = transform.localPosition - lastOffset + offset;
+        lastOffset = offset;
     }
 }
