@@ -90,6 +90,7 @@ namespace UnityEngine
 
         internal Component AddComponentInternal(Type t)
         {
+            if (components.Count > 0 && RectTransform.Needed(t)) { var rt = RectTransform.Replace(this); if (t == typeof(RectTransform)) return rt; }
             var c = (Component)Activator.CreateInstance(t, true);
             c.go = this;
             components.Add(c);

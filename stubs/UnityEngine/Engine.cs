@@ -389,6 +389,7 @@ namespace UnityEngine
             }
             var st = src.transform; var nt = g.transform;
             nt.localPosition = st.localPosition; nt.localRotation = st.localRotation; nt.localScale = st.localScale;
+            if (st is RectTransform srt && nt is RectTransform nrt) nrt.CopyFrom(srt);
             objects.Add(g);
             foreach (var child in st.children.ToList())
             {
