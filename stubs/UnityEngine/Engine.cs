@@ -121,6 +121,7 @@ namespace UnityEngine
             Broadcast("Update");
             RunInvokes();
             RunCoroutines();
+            UnityEngine.AI.NavMeshAgent.FrameTick(); Animator.FrameTick(); Animation.FrameTick(); // agents, then animation (OnAnimatorMove/IK)
             Broadcast("LateUpdate");
             Input.EndFrame();
             RunDestroys();
