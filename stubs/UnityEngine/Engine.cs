@@ -122,6 +122,7 @@ namespace UnityEngine
             RunInvokes();
             RunCoroutines();
             Broadcast("LateUpdate");
+            Renderer.UpdateVisibility();
             Input.EndFrame();
             RunDestroys();
         }

@@ -208,7 +208,7 @@ namespace UnityEngine
         public override string ToString() => $"({x:F3}, {y:F3}, {z:F3}, {w:F3})";
     }
 
-    public struct Color
+    public partial struct Color
     {
         public float r, g, b, a;
         public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
@@ -227,7 +227,7 @@ namespace UnityEngine
         public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 
-    public struct Color32
+    public partial struct Color32
     {
         public byte r, g, b, a;
         public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
