@@ -123,6 +123,7 @@ namespace UnityEngine
             RunCoroutines();
             UnityEngine.AI.NavMeshAgent.FrameTick(); Animator.FrameTick(); Animation.FrameTick(); // agents, then animation (OnAnimatorMove/IK)
             Broadcast("LateUpdate");
+            Renderer.UpdateVisibility();
             Input.EndFrame();
             RunDestroys();
         }
