@@ -59,6 +59,7 @@ namespace ArabicSupport
 
         static string FixLine(string line, bool showTashkeel, bool useHinduNumbers)
         {
+            if (line.EndsWith("\r")) return FixLine(line.Substring(0, line.Length - 1), showTashkeel, useHinduNumbers) + "\r";
             var sb = new StringBuilder(line.Length);
             bool arabic = false;
             foreach (char c in line)
