@@ -143,13 +143,16 @@ namespace UnityEngine
             foreach (var rb in Engine.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
                 if (!rb.destroyed) rb.Integrate(dt);
 
-            var cols = Live();
-            var info = cols.Select(c => (c, rb: c.attachedRigidbody, box: c.bounds)).ToList();
+            var info = Live().Select(c => (c, rb: c.attachedRigidbody, box: c.bounds)).ToList();
             var now = new Dictionary<(Collider, Collider), bool>();
             for (int i = 0; i < info.Count; i++)
-                for (int j = i + 1; j < info.Count; j++)
+            {
+                var (a, ra, ba) = info[i];
+                if (ra == null && !a.isTrigger) continue; // static solid colliders only meet the moving ones below
+                for (int j = 0; j < info.Count; j++)
                 {
-                    var (a, ra, ba) = info[i]; var (b, rb, bb) = info[j];
+                    var (b, rb, bb) = info[j];
+                    if (j == i || ((rb != null || b.isTrigger) && j < i)) continue;
                     if (a.gameObject == b.gameObject || (ra != null && ra == rb) || !ba.Intersects(bb)) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     // Triggers report any overlap; solid pairs need a body that the simulation moves (as in Unity).
@@ -157,6 +160,7 @@ namespace UnityEngine
                     if (!Collider.Overlap(a, b)) continue;
                     now[a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a)] = trigger;
                 }
+            }
 
             var previous = new Dictionary<(Collider, Collider), bool>(contacts);
             contacts.Clear();

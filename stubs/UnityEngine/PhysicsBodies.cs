@@ -44,12 +44,15 @@ namespace UnityEngine
                 Vector3 lo, hi;
                 if (GetBox(out var c, out var s))
                 {
-                    lo = Vector3.one * float.MaxValue; hi = -lo;
-                    for (int i = 0; i < 8; i++)
+                    // Extents of a rotated, scaled box: the sum of its half axes' absolute components.
+                    Vector3 e = Vector3.zero, sc = transform.lossyScale; var r = transform.rotation;
+                    for (int i = 0; i < 3; i++)
                     {
-                        var p = transform.TransformPoint(c + Vector3.Scale(s * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1)));
-                        lo = Vector3.Min(lo, p); hi = Vector3.Max(hi, p);
+                        var ax = Vector3.zero; ax[i] = s[i] * sc[i] * 0.5f; ax = r * ax;
+                        e += new Vector3(Math.Abs(ax.x), Math.Abs(ax.y), Math.Abs(ax.z));
                     }
+                    var w = transform.TransformPoint(c);
+                    lo = w - e; hi = w + e;
                 }
                 else { GetSegment(out var a, out var b, out var r); lo = Vector3.Min(a, b) - Vector3.one * r; hi = Vector3.Max(a, b) + Vector3.one * r; }
                 return new Bounds((lo + hi) * 0.5f, hi - lo);
@@ -289,7 +292,7 @@ namespace UnityEngine
         public bool isKinematic, useGravity = true, detectCollisions = true;
         public Vector3 velocity, angularVelocity, centerOfMass;
         public RigidbodyConstraints constraints;
-        internal Vector3 pendingV, pendingW;
+        Vector3 forceV, directV, forceW, directW;
         public Rigidbody() { Physics.Hook(); }
 
         public Vector3 position { get => transform.position; set => transform.position = value; }
@@ -303,19 +306,18 @@ namespace UnityEngine
         public void MovePosition(Vector3 p) => position = p;
         public void MoveRotation(Quaternion q) => rotation = q;
 
-        // Impulse and VelocityChange act at once on the next step; Force and Acceleration act over one fixed step.
-        Vector3 Change(Vector3 f, ForceMode mode) => mode switch
+        // Forces wait for the next fixed step. perMass is divided by the mass then; Force and Acceleration act over one step.
+        void Push(ref Vector3 perMass, ref Vector3 direct, Vector3 f, ForceMode mode)
         {
-            ForceMode.Force => f * Time.fixedDeltaTime / Math.Max(mass, 1e-7f),
-            ForceMode.Acceleration => f * Time.fixedDeltaTime,
-            ForceMode.Impulse => f / Math.Max(mass, 1e-7f),
-            _ => f,
-        };
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => pendingV += Change(force, mode);
+            float dt = Time.fixedDeltaTime;
+            if (mode == ForceMode.Force) perMass += f * dt; else if (mode == ForceMode.Impulse) perMass += f;
+            else if (mode == ForceMode.Acceleration) direct += f * dt; else direct += f;
+        }
+        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => Push(ref forceV, ref directV, force, mode);
         public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddForce(new Vector3(x, y, z), mode);
         public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) => AddForce(transform.TransformDirection(force), mode);
         // No inertia tensor: torque acts on angular velocity as force does on velocity (mass stands for inertia).
-        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) => pendingW += Change(torque, mode);
+        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) => Push(ref forceW, ref directW, torque, mode);
         public void AddRelativeTorque(Vector3 torque, ForceMode mode = ForceMode.Force) => AddTorque(transform.TransformDirection(torque), mode);
         public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode = ForceMode.Force)
         {
@@ -332,10 +334,12 @@ namespace UnityEngine
 
         internal void Integrate(float dt)
         {
-            if (isKinematic) { pendingV = pendingW = Vector3.zero; return; }
-            velocity = (velocity + pendingV) * Mathf.Clamp01(1 - drag * dt);
-            angularVelocity = Vector3.ClampMagnitude((angularVelocity + pendingW) * Mathf.Clamp01(1 - angularDrag * dt), maxAngularVelocity);
-            pendingV = pendingW = Vector3.zero;
+            float im = mass > 0 ? 1 / mass : 0;
+            Vector3 dv = forceV * im + directV, dw = forceW * im + directW;
+            forceV = directV = forceW = directW = Vector3.zero;
+            if (isKinematic) return;
+            velocity = (velocity + dv) * Mathf.Clamp01(1 - drag * dt);
+            angularVelocity = Vector3.ClampMagnitude((angularVelocity + dw) * Mathf.Clamp01(1 - angularDrag * dt), maxAngularVelocity);
             for (int i = 0; i < 3; i++)
             {
                 if (((int)constraints & (2 << i)) != 0) { var v = velocity; v[i] = 0; velocity = v; }
