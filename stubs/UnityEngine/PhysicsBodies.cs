@@ -3,19 +3,6 @@ using System;
 
 namespace UnityEngine
 {
-    public struct Bounds
-    {
-        public Vector3 center, extents;
-        public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
-        public Vector3 size { get => extents * 2f; set => extents = value * 0.5f; }
-        public Vector3 min => center - extents;
-        public Vector3 max => center + extents;
-        public bool Contains(Vector3 p) => p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
-        public bool Intersects(Bounds b) => min.x <= b.max.x && max.x >= b.min.x && min.y <= b.max.y && max.y >= b.min.y && min.z <= b.max.z && max.z >= b.min.z;
-        public void Encapsulate(Vector3 p) { Vector3 lo = Vector3.Min(min, p), hi = Vector3.Max(max, p); center = (lo + hi) * 0.5f; extents = (hi - lo) * 0.5f; }
-        public override string ToString() => $"Center: {center}, Extents: {extents}";
-    }
-
     public class Collider : Component
     {
         public bool enabled = true;
