@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Menu state shared between scenes. NextButtonIsPressed asks NextButtonIsPressed to swap the main
+/// canvas for the level selection; it clears the flag once done.
+/// </summary>
+public class MenuButtons : MonoBehaviour
+{
+    public static bool NextButtonIsPressed;
+}
