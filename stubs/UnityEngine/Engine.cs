@@ -87,7 +87,7 @@ namespace UnityEngine
         /// <summary>Clears every object, timer, preference and input state.</summary>
         public static void Reset()
         {
-            objects.Clear(); invokes.Clear(); pendingAwake.Clear(); destroyQueue.Clear(); keep.Clear(); builders.Clear();
+            objects.Clear(); invokes.Clear(); Exceptions.Clear(); pendingAwake.Clear(); destroyQueue.Clear(); keep.Clear(); builders.Clear();
             scriptDepth = 0; fixedAccumulator = 0; sceneToLoad = null; FrameCount = 0;
             AfterFixedStep = null; SceneLoaded = null;
             Time.ResetState(); PlayerPrefs.DeleteAll(); Input.ResetState(); SceneManager.ResetState();
@@ -147,10 +147,19 @@ namespace UnityEngine
             object r;
             scriptDepth++;
             try { r = m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg }); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+            catch (TargetInvocationException e) { LogException(e.InnerException); return; }
             finally { scriptDepth--; }
             if (r is IEnumerator en && !b.destroyed) StartCoroutine(b, en);
         }
+
+        /// <summary>As in Unity, an exception in a script is logged and the frame goes on.</summary>
+        static void LogException(Exception e)
+        {
+            Exceptions.Add(e);
+            Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace?.Split('\n')[0].Trim());
+        }
+        /// <summary>Every exception a script threw since the last Reset, for the host to read.</summary>
+        public static readonly List<Exception> Exceptions = new List<Exception>();
 
         static void Broadcast(string message)
         {
@@ -340,6 +349,7 @@ namespace UnityEngine
                 bool moved;
                 scriptDepth++;
                 try { moved = c.stack.Peek().MoveNext(); }
+                catch (Exception e) { LogException(e); c.stack.Clear(); break; }
                 finally { scriptDepth--; }
                 if (c.done) return;
                 if (!moved) { c.stack.Pop(); continue; }
