@@ -69,6 +69,36 @@ public class LevelFlowTests : Scene
         return t;
     }
 
+    /// <summary>The intro: the dialogue two levels under its canvas, its panel, buttons, camera and dialogue camera spots.</summary>
+    static DialogueHandling BuildDialogue(int lines)
+    {
+        var canvas = new GameObject("DialogueCanvas");
+        var d = Make<DialogueHandling>("Dialogue", Make<Transform>("DialogueRoot", canvas.transform));
+        var panel = Make<Transform>("Panel", d.transform);
+        d.gameObject.AddComponent<TypeWriterEffect>();
+        d.TextObj = Make<Localize>("DialogueText", panel).gameObject;
+        d.TextObj.AddComponent<Text>();
+        d.ImageObj = Make<Animation>("Image", panel).gameObject;
+        d.HeadingObj = Make<Animation>("Heading", panel).gameObject;
+        d.NextButtonObj = Make<Animation>("Next", panel).gameObject;
+        d.NextButtonObj.SetActive(false);
+        Make<Text>("NextLabel", d.NextButtonObj.transform).gameObject.AddComponent<Localize>();
+        d.Loading = Inactive("Loading");
+        d.ControlFreakCanvas = Make<CanvasGroup>("ControlFreakCanvas").gameObject;
+        d.ControlFreakCanvas.AddComponent<GraphicRaycaster>();
+        d.MainCameraObj = Make<Camera>("Main Camera", Make<Transform>("CameraPivot").transform).gameObject;
+        d.MainCameraObj.AddComponent<CameraCollision>();
+        d.MainCameraObj.transform.localPosition = new Vector3(0, 2, -4);
+        var spots = Make<CameraPositioningAccordingToDialogue>("DialogueCameraSpots");
+        spots.CameraObj = Inactive("DialogueCamera");
+        spots.DialoguePositions = new[] { Inactive("Spot0"), Inactive("Spot1") };
+        Make<Transform>("PathPoint", spots.DialoguePositions[0].transform);
+        d.CameraObjPos = spots.gameObject;
+        d.ObjectWhichYouWantToDisable = new[] { new GameObject("JoystickCanvas") };
+        d.Text = new string[lines];
+        return d;
+    }
+
     /// <summary>The level end: the handler and the overlays that show it.</summary>
     static CanvasHandler BuildLevelEnd()
     {
@@ -115,6 +145,58 @@ public class LevelFlowTests : Scene
         Assert.Equal(50f, EnemyAI.ActiveRange);
         Assert.Equal(55f, m5.MainCameraObj.GetComponent<Camera>().farClipPlane);
         Engine.Seconds(3.1f);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // ---- 19. Intro dialogue ----
+
+    [Fact]
+    public void IntroDialogueTypesTheLevelsLinesMovesTheCameraAndHandsOverToTheTutorial()
+    {
+        PlayerPrefs.SetInt("LevelSelected", 3);
+        var t = BuildTutorial();
+        var d = BuildDialogue(2);
+        var spots = d.CameraObjPos.GetComponent<CameraPositioningAccordingToDialogue>();
+        var line = d.TextObj.GetComponent<Text>();
+        var hud = d.ObjectWhichYouWantToDisable[0];
+        Engine.Frames(1);
+        Assert.True(d.Loading.activeSelf);
+        Assert.False(d.transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(spots.CameraObj.activeSelf);
+        Assert.True(spots.DialoguePositions[0].activeSelf);
+
+        Engine.Seconds(3);
+        Assert.False(d.Loading.activeSelf);
+        Assert.True(d.transform.GetChild(0).gameObject.activeSelf);
+        Assert.False(hud.activeSelf);
+        Engine.Seconds(1);
+        Assert.False(d.NextButtonObj.activeSelf);
+        Assert.InRange(line.text.Length, 5, 15);
+        Assert.StartsWith(line.text, "We have a new mission");
+        Engine.Seconds(5);
+        Assert.Equal("We have a new mission for you, and it will not be easy.", line.text);
+        Assert.True(d.NextButtonObj.activeSelf);
+
+        d.NextButton();
+        Assert.True(spots.DialoguePositions[1].activeSelf);
+        Assert.False(d.MainCameraObj.GetComponent<CameraCollision>().enabled);
+        Engine.Seconds(7);
+        Assert.Equal("The enemy is well armed here. Use cover and pick your shots.", line.text);
+        Assert.Equal("OK", d.NextButtonObj.GetComponentInChildren<Text>().text);
+        Assert.False(TempGameManager.CutsceneOver);
+
+        d.NextButton();
+        Assert.False(d.transform.parent.parent.gameObject.activeSelf);
+        Assert.True(hud.activeSelf);
+        Assert.True(TempGameManager.CutsceneOver);
+        Assert.Equal(1f, d.ControlFreakCanvas.GetComponent<CanvasGroup>().alpha);
+        Assert.True(d.ControlFreakCanvas.GetComponent<GraphicRaycaster>().enabled);
+        Assert.True(d.MainCameraObj.GetComponent<CameraCollision>().enabled);
+        Assert.Equal(110f, d.MainCameraObj.GetComponent<Camera>().farClipPlane);
+        Assert.Equal(Vector3.zero, d.MainCameraObj.transform.localPosition);
+        Assert.True(t.MoveTheJoystick);
+        Engine.Frames(1);
+        Assert.True(t.TutorialObjs[0].activeSelf);
         Assert.Empty(Engine.Exceptions);
     }
 
