@@ -200,6 +200,46 @@ public class LevelFlowTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
+    // ---- 21. Cutscenes ----
+
+    [Fact]
+    public void CutsceneSkipButtonShowsOnceTheCutsceneWasSeenAndSkippingSwapsTheObjects()
+    {
+        PlayerPrefs.SetInt("LevelSelected", 2);
+        SkipCutscene Load()
+        {
+            var s = Make<SkipCutscene>("SkipCutscene");
+            s.LevelsCutsceneSkipButtons = new GameObject[9];
+            s.LevelsCutsceneSkipButtons[0] = Inactive("SkipButtonLevel2");
+            s.GameObjectWhichYouWantToDeactive = new[] { new GameObject("CutsceneTimeline") };
+            s.GameObjectWhichYouWantToActive = new[] { Inactive("Player"), Inactive("HUD") };
+            return s;
+        }
+        var first = Load();
+        Engine.Frames(1);
+        Assert.False(first.LevelsCutsceneSkipButtons[0].activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("Level2SkipCutscene"));
+
+        var again = Load();
+        Engine.Frames(1);
+        Assert.True(again.LevelsCutsceneSkipButtons[0].activeSelf);
+        again.SkipCutsceneFunc();
+        Assert.False(again.GameObjectWhichYouWantToDeactive[0].activeSelf);
+        Assert.True(again.GameObjectWhichYouWantToActive[0].activeSelf);
+        Assert.True(again.GameObjectWhichYouWantToActive[1].activeSelf);
+
+        // Another cutscene: its timeline starts playing and the one it replaces is hidden.
+        var other = Make<PlayerOtherCutscene>("OtherCutscene");
+        var director = Make<UnityEngine.Playables.PlayableDirector>("OtherTimeline");
+        director.enabled = false;
+        other.timeline = director.gameObject;
+        other.Deativetimeline = new GameObject("FirstTimeline");
+        Engine.Frames(1);
+        Assert.Equal(UnityEngine.Playables.PlayState.Playing, director.state);
+        Assert.False(other.Deativetimeline.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // ---- 20. Tutorial ----
 
     [Fact]
