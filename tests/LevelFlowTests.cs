@@ -99,6 +99,64 @@ public class LevelFlowTests : Scene
         return d;
     }
 
+    /// <summary>The player as the objective points meet it: tagged, with a body and the parts they hold still.</summary>
+    static PlayerControl BuildPlayer()
+    {
+        var player = Make<PlayerControl>("Player");
+        player.tag = "Player";
+        player.transform.position = new Vector3(-50, 0, 0);
+        player.gameObject.AddComponent<CapsuleCollider>();
+        player.gameObject.AddComponent<Rigidbody>().useGravity = false;
+        player.gameObject.AddComponent<Animator>();
+        player.gameObject.AddComponent<CharacterAudioManager>();
+        player.gameObject.AddComponent<IK_Handler_Player>();
+        player.gameObject.AddComponent<StateManager>();
+        return player;
+    }
+
+    /// <summary>
+    /// The objectives: a PointsCollection over holders that each keep a laptop spot, a lever and the
+    /// point's trigger, plus the objective panel (panel, texts, done text with its completed and
+    /// freed lines). Only the first holder starts active.
+    /// </summary>
+    static PointsCollection BuildObjectives(int count, out PointCollision[] points)
+    {
+        var objectives = Make<PointsCollection>("Objectives");
+        var panel = Inactive("ObjectivePanel");
+        var texts = Make<Transform>("ObjectiveTexts", panel.transform);
+        Make<Text>("Heading", texts);
+        var done = Make<Text>("ObjectiveDone", texts).gameObject;
+        Inactive("Completed", done.transform);
+        Inactive("HostagesFreed", done.transform);
+        objectives.Points = new GameObject[count];
+        points = new PointCollision[count];
+        for (int i = 0; i < count; i++)
+        {
+            var holder = Make<Transform>("Objective" + i, objectives.transform);
+            holder.position = new Vector3(10 + 20 * i, 0, 0);
+            Make<Transform>("LaptopSpot", holder).localPosition = new Vector3(0, 0, 2);
+            Make<Transform>("Lever", holder).localPosition = new Vector3(2, 0, 0);
+            var p = Make<PointCollision>("Point", holder);
+            p.gameObject.AddComponent<SphereCollider>().isTrigger = true;
+            p.Objective_Which_Is_Completed = done;
+            p.ForKillingMajor_RefofParent = objectives.gameObject;
+            p.Hostage = new GameObject[0];
+            objectives.Points[i] = holder.gameObject;
+            points[i] = p;
+            if (i > 0) holder.gameObject.SetActive(false);
+        }
+        return objectives;
+    }
+
+    /// <summary>The player walks into the point's trigger.</summary>
+    static void Reach(PlayerControl player, PointCollision point)
+    {
+        player.transform.position = point.transform.position;
+        Engine.Frames(1);
+    }
+
+    static GameObject DonePanel(PointCollision p) => p.Objective_Which_Is_Completed.transform.parent.parent.gameObject;
+
     /// <summary>The level end: the handler and the overlays that show it.</summary>
     static CanvasHandler BuildLevelEnd()
     {
@@ -200,50 +258,10 @@ public class LevelFlowTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    // ---- 21. Cutscenes ----
-
-    [Fact]
-    public void CutsceneSkipButtonShowsOnceTheCutsceneWasSeenAndSkippingSwapsTheObjects()
-    {
-        PlayerPrefs.SetInt("LevelSelected", 2);
-        SkipCutscene Load()
-        {
-            var s = Make<SkipCutscene>("SkipCutscene");
-            s.LevelsCutsceneSkipButtons = new GameObject[9];
-            s.LevelsCutsceneSkipButtons[0] = Inactive("SkipButtonLevel2");
-            s.GameObjectWhichYouWantToDeactive = new[] { new GameObject("CutsceneTimeline") };
-            s.GameObjectWhichYouWantToActive = new[] { Inactive("Player"), Inactive("HUD") };
-            return s;
-        }
-        var first = Load();
-        Engine.Frames(1);
-        Assert.False(first.LevelsCutsceneSkipButtons[0].activeSelf);
-        Assert.Equal(1, PlayerPrefs.GetInt("Level2SkipCutscene"));
-
-        var again = Load();
-        Engine.Frames(1);
-        Assert.True(again.LevelsCutsceneSkipButtons[0].activeSelf);
-        again.SkipCutsceneFunc();
-        Assert.False(again.GameObjectWhichYouWantToDeactive[0].activeSelf);
-        Assert.True(again.GameObjectWhichYouWantToActive[0].activeSelf);
-        Assert.True(again.GameObjectWhichYouWantToActive[1].activeSelf);
-
-        // Another cutscene: its timeline starts playing and the one it replaces is hidden.
-        var other = Make<PlayerOtherCutscene>("OtherCutscene");
-        var director = Make<UnityEngine.Playables.PlayableDirector>("OtherTimeline");
-        director.enabled = false;
-        other.timeline = director.gameObject;
-        other.Deativetimeline = new GameObject("FirstTimeline");
-        Engine.Frames(1);
-        Assert.Equal(UnityEngine.Playables.PlayState.Playing, director.state);
-        Assert.False(other.Deativetimeline.activeSelf);
-        Assert.Empty(Engine.Exceptions);
-    }
-
     // ---- 20. Tutorial ----
 
     [Fact]
-    public void TutorialShowsEachStepsHintAndTheCoverStepCompletesTheLevelOnce()
+    public void TutorialShowsTheStepHintsAndTheCoverStepCompletesTheLevelOnce()
     {
         PlayerPrefs.SetInt("LevelSelected", 1);
         var player = Make<PlayerControl>("Player");
@@ -284,6 +302,143 @@ public class LevelFlowTests : Scene
         // The completion runs once: the gate stays closed once the cover step's timers have run out.
         Engine.Seconds(7);
         Assert.False(TutorialHandling.OnlyOnce);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // ---- 21. Cutscenes ----
+
+    [Fact]
+    public void CutsceneSkipButtonShowsOnceTheCutsceneWasSeenAndSkippingSwapsTheObjects()
+    {
+        PlayerPrefs.SetInt("LevelSelected", 2);
+        SkipCutscene Load()
+        {
+            var s = Make<SkipCutscene>("SkipCutscene");
+            s.LevelsCutsceneSkipButtons = new GameObject[9];
+            s.LevelsCutsceneSkipButtons[0] = Inactive("SkipButtonLevel2");
+            s.GameObjectWhichYouWantToDeactive = new[] { new GameObject("CutsceneTimeline") };
+            s.GameObjectWhichYouWantToActive = new[] { Inactive("Player"), Inactive("HUD") };
+            return s;
+        }
+        var first = Load();
+        Engine.Frames(1);
+        Assert.False(first.LevelsCutsceneSkipButtons[0].activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("Level2SkipCutscene"));
+
+        var again = Load();
+        Engine.Frames(1);
+        Assert.True(again.LevelsCutsceneSkipButtons[0].activeSelf);
+        again.SkipCutsceneFunc();
+        Assert.False(again.GameObjectWhichYouWantToDeactive[0].activeSelf);
+        Assert.True(again.GameObjectWhichYouWantToActive[0].activeSelf);
+        Assert.True(again.GameObjectWhichYouWantToActive[1].activeSelf);
+
+        // Another cutscene: its timeline starts playing and the one it replaces is hidden.
+        var other = Make<PlayerOtherCutscene>("OtherCutscene");
+        var director = Make<UnityEngine.Playables.PlayableDirector>("OtherTimeline");
+        director.enabled = false;
+        other.timeline = director.gameObject;
+        other.Deativetimeline = new GameObject("FirstTimeline");
+        Engine.Frames(1);
+        Assert.Equal(UnityEngine.Playables.PlayState.Playing, director.state);
+        Assert.False(other.Deativetimeline.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // ---- 22. Objective points ----
+
+    [Fact]
+    public void ReachingAPointOpensTheNextAndTheLastPointCompletesTheLevel()
+    {
+        PlayerPrefs.SetInt("LevelSelected", 4);
+        var end = BuildLevelEnd();
+        var sounds = Make<SoundEffectsHelper>("Sounds");
+        sounds.audioSource = sounds.gameObject.AddComponent<AudioSource>();
+        sounds.HealthPickupSound = AudioClip.Create("HealthPickup", 44100, 1, 44100, false);
+        var player = BuildPlayer();
+        var objectives = BuildObjectives(2, out var points);
+        var marker = Make<MinimapRadar.MinimapItem>("MapMarker", Make<Transform>("MapIcon", objectives.Points[0].transform));
+        marker.icon = new GameObject("RadarIcon");
+        points[0].MapIcon = marker.transform.parent.gameObject;
+        Engine.Frames(1);
+        Assert.Same(objectives.Points[0], PointsCollection.Object);
+
+        Reach(player, points[0]);
+        Assert.False(points[0].gameObject.activeSelf);
+        Assert.True(objectives.Points[1].activeSelf);
+        Assert.Same(objectives.Points[1], PointsCollection.Object);
+        Assert.Equal(1, PointsCollection.Index);
+        Assert.True(sounds.audioSource.isPlaying);
+        Engine.Frames(1);
+        Assert.False(marker.icon);
+
+        Reach(player, points[1]);
+        Assert.False(points[1].gameObject.activeSelf);
+        Assert.True(DonePanel(points[1]).activeSelf);
+        Assert.True(points[1].Objective_Which_Is_Completed.transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(PointsCollection.Brake);
+        Engine.Seconds(1.1f);
+        Assert.False(DonePanel(points[1]).activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("Level4Completed"));
+        Engine.Seconds(1);
+        Assert.Equal(1, PlayerPrefs.GetInt("Level4Completed"));
+        Assert.True(end.GameComplete.activeSelf);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void LeverAndHackPointsHoldThePlayerUntilDoneAndFreedHostagesEndTheLevel()
+    {
+        PlayerPrefs.SetInt("LevelSelected", 6);
+        BuildLevelEnd();
+        var player = BuildPlayer();
+        var objectives = BuildObjectives(3, out var points);
+        points[0].TurnOffPower = true;
+        points[1].HackComputer = true;
+        points[1].OffComputer = new GameObject("ComputerScreen");
+        var hostageHolder = Make<Transform>("Cell", objectives.Points[2].transform);
+        hostageHolder.position = new Vector3(50, 5, 3);
+        var hostage = Make<Animation>("Scientist", hostageHolder).gameObject;
+        points[2].Hostage = new[] { hostage };
+        var marker = Make<MinimapRadar.MinimapItem>("MapMarker", Make<Transform>("MapIcon", objectives.Points[2].transform));
+        points[2].MapIcon = marker.transform.parent.gameObject;
+        Engine.Frames(1);
+
+        // The power lever: the player stands still, held by no physics, until the pull ends 2.5 s later.
+        Reach(player, points[0]);
+        Assert.Equal(0f, player.speed);
+        Assert.True(player.GetComponent<Rigidbody>().isKinematic);
+        Assert.False(player.GetComponent<CharacterAudioManager>().RunSoundFoot);
+        Assert.True(player.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Pulling Lever"));
+        Engine.Seconds(2.4f);
+        Assert.False(objectives.Points[1].activeSelf);
+        Engine.Seconds(0.2f);
+        Assert.Equal(0.15f, player.speed);
+        Assert.False(player.GetComponent<Rigidbody>().isKinematic);
+        Assert.True(player.GetComponent<CharacterAudioManager>().RunSoundFoot);
+        Assert.True(DonePanel(points[0]).activeSelf);
+        Assert.True(objectives.Points[1].activeSelf);
+
+        // The computer hack: five seconds typing with the arms' IK off, then the screen goes dark.
+        Reach(player, points[1]);
+        Assert.Equal(0f, player.speed);
+        Assert.True(player.GetComponent<StateManager>().ComputerHack);
+        Assert.False(player.GetComponent<IK_Handler_Player>().ActiveIK);
+        Engine.Seconds(5.1f);
+        Assert.False(points[1].OffComputer.activeSelf);
+        Assert.False(player.GetComponent<StateManager>().ComputerHack);
+        Assert.True(player.GetComponent<IK_Handler_Player>().ActiveIK);
+        Assert.Equal(0.15f, player.speed);
+        Assert.True(objectives.Points[2].activeSelf);
+
+        // The hostages: freed from their cell and set on the ground, and the level ends.
+        Reach(player, points[2]);
+        Assert.Null(hostage.transform.parent);
+        Assert.Equal(new Vector3(50, -3.071f, 3), hostage.transform.position);
+        Assert.True(points[2].Objective_Which_Is_Completed.transform.GetChild(1).gameObject.activeSelf);
+        Engine.Seconds(2.1f);
+        Assert.Equal(1, PlayerPrefs.GetInt("Level6Completed"));
         Assert.Empty(Engine.Exceptions);
     }
 }
