@@ -60,7 +60,7 @@ public class PlayerActionsTests : Scene
 
     /// <summary>A minimal player as the level prefab joins it: OptimizeCode drives the parts, a pistol in
     /// both slots, the camera pivot as child 0, the dog, the stealth and auto-target children, and the HUD.</summary>
-    static Rig Player(Vector3 position)
+    static Rig Player(Vector3 position, string gunId = "Colt")
     {
         DogSigth.trackingTargets.Clear();
         Sounds();
@@ -70,6 +70,21 @@ public class PlayerActionsTests : Scene
         p.layer = PlayerLayer;
         p.transform.position = position;
         r.Anim = Add<Animator>(p);
+        // The controller's states that carry the game's state behaviours.
+        r.Anim.AddState("Locomotion");
+        r.Anim.AddStateBehaviour("Locomotion", new CanMoveBehaviour());
+        r.Anim.AddState("PrepareToJump");
+        r.Anim.AddStateBehaviour("PrepareToJump", new PrepareToJump_SB());
+        r.Anim.AddState("Jump");
+        r.Anim.AddState("PlantBomb");
+        r.Anim.AddStateBehaviour("PlantBomb", new PlantingBomb());
+        r.Anim.AddState("Vault");
+        r.Anim.AddState("Empty", layer: 1);
+        r.Anim.AddState("ChangeWeapon", layer: 1);
+        r.Anim.AddState("Reload", layer: 1);
+        r.Anim.AddState("Pistol_Idle", layer: 3);
+        r.Anim.AddState("Pistol_Equip", layer: 3);
+        r.Anim.AddState("Pistol_UnEquip", layer: 3);
         Add<Rigidbody>(p);
         var capsule = Add<CapsuleCollider>(p);
         capsule.center = new Vector3(0, 1, 0);
@@ -101,6 +116,10 @@ public class PlayerActionsTests : Scene
         b.CameraZoomCollider = Go("ZoomCollider", hud.transform, false);
         b.StealthKillObj = Go("StealthKill", hud.transform, false);
         b.SniperSlider = Go("SniperSlider", hud.transform, false);
+        var zoomSlider = Add<Slider>(b.SniperSlider);
+        zoomSlider.minValue = 10;
+        zoomSlider.maxValue = 60;
+        zoomSlider.value = 20;
         b.SniperZoomButton = Go("SniperZoom", hud.transform, false);
         b.CameraObj = cam;
         b.TimeButtonObj = Go("Time", hud.transform);
@@ -120,20 +139,27 @@ public class PlayerActionsTests : Scene
         Add<AnimationControl>(p);
         r.State = Add<StateManager>(p);
         r.Input = Add<InputHandler>(p);
+        r.Input.sniperValues.SniperCameraObj = Go("SniperCamera", pivot.transform);
+        Add<Camera>(r.Input.sniperValues.SniperCameraObj).fieldOfView = 60;
+        r.Input.DisableObjectsDuringCover = new[] { b.JumpButtonObj };
         Add<IK_Handler_Player>(p);
 
         // One pistol, chosen for both slots.
-        var ik = Go("ColtIK", p.transform);
+        var ik = Go("AimIK", p.transform);
         Go("RightShoulder", ik.transform);
         Go("LeftShoulder", ik.transform);
+        var easyIk = Go("EasyIK", p.transform);
+        Go("RightShoulder", easyIk.transform);
+        Go("LeftShoulder", easyIk.transform);
         r.Gun = new WeaponManager.WeaponReferenceBase
         {
-            weaponID = "Colt", weaponModel = Go("Colt", p.transform), ikHolder = ik, muzzle = new ParticleSystem[0],
+            weaponID = gunId, weaponModel = Go(gunId, p.transform), ikHolder = ik, IkHolderWithoutAim = easyIk, muzzle = new ParticleSystem[0],
             muzzleLight = Go("MuzzleLight", p.transform), bulletSpawner = Go("Spawner", p.transform).transform,
             casingSpawner = Go("Casing", p.transform).transform, twoHandedWeapon = new WeaponManager.TwoHandedWeapon(),
             weaponStats = new WeaponManager.WeaponStats { curBullets = 8, maxBullets = 8, fireRate = 0.2f },
-            carryingAmmo = 32, maxAmmo = 32, LightWeightWeapon = true
+            carryingAmmo = 32, maxAmmo = 32, LightWeightWeapon = gunId == "Colt"
         };
+        r.Gun.twoHandedWeapon.weaponModel = gunId == "Colt" ? Go("Colt2", p.transform, false) : null;
         r.Weapons = Add<WeaponManager>(p);
         r.Weapons.Weapons.Add(r.Gun);
         r.Weapons.CanvasWeaponText = Add<Text>(Go("AmmoText", hud.transform)).gameObject;
@@ -166,13 +192,17 @@ public class PlayerActionsTests : Scene
         dogScript.Player = p;
         dogScript.PlayerBack = Go("PlayerBack", p.transform);
         dogSight.Dog = dog;
+        b.Dog = dog;
 
         var autoTarget = Go("AutoTarget", p.transform);
+        var reach = Add<SphereCollider>(autoTarget);
+        reach.isTrigger = true;
+        reach.radius = 20;
         r.Sight = Add<PlayerAutoTargetSight>(autoTarget);
         r.Sight.charStats = p.GetComponent<CharacterStats>();
         r.Sight.TargetCursor = Go("TargetCursor", hud.transform, false);
         r.Sight.CursorObj = Go("Cursor", hud.transform);
-        r.Sight.excludeLayers = ~0;
+        r.Sight.excludeLayers = 1 << EnemyLayer;
         b.AutoTargetHandling = autoTarget;
 
         var driver = Add<OptimizeCode>(p);
@@ -207,6 +237,7 @@ public class PlayerActionsTests : Scene
         ai.enemiesInstantiation = new EnemiesInstantiation();
 
         var sight = Go("Sight", g.transform);
+        sight.layer = 2;
         var sphere = Add<SphereCollider>(sight);
         sphere.isTrigger = true;
         sphere.radius = 25;
@@ -263,6 +294,319 @@ public class PlayerActionsTests : Scene
         Assert.False(r.Stealth.StealthCam.activeSelf);
         Assert.True(r.Gun.weaponModel.activeSelf);
         Assert.False(r.Buttons.StealthKillObj.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void AutoTargetLocksTheCursorOnASeenSoldierAndTheSwitchOffReleasesItAndTurnsTheCamera()
+    {
+        Ground();
+        var enemy = Soldier(new Vector3(0, 0, 10));
+        var r = Player(Vector3.zero);
+        Engine.Frames(2);
+        Assert.False(r.Sight.gameObject.activeSelf);
+
+        r.Buttons.ActiveAutoTarget();
+        Engine.Frames(3);
+        Assert.Same(enemy.gameObject, r.Sight.AutoTargetObj);
+        Assert.True(r.Sight.TargetCursor.activeSelf);
+        Assert.Same(enemy.transform, r.Sight.TargetCursor.transform.parent);
+        Assert.False(r.Sight.CursorObj.activeSelf);
+
+        r.Buttons.DeactiveAutoTarget();
+        Engine.Frames(1);
+        Assert.False(r.Sight.gameObject.activeSelf);
+        Assert.Null(r.Sight.AutoTargetObj);
+        Assert.Empty(r.Sight.trackingTargets);
+        Assert.False(r.Sight.TargetCursor.activeSelf);
+        Assert.Null(r.Sight.TargetCursor.transform.parent);
+        Assert.True(r.Sight.CursorObj.activeSelf);
+        var rig = FreeCameraLook.Instance.transform;
+        Assert.True(Vector3.Dot(rig.forward, (enemy.transform.position - rig.position).normalized) > 0.99f);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void JumpPreparesSlowsTimeInTheAirAndLandingGetsThePlayerUpAtNormalSpeed()
+    {
+        Ground();
+        var r = Player(Vector3.zero);
+        Engine.Frames(2);
+        Assert.True(r.State.canMove);
+        Assert.True(r.Anim.GetBool("OnGround"));
+
+        r.Buttons.JumpButton();
+        Assert.True(r.State.prepareToJump);
+        Assert.False(r.Buttons.JumpButtonObj.activeSelf);
+        Assert.False(r.Dog.GetComponent<CapsuleCollider>().enabled);
+        Assert.Equal(new Vector3(0, 0, -1), r.Camera.transform.parent.localPosition);
+
+        // The controller goes through the preparation into the jump; leaving it starts the slow motion.
+        r.Anim.Play("PrepareToJump");
+        Assert.True(r.State.layingdown);
+        Assert.False(r.Anim.GetBool("CanMove"));
+        r.Anim.Play("Jump");
+        Assert.False(r.State.prepareToJump);
+        Assert.Equal(0.3f, Time.timeScale);
+        Assert.True(r.Camera.GetComponent<CameraFilterPack_Blur_Bloom>().enabled);
+
+        // The jump clip's event: the impulse goes forward and up.
+        AnimationControl.Instance.GoAirborne();
+        Engine.Frames(3);
+        var body = r.Player.GetComponent<Rigidbody>();
+        Assert.True(body.velocity.y > 0 && body.velocity.z > 0);
+
+        // Down again (the stand-in has no gravity): the landing check gets him up at normal speed.
+        body.velocity = Vector3.zero;
+        r.Player.transform.position = new Vector3(0, 0.1f, 5);
+        Engine.Seconds(2f);
+        Assert.False(r.State.OnGround);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(r.Camera.GetComponent<CameraFilterPack_Blur_Bloom>().enabled);
+        Assert.True(r.Anim.GetBool("GetUp"));
+        Assert.True(r.Dog.GetComponent<CapsuleCollider>().enabled);
+        Assert.Equal(Vector3.zero, r.Camera.transform.parent.localPosition);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void TimeButtonSpendsASlowMotionChargeAndASecondTapEndsIt()
+    {
+        var r = Player(Vector3.zero);
+        Engine.Frames(2);
+        var charges = r.Buttons.TimeButtonObj.transform.GetChild(0).GetComponent<Text>();
+
+        r.Buttons.TimeButton();
+        Assert.Equal("1", charges.text);
+        Assert.Equal(0.3f, Time.timeScale);
+        Assert.Equal(0.3f, r.Anim.speed);
+        Assert.True(r.Camera.GetComponent<CameraFilterPack_Blur_Bloom>().enabled);
+
+        r.Buttons.TimeButton();
+        Assert.Equal("1", charges.text);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(1f, r.Anim.speed);
+        Assert.False(r.Camera.GetComponent<CameraFilterPack_Blur_Bloom>().enabled);
+
+        // With no charge left a tap does nothing.
+        charges.text = "0";
+        r.Buttons.TimeButton();
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void GetUpButtonPushesThePlayerForwardAndPlantingABombHoldsTheArmsIK()
+    {
+        Ground();
+        var r = Player(Vector3.zero);
+        r.Buttons.GetUpButtonObj.SetActive(true);
+        Engine.Frames(2);
+
+        r.Buttons.GetUpButton();
+        Assert.True(r.Anim.GetBool("GetUpButton"));
+        Assert.False(r.Buttons.GetUpButtonObj.activeSelf);
+        Engine.Seconds(0.2f);
+        Assert.Equal(15f, r.Player.GetComponent<Rigidbody>().velocity.z, 3);
+
+        r.Anim.Play("PlantBomb");
+        Assert.True(r.State.DisableIK);
+        r.Anim.Play("Locomotion");
+        Assert.False(r.State.DisableIK);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void ZoomWithTheSniperRaisesTheScopeAndShiftsTheCameraUntilTappedAgain()
+    {
+        var r = Player(Vector3.zero, "Sniper");
+        Engine.Frames(2);
+        var pivot = r.Camera.transform.parent;
+
+        r.Buttons.ZoomButton();
+        Engine.Frames(30);
+        Assert.True(InputHandler.Aim);
+        Assert.True(r.Input.sniperValues.SniperCameraObj.activeSelf);
+        Assert.True(r.Buttons.SniperSlider.activeSelf);
+        Assert.True(r.Buttons.CameraZoomCollider.activeSelf);
+        Assert.Equal(new Vector3(0.33f, 0, 0), pivot.localPosition);
+        Assert.True(r.Input.sniperValues.SniperCameraObj.GetComponent<Camera>().fieldOfView < 40);
+        Assert.Equal(20f, PlayerPrefs.GetFloat("SniperSliderValue"));
+
+        r.Buttons.ZoomButton();
+        Engine.Frames(1);
+        Assert.False(InputHandler.Aim);
+        Assert.False(r.Input.sniperValues.SniperCameraObj.activeSelf);
+        Assert.False(r.Buttons.CameraZoomCollider.activeSelf);
+        Assert.Equal(new Vector3(0.05f, 0, 0), pivot.localPosition);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void SecondGunButtonPutsThePistolInTheLeftHand()
+    {
+        var r = Player(Vector3.zero);
+        Engine.Frames(2);
+        var second = r.Gun.twoHandedWeapon.weaponModel;
+
+        // Standing, the equip clip plays on its layer and the second pistol shows.
+        r.Buttons.SecondGunButton();
+        Assert.True(second.activeSelf);
+        Assert.True(r.Gun.WeaponLeftHand);
+        Assert.Equal(1f, r.Anim.GetLayerWeight(3));
+        Assert.True(r.Anim.GetCurrentAnimatorStateInfo(3).IsName("Pistol_Equip"));
+
+        // Lying down, the flag is set at once, and a second tap puts the pistol away.
+        r.State.layingdown = true;
+        r.Buttons.SecondGunButton();
+        Assert.True(IK_Handler_Player.TwoHandedWeapon);
+        r.Buttons.SecondGunButton();
+        Assert.False(IK_Handler_Player.TwoHandedWeapon);
+        Assert.False(second.activeSelf);
+        Assert.False(r.Gun.WeaponLeftHand);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void WalkingIntoLowCoverTakesItSlidesAlongItLeavesItAndALowObstacleIsVaulted()
+    {
+        Ground();
+        // Low wall ahead: the cover's curve runs along its front; the marker hides while in cover.
+        var root = Go("CoverWall");
+        var wall = Go("Wall", root.transform);
+        var box = Add<BoxCollider>(wall);
+        box.center = new Vector3(0, 0.4f, 1.2f);
+        box.size = new Vector3(8, 0.8f, 0.4f);
+        var marker = Go("Marker", root.transform);
+        var cover = Add<CoverPositionPlayer>(Go("Cover", wall.transform));
+        cover.coverType = CoverPositionPlayer.CoverType.half;
+        var curve = Add<BezierCurve>(Go("Curve", cover.transform));
+        Go("A", curve.transform).transform.position = new Vector3(-3, 0, 0.5f);
+        Go("B", curve.transform).transform.position = new Vector3(3, 0, 0.5f);
+
+        var r = Player(Vector3.zero);
+        Input.SetAxis("Vertical", 1);
+        Engine.Seconds(1f);
+        Assert.True(r.State.inCover);
+        Assert.True(r.State.crouching);
+        Assert.False(marker.activeSelf);
+        Assert.False(r.Buttons.JumpButtonObj.activeSelf);
+        Assert.Equal(0.5f, r.Player.transform.position.z, 1);
+
+        Input.SetAxis("Vertical", 0);
+        Input.SetAxis("Horizontal", 1);
+        float x = r.Player.transform.position.x;
+        Engine.Seconds(0.5f);
+        Assert.True(r.Player.transform.position.x > x + 0.5f);
+        Assert.Equal(0.5f, r.Player.transform.position.z, 1);
+
+        Input.SetAxis("Horizontal", 0);
+        Input.SetAxis("Vertical", -1);
+        Engine.Frames(1);
+        Input.SetAxis("Vertical", 0);
+        Assert.False(r.State.inCover);
+        Assert.True(marker.activeSelf);
+        Assert.True(r.Buttons.JumpButtonObj.activeSelf);
+
+        // Facing a low crate without cover, pushing forward vaults along the vault curve.
+        Object.Destroy(root);
+        Engine.Frames(5);
+        r.Player.transform.rotation = Quaternion.identity;
+        var crate = Add<BoxCollider>(Go("Crate"));
+        crate.center = new Vector3(0, 0.4f, 0);
+        crate.size = new Vector3(2, 0.8f, 0.4f);
+        crate.transform.position = r.Player.transform.position + new Vector3(0, 0, 0.8f);
+        var vault = r.State.vaultCurve = Add<BezierCurve>(Go("VaultCurve"));
+        Go("Start", vault.transform).transform.localPosition = Vector3.zero;
+        Go("Top", vault.transform).transform.localPosition = new Vector3(0, 1.6f, 0.8f);
+        Go("End", vault.transform).transform.localPosition = new Vector3(0, 0, 1.6f);
+        Vector3 start = r.Player.transform.position;
+        Input.SetAxis("Vertical", 1);
+        Engine.Frames(2);
+        Assert.True(r.State.vaulting);
+        Assert.True(r.Player.GetComponent<CapsuleCollider>().isTrigger);
+        Input.SetAxis("Vertical", 0);
+        Engine.Seconds(1f);
+        Assert.False(r.State.vaulting);
+        Assert.False(r.Player.GetComponent<CapsuleCollider>().isTrigger);
+        Assert.Equal(start.z + 1.6f, r.Player.transform.position.z, 1);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void RewardedAdsRefillTheAmmoAndTheHealthBar()
+    {
+        var r = Player(Vector3.zero);
+        Engine.Frames(2);
+        r.Gun.weaponStats.curBullets = 0;
+        r.Gun.carryingAmmo = 0;
+        r.Health.HealthBar.fillAmount = 0.2f;
+
+        Advertisement.MakeReadyForTest("rewardedVideo");
+        r.Buttons.WatchAddButtonObj.SetActive(true);
+        r.Buttons.WatchAddButton();
+        Assert.Equal(new[] { "rewardedVideo" }, Advertisement.Shown);
+        Assert.Equal(8, r.Gun.weaponStats.curBullets);
+        Assert.Equal(32, r.Gun.carryingAmmo);
+        Assert.Equal("8/32", r.Weapons.CanvasWeaponText.GetComponent<Text>().text);
+        Assert.False(r.Buttons.WatchAddButtonObj.activeSelf);
+
+        Advertisement.MakeReadyForTest("rewardedVideo");
+        r.Buttons.GainHealthButton();
+        Assert.Equal(2, Advertisement.Shown.Count);
+        Assert.Equal(1f, r.Health.HealthBar.fillAmount);
+        Assert.False(r.Buttons.EarnHealthButtonObj.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void DamageArrowCameraDragRootMotionAndHandIKFollowTheirTargets()
+    {
+        // The damage arrow points at the shooter (here on the player's right) and hides 2 s later.
+        var player = Make<Transform>("Player");
+        var shooter = Make<Transform>("Shooter");
+        shooter.position = new Vector3(5, 0, 0);
+        var indicator = Make<PainDirectionIndicator>("PainIndicator");
+        indicator.arrow = Make<Transform>("Arrow", indicator.transform);
+        indicator.Player = player;
+        var dragged = Make<CameraRotation>("LookZone");
+        var mover = Make<Animator>("Mover").gameObject.AddComponent<RootMotionScript>();
+        var ik = Make<Animator>("Gunner").gameObject.AddComponent<IKControlS>();
+        ik.rightHandObj = Make<Transform>("Grip");
+        ik.rightHandObj.position = new Vector3(0.3f, 1.2f, 0.5f);
+        ik.lookObj = Make<Transform>("Look");
+        ik.lookObj.position = new Vector3(0, 1.5f, 10);
+        ik.ikActive = true;
+        Engine.Frames(1);
+
+        indicator.PointArrow(shooter.gameObject);
+        Engine.Frames(1);
+        Assert.True(indicator.arrow.gameObject.activeSelf);
+        Assert.Equal(270f, indicator.arrow.localEulerAngles.z, 1);
+        Engine.Seconds(2.1f);
+        Assert.False(indicator.arrow.gameObject.activeSelf);
+
+        // Dragging half the screen to the right turns 90 degrees.
+        Input.touches.Add(new Touch { position = new Vector2(100, 300), phase = TouchPhase.Began });
+        Engine.Frames(1);
+        Input.touches[0] = new Touch { position = new Vector2(100 + Screen.width / 2f, 300), phase = TouchPhase.Moved };
+        Engine.Frames(1);
+        Assert.Equal(90f, dragged.transform.eulerAngles.y, 1);
+
+        // Root motion is replaced by 10 units a second along z.
+        float z = mover.transform.position.z;
+        Engine.Seconds(1f);
+        Assert.Equal(z + 10f, mover.transform.position.z, 1);
+
+        // Hand IK pins the right hand and the gaze; switched off, the weights drop to 0.
+        var anim = ik.GetComponent<Animator>();
+        Assert.Equal(1f, anim.GetIKPositionWeight(AvatarIKGoal.RightHand));
+        Assert.Equal(ik.rightHandObj.position, anim.GetIKPosition(AvatarIKGoal.RightHand));
+        Assert.Equal(ik.lookObj.position, anim.lookAtPosition);
+        ik.ikActive = false;
+        Engine.Frames(1);
+        Assert.Equal(0f, anim.GetIKPositionWeight(AvatarIKGoal.RightHand));
+        Assert.Equal(0f, anim.lookAtWeight);
         Assert.Empty(Engine.Exceptions);
     }
 }
