@@ -244,10 +244,12 @@ public class PlayerActionsTests : Scene
         Add<EnemySightSphere>(sight);
 
         var head = ai.Head = Go("Head", g.transform);
+        head.layer = EnemyLayer;
         head.transform.localPosition = new Vector3(0, 1.7f, 0);
         Add<CapsuleCollider>(head).radius = 0.15f;
 
         var back = Go("StealthZone", g.transform);
+        back.layer = 2;
         var zone = Add<BoxCollider>(back);
         zone.isTrigger = true;
         zone.center = new Vector3(0, 1, -1.5f);
@@ -607,6 +609,80 @@ public class PlayerActionsTests : Scene
         Engine.Frames(1);
         Assert.Equal(0f, anim.GetIKPositionWeight(AvatarIKGoal.RightHand));
         Assert.Equal(0f, anim.lookAtWeight);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void SoldierPatrolsSpotsThePlayerInFrontAndShootsHisHealthBarDown()
+    {
+        Ground();
+        var soldier = Soldier(Vector3.zero);
+        var common = soldier.GetComponent<CommonBehavior>();
+        common.waypoints = new[] { Make<Transform>("WP1"), Make<Transform>("WP2") };
+        common.waypoints[0].position = new Vector3(0, 0, 6);
+        common.waypoints[1].position = new Vector3(0, 0, -6);
+        soldier.GetComponent<AttackBehavior>().damage = 10;
+        var r = Player(new Vector3(0, 0, -40));
+        Engine.Seconds(1f);
+        Assert.Equal(EnemyAI.AIstates.patrol, soldier.aiStates);
+        Assert.True(soldier.transform.position.z > 1);
+
+        // The player steps into the soldier's view.
+        r.Player.transform.position = new Vector3(0, 0, 14);
+        Engine.Seconds(1.5f);
+        Assert.Equal(EnemyAI.AIstates.attack, soldier.aiStates);
+        Assert.Same(r.Player.GetComponent<CharacterStats>(), soldier.target);
+        Assert.True(soldier.GetComponent<Animator>().GetBool("Aim"));
+
+        Engine.Seconds(3f);
+        float bar = r.Health.HealthBar.fillAmount;
+        Assert.True(bar < 1 && bar > 0);
+        Engine.Seconds(3f);
+        Assert.True(r.Health.HealthBar.fillAmount < bar);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void AnAttackingSoldierAlertsOnlyLivingSameTeamSoldiersInRangeAndLeavesFightersToTheirFight()
+    {
+        var player = Make<PlayerControl>("Player").gameObject.AddComponent<CharacterStats>();
+        player.transform.position = new Vector3(0, 0, -100);
+        var caller = Soldier(Vector3.zero);
+        var near = Soldier(new Vector3(10, 0, 0));
+        var far = Soldier(new Vector3(30, 0, 0));
+        var dead = Soldier(new Vector3(-10, 0, 0));
+        var otherSide = Soldier(new Vector3(0, 0, 10));
+        otherSide.GetComponent<CharacterStats>().team = Team.Team2;
+        var fighter = Soldier(new Vector3(0, 0, -10));
+        var searcher = Soldier(new Vector3(5, 0, 5));
+        Engine.Frames(2);
+        dead.charStats.health = 0;
+        fighter.aiStates = EnemyAI.AIstates.attack;
+        searcher.aiStates = EnemyAI.AIstates.deciding;
+
+        caller.target = player;
+        caller.AI_State_Attack();
+        Assert.Equal(EnemyAI.AIstates.chase, near.aiStates);
+        Assert.Same(player, near.target);
+        Assert.True(near.charStats.alert);
+        Assert.False(far.charStats.alert);
+        Assert.Equal(EnemyAI.AIstates.patrol, far.aiStates);
+        Assert.False(dead.charStats.alert);
+        Assert.False(otherSide.charStats.alert);
+        Assert.True(fighter.charStats.alert);
+        Assert.Equal(EnemyAI.AIstates.attack, fighter.aiStates);
+        Assert.Null(fighter.target);
+        Assert.DoesNotContain(far, caller.AlliesNear);
+        Assert.Contains(near, caller.AlliesNear);
+
+        // With no target to give, an ally comes to search where the caller stands.
+        searcher.aiStates = EnemyAI.AIstates.patrol;
+        searcher.target = null;
+        caller.target = null;
+        caller.alliesBehavior.AlertAllies();
+        Assert.Equal(EnemyAI.AIstates.chase, searcher.aiStates);
+        Assert.Null(searcher.target);
+        Assert.Equal(caller.transform.position + Vector3.up, searcher.lastKnownPosition);
         Assert.Empty(Engine.Exceptions);
     }
 }
