@@ -1,0 +1,317 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.UI;
+using Xunit;
+
+public class MenuScreensTests : Scene
+{
+    static GameObject Hidden(string name)
+    {
+        var g = new GameObject(name);
+        g.SetActive(false);
+        return g;
+    }
+
+    static Toggle MakeToggle(string name, bool on)
+    {
+        var t = Make<Toggle>(name);
+        t.isOn = on;
+        return t;
+    }
+
+    // Job 10
+    [Fact]
+    public void LegacyStageGridOpensStagesUpToTheSavedProgressAndATapLoadsTheOpenStage()
+    {
+        PlayerPrefs.SetInt("WhichLevel1", 2);
+        PlayerPrefs.SetInt("Snow", 1);
+        ShowThePanels.showPanels = false;
+        MenuButtons.NextButtonIsPressed = true;
+        var main = Make<ActiveAndDisableCanvas>("MainCanvas");
+        main.CanvasObj = main.gameObject;
+        var selection = Hidden("LevelSelection");
+        var swap = Make<NextButtonIsPressed>("Menu");
+        swap.MainCanvas = main.gameObject;
+        swap.LevelSelection = selection;
+
+        var grid = Make<StagesEnables1>("Snow", selection.transform);
+        grid.LookTexture = new Texture2D(8, 8) { name = "Lock" };
+        grid.StagesObjects = new Transform[15];
+        grid.StageTexture = new Texture[15];
+        for (int i = 0; i < 15; i++)
+        {
+            var button = Make<GUITexture>("Stage" + (i + 1), grid.transform);
+            button.transform.localScale = Vector3.zero;
+            button.pixelInset = new Rect(i * 60, 0, 50, 50);
+            grid.StagesObjects[i] = button.transform;
+            grid.StageTexture[i] = new Texture2D(8, 8) { name = "Stage" + (i + 1) };
+        }
+        grid.Enable = new GameObject("Loading");
+        grid.Disable = Hidden("GridBackground");
+        var keeper = Make<EnableStagesScript>("Keeper");
+        keeper.EnableScript = keeper.EnableScript2 = grid.gameObject;
+
+        Engine.Frames(2);
+        Assert.False(main.gameObject.activeSelf);
+        Assert.True(selection.activeSelf);
+        Assert.False(MenuButtons.NextButtonIsPressed);
+        Assert.False(grid.Enable.activeSelf);
+        Assert.True(grid.Disable.activeSelf);
+        for (int i = 0; i < 15; i++)
+            Assert.Same(i <= 2 ? grid.StageTexture[i] : grid.LookTexture, grid.StagesObjects[i].GetComponent<GUITexture>().texture);
+
+        grid.enabled = false;
+        Engine.Frames(1);
+        Assert.True(grid.enabled);
+
+        // A locked stage takes no tap.
+        Input.mousePosition = new Vector3(3 * 60 + 25, 25, 0);
+        Input.SetKey(KeyCode.Mouse0, true);
+        Engine.Frames(1);
+        Input.SetKey(KeyCode.Mouse0, false);
+        Assert.False(PlayerPrefs.HasKey("LevelSelected"));
+        Assert.True(grid.StagesObjects[3].gameObject.activeSelf);
+
+        // The second stage is open; the Snow flag was cleared on start, so it stores 2 + 6.
+        Input.mousePosition = new Vector3(60 + 25, 25, 0);
+        Input.SetKey(KeyCode.Mouse0, true);
+        Engine.Frames(1);
+        Input.SetKey(KeyCode.Mouse0, false);
+        Assert.Equal(8, PlayerPrefs.GetInt("LevelSelected"));
+        Assert.Equal(0.4f, grid.StagesObjects[1].GetComponent<GUITexture>().color.a);
+        Assert.All(grid.StagesObjects, s => Assert.False(s.gameObject.activeSelf));
+        Assert.True(grid.Enable.activeSelf);
+        Assert.False(grid.Disable.activeSelf);
+        Engine.Frames(1);
+        Assert.Equal("Chingchi", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Job 11, and the slip of issue 8 item 1 (Awake set the music toggle from TwoShoot).
+    [Fact]
+    public void SettingsShowTheStoredChoicesAndEachButtonFlipsItsSetting()
+    {
+        PlayerPrefs.SetInt("Music", 1);
+        PlayerPrefs.SetInt("TwoShoot", 1);
+        PlayerPrefs.SetInt("AutoTarget", 1);
+        var s = Make<SettingScript>();
+        s.SoundButton = MakeToggle("Sound", false).gameObject;
+        s.MusicButton = MakeToggle("Music", false).gameObject;
+        s.TwoShoot = MakeToggle("TwoShoot", true).gameObject;
+        s.AutoTargetButton = MakeToggle("AutoTarget", false).gameObject;
+        var listener = Make<AudioListener>("Camera");
+        listener.enabled = false;
+        s.AudioListenerGameObject = listener.gameObject;
+        s.BikeSound = Hidden("Bike");
+        s.FireButton = Hidden("Fire");
+        Engine.Frames(1);
+
+        Assert.True(s.SoundButton.GetComponent<Toggle>().isOn);
+        Assert.True(s.MusicButton.GetComponent<Toggle>().isOn);
+        Assert.False(s.TwoShoot.GetComponent<Toggle>().isOn);
+        Assert.True(s.AutoTargetButton.GetComponent<Toggle>().isOn);
+        Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
+        Assert.True(listener.enabled);
+        Assert.True(s.BikeSound.activeSelf);
+
+        s.Sound();
+        Assert.Equal(2, PlayerPrefs.GetInt("Sound"));
+        Assert.False(listener.enabled);
+        s.Music();
+        Assert.Equal(2, PlayerPrefs.GetInt("Music"));
+        Assert.False(s.BikeSound.activeSelf);
+        s.TwoShootFunc();
+        Assert.Equal(2, PlayerPrefs.GetInt("TwoShoot"));
+        Assert.True(s.FireButton.activeSelf);
+        s.AutoTarget(); // the change event of Awake's own toggle set is skipped
+        Assert.Equal(1, PlayerPrefs.GetInt("AutoTarget"));
+        s.AutoTarget();
+        Assert.Equal(0, PlayerPrefs.GetInt("AutoTarget"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Job 12
+    [Fact]
+    public void AimSliderShowsTheSavedSensitivityAndStoresTheNewOne()
+    {
+        var slider = Make<Slider>("AimSlider");
+        var first = Make<SensitivityScript>();
+        first.AimObj = slider.gameObject;
+        Engine.Frames(1);
+        Assert.Equal(0.5f, PlayerPrefs.GetFloat("Aim"));
+
+        PlayerPrefs.SetFloat("Aim", 0.8f);
+        var s = Make<SensitivityScript>();
+        s.AimObj = slider.gameObject;
+        Engine.Frames(1);
+        Assert.Equal(0.8f, slider.value);
+        slider.value = 0.3f;
+        s.Aim_Sensitivity();
+        Assert.Equal(0.3f, PlayerPrefs.GetFloat("Aim"));
+    }
+
+    // Job 13
+    [Fact]
+    public void NewPlayerGetsTwoHundredPointsAndOnlyAWatchedAdEarnsTwoHundredMore()
+    {
+        var sp = Make<ScorePoints>();
+        sp.PointsText = Make<Text>("Points");
+        sp.MainMenuPointText = Make<Text>("MenuPoints");
+        sp.ScorePanel = new GameObject("ScorePanel");
+        sp.RewardedPointsPanel = Hidden("Rewarded");
+        sp.AdsNotAvailablePanel = Hidden("NoAds");
+        sp.EarnPointsObj = new GameObject("EarnPoints");
+        Engine.Frames(1);
+        Assert.Same(sp, ScorePoints.Instance);
+        Assert.Equal("200", sp.PointsText.text);
+        Assert.Equal("200", sp.MainMenuPointText.text);
+
+        sp.EarnPoints(); // no ad ready
+        Assert.Equal(200f, PlayerPrefs.GetFloat("Points"));
+        Assert.Equal("200", sp.PointsText.text);
+        Assert.Empty(Advertisement.Shown);
+        Assert.True(sp.AdsNotAvailablePanel.activeSelf);
+        Assert.False(sp.EarnPointsObj.activeSelf);
+        Assert.False(sp.RewardedPointsPanel.activeSelf);
+
+        Advertisement.MakeReadyForTest("rewardedVideo");
+        sp.EarnPoints();
+        Assert.Equal("rewardedVideo", Assert.Single(Advertisement.Shown));
+        Assert.Equal(400f, PlayerPrefs.GetFloat("Points"));
+        Assert.Equal("400", sp.PointsText.text);
+        Assert.False(sp.ScorePanel.activeSelf);
+        Assert.True(sp.RewardedPointsPanel.activeSelf);
+        Engine.Seconds(1.1f);
+        Assert.False(sp.RewardedPointsPanel.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Job 14
+    [Fact]
+    public void WeaponStatBarsSlideToTheShownWeaponsStatsAndSettleOnThem()
+    {
+        var panels = Make<CanvasPanelHandler>("Canvas");
+        panels.LoadingPanel = new GameObject("Loading");
+        panels.MainMenuPanel = new GameObject("MainMenu");
+        panels.WeaponSelection = new GameObject("WeaponSelection");
+        panels.LevelSelection = new GameObject("LevelSelection");
+        panels.PrimaryWeapon = new GameObject("PrimaryWeapon");
+        WeaponInfo.Up = WeaponInfo.Down = false;
+        Button_Which_Show_Weapon_OneByOne.CounterForWeapon = 2;
+        var info = Make<WeaponInfo>("Stats");
+        info.Bar1 = Make<Image>("Damage");
+        info.Bar2 = Make<Image>("FireRate");
+        info.Bar3 = Make<Image>("Range");
+        info.time = 0.5f;
+        info.Weapon3Range = new[] { 0.6f, 0.3f, 0.9f };
+
+        Engine.Frames(1);
+        Assert.Equal(1 - 2f / 30, info.Bar2.fillAmount, 4);
+        Engine.Seconds(0.5f);
+        Assert.Equal(0.6f, info.Bar1.fillAmount);
+        Assert.Equal(0.3f, info.Bar2.fillAmount);
+        Assert.Equal(0.9f, info.Bar3.fillAmount);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Job 15
+    [Fact]
+    public void QuitOverlayKeepsTheHudAndCompleteOverlayHidesItWhileAStaleFlagIsCleared()
+    {
+        CanvasHandler.GameOver_bool = true; // left over from the last scene
+        var h = Make<CanvasHandler>("Canvas");
+        h.GameOver = Hidden("GameOver");
+        h.GameComplete = Hidden("Complete");
+        h.Quit = Hidden("Quit");
+        h.Setting = Hidden("Setting");
+        var hud = new GameObject("Hud");
+        h.CanvasesWhichYouWantToDisable = new[] { hud };
+        Engine.Frames(1);
+        Assert.False(h.GameOver.activeSelf);
+        Assert.True(hud.activeSelf);
+
+        Input.SetKey(KeyCode.G, true);
+        Engine.Frames(1);
+        Assert.True(h.Quit.activeSelf);
+        Assert.True(hud.activeSelf);
+
+        CanvasHandler.GameComplete_bool = true; // as the level end sets it
+        Engine.Frames(1);
+        Assert.True(h.GameComplete.activeSelf);
+        Assert.False(hud.activeSelf);
+        Assert.False(h.GameOver.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Job 16
+    [Fact]
+    public void SoundEffectsPlayTheirClipsAndTheSlowMotionSoundsFollowInOrder()
+    {
+        var fx = Make<SoundEffectsHelper>("Sounds");
+        fx.audioSource = fx.gameObject.AddComponent<AudioSource>();
+        fx.ButtonClick = AudioClip.Create("Click", 22050, 1, 44100, false);
+        fx.RPGBlast = AudioClip.Create("Blast", 44100, 1, 44100, false);
+        var slow = Make<SlowMotionSoundEffect>("SlowMotion");
+        slow.In = Make<AudioSource>("In").gameObject;
+        slow.Between = Make<AudioSource>("Between").gameObject;
+        slow.Out = Make<AudioSource>("Out").gameObject;
+        Engine.Frames(1);
+
+        SoundEffectsHelper.Instance.ButtonClickSoundEffect();
+        Assert.True(fx.audioSource.isPlaying);
+        Assert.NotNull(GameObject.Find("One shot audio"));
+        Engine.Seconds(0.6f);
+        Assert.False(fx.audioSource.isPlaying);
+        Assert.Null(GameObject.Find("One shot audio"));
+
+        // Blasts within two seconds of each other play one sound.
+        fx.RPGBlastEffect();
+        fx.RPGBlastEffect();
+        Assert.Single(Object.FindObjectsOfType<AudioSource>(), a => a.name == "One shot audio");
+        Engine.Seconds(2.1f);
+        fx.RPGBlastEffect();
+        Assert.Single(Object.FindObjectsOfType<AudioSource>(), a => a.name == "One shot audio");
+
+        SlowMotionSoundEffect.Instance.SlowStart();
+        Assert.True(slow.In.GetComponent<AudioSource>().isPlaying);
+        slow.BetweenSound();
+        Assert.True(slow.Between.GetComponent<AudioSource>().isPlaying);
+        slow.SlowEnd();
+        Assert.False(slow.Between.GetComponent<AudioSource>().isPlaying);
+        Assert.True(slow.Out.GetComponent<AudioSource>().isPlaying);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Job 17
+    [Fact]
+    public void FpsCounterShowsTheFrameRateAndRightClickCyclesTheCrosshair()
+    {
+        var fps = Make<ShowFPS>("Fps");
+        fps.txtFps = fps.gameObject.AddComponent<Text>();
+        var cross = Make<V_SMC_Handler>("Crosshair");
+        var image = cross.gameObject.AddComponent<Image>();
+        cross.crossHairs = new[] { "Dot", "Circle" }
+            .Select(n => Sprite.Create(new Texture2D(8, 8) { name = n }, new Rect(0, 0, 8, 8), Vector2.zero)).ToArray();
+        var label = cross.gameObject.AddComponent<V_Text>();
+        label.crosshairNameText = Make<Text>("CrosshairName");
+
+        Engine.Frames(1);
+        Assert.Equal("0.0 FPS", fps.txtFps.text);
+        Assert.Same(cross.crossHairs[0], image.sprite);
+        Assert.Equal("Dot", label.crosshairNameText.text);
+        Engine.Frames(7); // 8 frames of 1/30 s pass the quarter-second window
+        Assert.Equal("30.0 FPS", fps.txtFps.text);
+
+        Input.SetKey(KeyCode.Mouse1, true);
+        Engine.Frames(1);
+        Assert.Same(cross.crossHairs[1], image.sprite);
+        Assert.Equal("Circle", label.crosshairNameText.text);
+        Input.SetKey(KeyCode.Mouse1, false);
+        Input.SetKey(KeyCode.Mouse1, true);
+        Engine.Frames(1);
+        Assert.Same(cross.crossHairs[0], image.sprite);
+        Assert.Equal("Dot", label.crosshairNameText.text);
+        Assert.Empty(Engine.Exceptions);
+    }
+}
