@@ -28,7 +28,7 @@ public class EnemyCount : MonoBehaviour
 
     void Awake()
     {
-        Instance = this;
+        SetInstance();
 
         if (KillAllEnemies)
         {
@@ -39,6 +39,11 @@ public class EnemyCount : MonoBehaviour
                 EnemyLeft.text = Counter.ToString();
             }
         }
+    }
+
+    protected virtual void SetInstance()
+    {
+        Instance = this;
     }
 
     /// <summary>
