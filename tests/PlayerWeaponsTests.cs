@@ -1,0 +1,278 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.UI;
+using Xunit;
+using W = WeaponManager.WeaponReferenceBase;
+
+/// <summary>Jobs 30-37: the player driven by OptimizeCode, his weapons, the rocket, the bombs and the melee takedown.</summary>
+public class PlayerWeaponsTests : Scene
+{
+    const int PlayerLayer = 11, EnemyLayer = 15, WallLayer = 9;
+
+    /// <summary>What the tests reach on the player built by BuildPlayer.</summary>
+    class Rig
+    {
+        public GameObject Player, Camera, HeadShot, RpgModel, MeleeButton, StealthCam;
+        public StateManager State;
+        public WeaponManager Weapons;
+        public HandleShooting Shooting;
+        public ButtonController Buttons;
+        public FireButton Fire;
+        public MeleeAttack Melee;
+        public Animator Anim;
+        public Text Ammo;
+        public AudioSource Effects;
+        public Transform Prefabs;
+        public W Weapon(string id) => Weapons.Weapons.First(w => w.weaponID == id);
+    }
+
+    static AudioClip Clip(string name) => AudioClip.Create(name, 22050, 1, 44100, false);
+
+    static GameObject Child(string name, Transform parent, Vector3 localPos = default)
+    {
+        var g = new GameObject(name);
+        g.transform.SetParent(parent, false);
+        g.transform.localPosition = localPos;
+        return g;
+    }
+
+    static GameObject IkHolder(string name, Transform parent)
+    {
+        var holder = Child(name, parent);
+        Child("RightShoulder", holder.transform).AddComponent<IK_ShoulderHandler>();
+        Child("LeftShoulder", holder.transform).AddComponent<IK_ShoulderHandler>();
+        return holder;
+    }
+
+    /// <summary>
+    /// A minimal player as a level holds it: the root carries OptimizeCode and the classes it drives, with a
+    /// capsule on the player layer standing on the ground; a camera rig behind him; the HUD (buttons, fire
+    /// button, ammo text, weapon icons); the dog OptimizeCode needs; one weapon per id (10 loaded, 20 carried,
+    /// damage 40). Prefabs sit under an inactive holder. Statics that other levels leave behind are cleared
+    /// here, as a fresh game start would have them.
+    /// </summary>
+    Rig BuildPlayer(params string[] ids)
+    {
+        if (ids.Length == 0) ids = new[] { "M4" };
+        FireButton.Fire = false; HandleShooting.emptyGun = false; HandleShooting.ReloadWait = false;
+        StateManager.Instance = null; EnemiesManager.instance = null; EnemyCount.Instance = null;
+        TutorialHandling.Instance = null; PointCollision.NextObj = null; EnemyAI.PlayerSoldr = null;
+        DogSigth.trackingTargets.Clear(); IK_Handler_Player.TargetWieghtInverse = false;
+        LayerMask.SetLayerName(PlayerLayer, "Player"); LayerMask.SetLayerName(EnemyLayer, "Enemy");
+
+        var rig = new Rig();
+        var ground = new GameObject("Ground").AddComponent<BoxCollider>();
+        ground.size = new Vector3(400, 1, 400);
+        ground.transform.position = new Vector3(0, -0.5f, 0);
+        var prefabs = rig.Prefabs = new GameObject("Prefabs").transform;
+        prefabs.gameObject.SetActive(false);
+
+        // Camera rig: ShakeCamera holder > camPivot > main camera, behind the player's shoulder.
+        var shake = new GameObject("CameraHolder").AddComponent<ShakeCamera>();
+        var pivot = Child("camPivot", shake.transform);
+        rig.Camera = Child("MainCamera", pivot.transform, new Vector3(0, 1.6f, -3));
+        rig.Camera.tag = "MainCamera";
+        rig.Camera.AddComponent<Camera>();
+
+        // HUD
+        var hud = new GameObject("Canvas").transform;
+        GameObject Hud(string name) => Child(name, hud);
+        rig.Buttons = hud.gameObject.AddComponent<ButtonController>();
+        var b = rig.Buttons;
+        b.WatchAddButtonObj = Hud("WatchAdd"); b.JumpButtonObj = Hud("Jump"); b.TwoGunButtonObj = Hud("TwoGun");
+        b.SniperZoomButton = Hud("SniperZoom"); b.StealthKillObj = Hud("StealthKill"); b.BombBlastButtonObj = Hud("BombBlast");
+        b.SniperSlider = Hud("SniperSlider"); b.CameraObj = rig.Camera; b.Bombs = new GameObject[0];
+        b.RunButtonObj = Hud("Run"); b.RunButtonObj.AddComponent<Image>();
+        b.RunTexture = new Sprite(); b.WalkTexture = new Sprite();
+        b.BombRemainingTime = Child("Time", Hud("BombTimer").transform).AddComponent<Text>();
+        b.BombRemainingTime.transform.parent.gameObject.SetActive(false);
+        rig.Fire = Hud("Fire").AddComponent<FireButton>();
+        rig.Ammo = Hud("AmmoText").AddComponent<Text>();
+        var icons = Hud("WeaponIcons");
+        rig.HeadShot = Hud("HeadShot"); rig.HeadShot.SetActive(false);
+        rig.MeleeButton = Hud("Melee"); rig.MeleeButton.SetActive(false);
+        var sounds = Hud("Sounds").AddComponent<SoundEffectsHelper>();
+        sounds.audioSource = sounds.gameObject.AddComponent<AudioSource>();
+        sounds.RPGBlast = Clip("RPGBlast"); sounds.AmmoPickupSound = Clip("AmmoPickup"); sounds.PunchingSound = Clip("Punch");
+        sounds.KickSound = Clip("Kick"); sounds.LastKickSound = Clip("LastKick"); sounds.Die1 = Clip("Die1");
+
+        // Player root
+        var p = rig.Player = new GameObject("Player");
+        p.tag = "Player";
+        p.layer = PlayerLayer;
+        var cap = p.AddComponent<CapsuleCollider>();
+        cap.center = new Vector3(0, 1, 0);
+        cap.radius = 0.3f;
+        p.AddComponent<Rigidbody>().useGravity = false;
+        rig.Anim = p.AddComponent<Animator>();
+        rig.Anim.AddState("Locomotion");
+        rig.Anim.AddStateBehaviour("Locomotion", new CanMoveBehaviour());
+        p.AddComponent<CharacterStats>().team = Team.Team2;
+        var health = p.AddComponent<PlayerHealth>();
+        health.HealthBar = Hud("HealthBar").AddComponent<Image>();
+        health.HealthBar.fillAmount = 1;
+        health.Controlpanel = Hud("ControlPanel");
+        var optimize = p.AddComponent<OptimizeCode>();
+        p.AddComponent<PlayerControl>();
+        p.AddComponent<AnimationControl>();
+        p.AddComponent<IK_Handler_Player>();
+        rig.Weapons = p.AddComponent<WeaponManager>();
+        rig.Shooting = p.AddComponent<HandleShooting>();
+        var audio = p.AddComponent<CharacterAudioManager>();
+        rig.Effects = audio.effectsSource = p.AddComponent<AudioSource>();
+        audio.effects = new[] { Clip("empty_gun") };
+        rig.State = p.AddComponent<StateManager>();
+        p.AddComponent<WeaponEffects>();
+        p.AddComponent<InputHandler>();
+
+        // Weapons: one model per id on the right hand, with its aim and relaxed IK holders.
+        var hand = Child("RightHand", p.transform, new Vector3(0.3f, 1.4f, 0.3f)).transform;
+        var casing = Child("Casing", prefabs);
+        casing.AddComponent<Rigidbody>();
+        foreach (var id in ids)
+        {
+            var model = Child(id, hand);
+            var light = Child("MuzzleLight", model.transform);
+            rig.Weapons.Weapons.Add(new W
+            {
+                weaponID = id, weaponModel = model, ikHolder = IkHolder(id + "Aim", hand), IkHolderWithoutAim = IkHolder(id + "Relaxed", hand),
+                muzzle = new ParticleSystem[0], muzzleLight = light, bulletSpawner = Child("Muzzle", model.transform, new Vector3(0, 0, 0.5f)).transform,
+                casingSpawner = model.transform, casingPrefab = casing, carryingAmmo = 20, maxAmmo = 90, Damage = 40,
+                twoHandedWeapon = new WeaponManager.TwoHandedWeapon(),
+                weaponStats = new WeaponManager.WeaponStats { curBullets = 10, maxBullets = 10, fireRate = 0.1f, shootSound = model.AddComponent<AudioSource>() },
+            });
+            Child(id, icons.transform);
+        }
+        rig.Weapons.CanvasWeaponText = rig.Shooting.CanvasWeaponText = rig.Ammo.gameObject;
+        rig.Weapons.CanvasWeaponImage = icons;
+        rig.Shooting.camPivot = pivot;
+        rig.Shooting.layerMask = ~(1 << PlayerLayer);
+        rig.Shooting.ShootTextObj = Hud("ShootText").AddComponent<Text>();
+        rig.Shooting.HeadShootObj = rig.HeadShot;
+        rig.RpgModel = Child("RPGModel", hand);
+        rig.Shooting.RPGModel = rig.RpgModel;
+
+        // Player children: stealth (needed by the dog and the melee), melee trigger, auto-target sight.
+        var stealth = Child("Stealth", p.transform).AddComponent<Stealth>();
+        stealth.DisableButtonsDuringStealthKill = new GameObject[0];
+        stealth.DefaultCam = rig.Camera;
+        rig.StealthCam = Child("StealthCam", p.transform);
+        rig.StealthCam.AddComponent<CameraCollision>();
+        rig.StealthCam.AddComponent<Animator>();
+        rig.StealthCam.SetActive(false);
+        stealth.StealthCam = rig.StealthCam;
+        rig.Melee = Child("Melee", p.transform).AddComponent<MeleeAttack>();
+        rig.Melee.MeleeAttackButton = rig.MeleeButton;
+        var reach = rig.Melee.gameObject.AddComponent<SphereCollider>();
+        reach.isTrigger = true;
+        reach.radius = 1.5f;
+        reach.center = new Vector3(0, 1, 0);
+        Child("AutoTarget", p.transform).AddComponent<PlayerAutoTargetSight>();
+
+        // The dog that follows the player (OptimizeCode drives it).
+        var sight = Child("DogSight", p.transform).AddComponent<DogSigth>();
+        sight.DogAttackButton = Hud("DogAttack");
+        var dog = new GameObject("Dog");
+        dog.transform.position = new Vector3(-1, 0, -1);
+        dog.AddComponent<NavMeshAgent>();
+        var dogAnim = dog.AddComponent<Animation>();
+        foreach (var clip in new[] { "Idled", "Walk", "Run" }) dogAnim.AddClip(new AnimationClip(clip, 1, WrapMode.Loop), clip);
+        var dogScript = dog.AddComponent<DogScript>();
+        dogScript.Player = p;
+        dogScript.PlayerBack = Child("PlayerBack", p.transform, new Vector3(0, 0, -1.5f));
+        sight.Dog = dog;
+        optimize.DogScriptObj = dog;
+        optimize.DogSigthObj = sight.gameObject;
+        return rig;
+    }
+
+    /// <summary>
+    /// A soldier as levels place them: on the enemy layer with its AI parts, an agent, an Animator and a map
+    /// icon; children 0-2 are its sight sphere (kept small so it spots no one), its model and its weapon.
+    /// </summary>
+    static CharacterStats Enemy(Vector3 position, Transform parent = null)
+    {
+        var g = new GameObject("Soldier");
+        if (parent != null) g.transform.SetParent(parent, false);
+        g.transform.position = position;
+        g.layer = EnemyLayer;
+        var cap = g.AddComponent<CapsuleCollider>();
+        cap.center = new Vector3(0, 1, 0);
+        cap.radius = 0.4f;
+        g.AddComponent<NavMeshAgent>();
+        g.AddComponent<Animator>();
+        var stats = g.AddComponent<CharacterStats>();
+        stats.team = Team.Team1;
+        var ai = g.AddComponent<EnemyAI>();
+        ai.AfterDeadCollider = new GameObject[0];
+        g.AddComponent<CommonBehavior>();
+        g.AddComponent<ChaseBehavior>();
+        g.AddComponent<AttackBehavior>();
+        g.AddComponent<AlliesBehavior>();
+        g.AddComponent<AI.IKHandler>();
+        g.AddComponent<MinimapRadar.MinimapItem>();
+        var sight = Child("Sight", g.transform).AddComponent<SphereCollider>();
+        sight.isTrigger = true;
+        sight.radius = 0.05f;
+        sight.gameObject.AddComponent<EnemySightSphere>();
+        Child("Model", g.transform);
+        Child("Weapon", g.transform);
+        return stats;
+    }
+
+    /// <summary>A kill-all level's counter: the soldiers to kill are its children.</summary>
+    static EnemyCount KillAllCounter(out Text enemyLeft)
+    {
+        var count = Make<EnemyCount>("Enemies");
+        count.KillAllEnemies = true;
+        enemyLeft = Make<Text>("EnemyLeft", Make<Transform>("EnemyPanel"));
+        count.EnemyLeft = enemyLeft;
+        return count;
+    }
+
+    /// <summary>One press and release of the fire button, then the frames for the weapon to be ready again.</summary>
+    static void PressFire(Rig rig, int framesAfter = 5)
+    {
+        rig.Fire.OnPointerDown(null);
+        Engine.Frames(1);
+        rig.Fire.OnPointerUp(null);
+        Engine.Frames(framesAfter);
+    }
+
+    // ---- 30 ----
+
+    [Fact]
+    public void PlayerStartsRunningAfterASecondMovesWithTheJoystickAndTheRunButtonSwitchesToWalk()
+    {
+        var rig = BuildPlayer();
+        Engine.Frames(2);
+        Assert.True(rig.Anim.GetBool("OnGround"));
+        Assert.False(rig.State.Run);
+
+        Engine.Seconds(1);
+        Assert.True(rig.State.Run);
+        Assert.Equal(0.33f, PlayerControl.Instance.speed);
+        Assert.Equal(1f, rig.Anim.GetFloat("Run"));
+        Assert.Same(rig.Buttons.WalkTexture, rig.Buttons.RunButtonObj.GetComponent<Image>().sprite);
+
+        Input.SetAxis("Vertical", 1);
+        float z = rig.Player.transform.position.z;
+        Engine.Seconds(1);
+        Assert.True(rig.State.Moving);
+        Assert.InRange(rig.Player.transform.position.z - z, 6f, 7.2f);
+        Assert.InRange(Mathf.Abs(rig.Player.transform.position.x), 0f, 0.01f);
+
+        rig.Buttons.RunButton();
+        Assert.False(rig.State.Run);
+        Assert.Equal(0f, rig.Anim.GetFloat("Run"));
+        z = rig.Player.transform.position.z;
+        Engine.Seconds(1);
+        Assert.InRange(rig.Player.transform.position.z - z, 2.7f, 3.3f);
+
+        Input.SetAxis("Vertical", 0);
+        Engine.Frames(2);
+        Assert.False(rig.State.Moving);
+        Assert.Empty(Engine.Exceptions);
+    }
+}
