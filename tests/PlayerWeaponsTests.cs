@@ -108,6 +108,7 @@ public class PlayerWeaponsTests : Scene
         rig.Anim = p.AddComponent<Animator>();
         rig.Anim.AddState("Locomotion");
         rig.Anim.AddStateBehaviour("Locomotion", new CanMoveBehaviour());
+        foreach (var upperBody in new[] { "Empty", "Reload", "PistolReload", "ChangeWeapon" }) rig.Anim.AddState(upperBody, layer: 1);
         p.AddComponent<CharacterStats>().team = Team.Team2;
         var health = p.AddComponent<PlayerHealth>();
         health.HealthBar = Hud("HealthBar").AddComponent<Image>();
@@ -273,6 +274,157 @@ public class PlayerWeaponsTests : Scene
         Input.SetAxis("Vertical", 0);
         Engine.Frames(2);
         Assert.False(rig.State.Moving);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // ---- 31 ----
+
+    /// <summary>The weapon pool of the tests' levels: pistols first (picked by SWeaponSelectedIndex 1-5), then rifles.</summary>
+    static readonly string[] Pool = { "Colt", "Walther", "Luger", "Mauser", "Makarov", "M4", "Thomson" };
+
+    [Fact]
+    public void LoadoutTakesTheStoredPistolAndRifleAndStartsOnTheRifle()
+    {
+        PlayerPrefs.SetInt("SWeaponSelectedIndex", 2);
+        PlayerPrefs.SetInt("WeaponSelectedIndex", 4);
+        PlayerPrefs.SetInt("LevelSelected", 3);
+        var rig = BuildPlayer(Pool);
+        rig.Weapon("Thomson").weaponStats.curBullets = 30;
+        rig.Weapon("Thomson").carryingAmmo = 60;
+        Engine.Frames(1);
+
+        Assert.Equal(new[] { "Walther", "Thomson" }, rig.Weapons.AvailableWeapons.Select(w => w.weaponID));
+        Assert.Equal("Thomson", rig.Weapons.ReturnCurrentWeapon().weaponID);
+        Assert.Equal(1, rig.Weapons.WeaponIndex);
+        Assert.Equal("30/60", rig.Ammo.text);
+        Assert.Equal(new[] { "Thomson" }, Pool.Where(id => rig.Weapon(id).weaponModel.activeSelf));
+        Assert.Equal(new[] { "Thomson" }, rig.Weapons.CanvasWeaponImage.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
+        Assert.True(rig.Anim.GetBool("RifleLocomotion"));
+        Assert.False(rig.Buttons.TwoGunButtonObj.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // ---- 32 ----
+
+    [Fact]
+    public void NextAndPreviousButtonsSwitchSlotsAndAPickedUpWeaponJoinsThem()
+    {
+        PlayerPrefs.SetInt("SWeaponSelectedIndex", 1);
+        PlayerPrefs.SetInt("WeaponSelectedIndex", 4);
+        PlayerPrefs.SetInt("LevelSelected", 1);
+        var rig = BuildPlayer(Pool);
+        rig.Weapon("M4").weaponStats.curBullets = 25;
+        Engine.Frames(1);
+        Assert.Equal("Colt", rig.Weapons.ReturnCurrentWeapon().weaponID);
+        Assert.True(rig.Anim.GetBool("PistolLocomotion"));
+        Assert.True(rig.Buttons.TwoGunButtonObj.activeSelf);
+
+        rig.Buttons.NextButton();
+        Engine.Frames(1);
+        Assert.Equal("Thomson", rig.Weapons.ReturnCurrentWeapon().weaponID);
+        Assert.True(rig.Weapon("Thomson").weaponModel.activeSelf);
+        Assert.False(rig.Weapon("Colt").weaponModel.activeSelf);
+        Assert.True(rig.Anim.GetBool("RifleLocomotion"));
+        Assert.True(rig.Anim.GetBool("ChangeWeapon"));
+        Assert.False(rig.Buttons.TwoGunButtonObj.activeSelf);
+
+        rig.Buttons.PreviousButton();
+        Engine.Frames(1);
+        Assert.Equal("Colt", rig.Weapons.ReturnCurrentWeapon().weaponID);
+        Assert.True(rig.Weapon("Colt").weaponModel.activeSelf);
+
+        // A pickup lying where the player stands.
+        var pickup = Make<EquibWeapon>("M4Pickup");
+        pickup.WeaponIndex = 5;
+        pickup.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        pickup.gameObject.AddComponent<MinimapRadar.MinimapItem>();
+        Engine.Frames(2);
+        Assert.True(pickup == null);
+        Assert.Contains(rig.Weapon("M4"), rig.Weapons.AvailableWeapons);
+        Assert.Equal(3, rig.Weapons.AvailableWeapons.Count);
+        for (int i = 0; i < 3 && rig.Weapons.ReturnCurrentWeapon().weaponID != "M4"; i++)
+        {
+            rig.Buttons.NextButton();
+            Engine.Frames(1);
+        }
+        Assert.Equal("M4", rig.Weapons.ReturnCurrentWeapon().weaponID);
+        Assert.Equal("25/20", rig.Ammo.text);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // ---- 33 ----
+
+    [Fact]
+    public void FireButtonShootsUpdatesTheAmmoTextAndKeepsFiringWhileHeld()
+    {
+        var rig = BuildPlayer();
+        rig.Weapon("M4").weaponStats.curBullets = 30;
+        rig.Weapon("M4").weaponStats.maxBullets = 30;
+        Engine.Frames(2);
+        Assert.Equal("30/20", rig.Ammo.text);
+
+        PressFire(rig);
+        Assert.Equal("29/20", rig.Ammo.text);
+        Assert.Equal(29, rig.Weapon("M4").weaponStats.curBullets);
+        Assert.True(rig.Weapon("M4").weaponStats.shootSound.isPlaying);
+        Assert.True(rig.State.Aim);
+        Assert.NotNull(GameObject.Find("Casing(Clone)"));
+
+        rig.Fire.OnPointerDown(null);
+        Engine.Seconds(1);
+        rig.Fire.OnPointerUp(null);
+        int left = rig.Shooting.curBullets;
+        Assert.InRange(left, 19, 23);
+        Assert.Equal(left + "/20", rig.Ammo.text);
+        Engine.Seconds(1);
+        Assert.Equal(left, rig.Shooting.curBullets);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    /// <summary>
+    /// Issue 7 rule: an empty magazine clicks on the first pull; the next pull reloads from the carried ammo,
+    /// or, with none carried, offers the ammo ad for 5 seconds. (StateManager.Reloading, set by the reload,
+    /// is cleared by nothing in src, so firing after a reload is not checked here.)
+    /// </summary>
+    [Fact]
+    public void EmptyMagazineClicksFirstThenReloadsFromCarriedAmmoOrOffersTheAd()
+    {
+        var rig = BuildPlayer();
+        rig.Weapon("M4").weaponStats.curBullets = 1;
+        rig.Weapon("M4").carryingAmmo = 5;
+        Engine.Frames(2);
+        PressFire(rig);
+        Assert.Equal("0/5", rig.Ammo.text);
+
+        PressFire(rig);
+        Assert.True(rig.Effects.isPlaying);
+        Assert.True(HandleShooting.emptyGun);
+        Assert.False(rig.State.Reloading);
+        Assert.Equal("0/5", rig.Ammo.text);
+
+        PressFire(rig);
+        Assert.True(rig.State.Reloading);
+        Assert.Equal("5/0", rig.Ammo.text);
+        Assert.Equal(5, rig.Shooting.curBullets);
+        Assert.Equal(0, rig.Weapon("M4").carryingAmmo);
+        Assert.True(rig.Anim.GetCurrentAnimatorStateInfo(1).IsName("Reload"));
+        Assert.False(rig.Buttons.WatchAddButtonObj.activeSelf);
+
+        // Nothing carried: the second empty pull offers the ad instead.
+        Engine.Reset();
+        rig = BuildPlayer();
+        rig.Weapon("M4").weaponStats.curBullets = 0;
+        rig.Weapon("M4").carryingAmmo = 0;
+        Engine.Frames(2);
+        PressFire(rig);
+        Assert.False(rig.Buttons.WatchAddButtonObj.activeSelf);
+        PressFire(rig);
+        Assert.True(rig.Buttons.WatchAddButtonObj.activeSelf);
+        Assert.False(rig.State.Shoot);
+        Assert.False(rig.State.Reloading);
+        Assert.Equal("0/0", rig.Ammo.text);
+        Engine.Seconds(5);
+        Assert.False(rig.Buttons.WatchAddButtonObj.activeSelf);
         Assert.Empty(Engine.Exceptions);
     }
 }
