@@ -115,8 +115,8 @@ public class IK_Handler_Player : MonoBehaviour
     }
 
     /// <summary>
-    /// The point at the centre of the main camera's view: the first thing hit (ignoring the player's
-    /// own layer) or a point far ahead.
+    /// The point at the centre of the main camera's view: the first solid thing hit (ignoring the
+    /// player's own layer and trigger zones such as sight spheres) or a point far ahead.
     /// </summary>
     void FindLookPosition()
     {
@@ -127,7 +127,7 @@ public class IK_Handler_Player : MonoBehaviour
         }
         Ray ray = new Ray(cam.transform.position, cam.transform.forward);
         RaycastHit hit;
-        if (Physics.Raycast(ray.origin, ray.direction, out hit, LookDistance, ~(1 << gameObject.layer)))
+        if (Physics.Raycast(ray.origin, ray.direction, out hit, LookDistance, ~(1 << gameObject.layer), QueryTriggerInteraction.Ignore))
         {
             targetLookPos = hit.point;
         }
