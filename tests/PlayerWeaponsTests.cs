@@ -427,4 +427,222 @@ public class PlayerWeaponsTests : Scene
         Assert.False(rig.Buttons.WatchAddButtonObj.activeSelf);
         Assert.Empty(Engine.Exceptions);
     }
+
+    // ---- 34 ----
+
+    [Fact]
+    public void ShotAtAnEnemyInTheSightsDamagesItAndSetsItChasingThePlayer()
+    {
+        var rig = BuildPlayer();
+        var enemy = Enemy(new Vector3(0, 0, 10));
+        Engine.Frames(2);
+
+        PressFire(rig);
+        Assert.Equal(60f, enemy.health);
+        Assert.Equal("Soldier", rig.Shooting.ShootTextObj.text);
+        Assert.True(enemy.alert);
+        Assert.Equal(100f, enemy.alertLevel);
+        var ai = enemy.GetComponent<EnemyAI>();
+        Assert.Same(rig.Player.GetComponent<CharacterStats>(), ai.target);
+        Assert.Equal(EnemyAI.AIstates.chase, ai.aiStates);
+        Assert.False(enemy.dead);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    /// <summary>
+    /// Issue 7 rule: in a kill-all level a soldier killed by bullets lowers the counter once; shots into the
+    /// body afterwards do not count again, and a soldier that raises the alarm (AlarmEnemies) is not counted.
+    /// </summary>
+    [Fact]
+    public void KillsByBulletsAreCountedOncePerSoldierAndAlarmSoldiersAreNotCounted()
+    {
+        var rig = BuildPlayer();
+        rig.Weapon("M4").Damage = 60;
+        var counter = KillAllCounter(out var left);
+        var soldier = Enemy(new Vector3(0, 0, 10), counter.transform);
+        var alarm = Enemy(new Vector3(6, 0, 10), counter.transform);
+        alarm.GetComponent<EnemyAI>().AlarmEnemies = true;
+        Engine.Frames(2);
+        Assert.Equal(2, counter.Counter);
+
+        PressFire(rig);
+        Assert.Equal(2, counter.Counter);
+        PressFire(rig);
+        Assert.True(soldier.dead);
+        Assert.Equal(1, counter.Counter);
+        Assert.Equal("1", left.text);
+        Assert.DoesNotContain(soldier.GetComponent<EnemyAI>(), EnemiesManager.instance.AllEnemies);
+        PressFire(rig);
+        Assert.Equal(1, counter.Counter);
+
+        rig.Camera.transform.LookAt(alarm.transform.position + Vector3.up * 1.6f);
+        PressFire(rig);
+        PressFire(rig);
+        Assert.True(alarm.dead);
+        Assert.Equal(1, counter.Counter);
+        Assert.Equal("1", left.text);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // ---- 35 ----
+
+    /// <summary>The rocket prefab: a small solid ball with a body, a sound source and RocketLauncher.</summary>
+    static GameObject RocketPrefab(Rig rig)
+    {
+        var rocket = Child("Rocket", rig.Prefabs);
+        rocket.AddComponent<Rigidbody>().useGravity = false;
+        rocket.AddComponent<SphereCollider>().radius = 0.2f;
+        rocket.AddComponent<AudioSource>();
+        rocket.AddComponent<RocketLauncher>();
+        rig.Shooting.RPGPrefab = rocket;
+        return rocket;
+    }
+
+    [Fact]
+    public void BazookaLaunchesARocketThatKillsTheSoldierItHits()
+    {
+        var rig = BuildPlayer("Bozoka");
+        rig.Weapon("Bozoka").weaponStats.curBullets = 1;
+        rig.Weapon("Bozoka").carryingAmmo = 1;
+        RocketPrefab(rig);
+        var enemy = Enemy(new Vector3(0, 0, 10));
+        Engine.Frames(2);
+        Assert.Equal("1/1", rig.Ammo.text);
+
+        PressFire(rig, 10);
+        Assert.False(rig.RpgModel.activeSelf);
+        Assert.Equal("0/1", rig.Ammo.text);
+        Engine.Seconds(0.5f);
+        Assert.True(enemy.dead);
+        Assert.True(enemy.health < 0);
+        Assert.False(enemy.transform.GetChild(2).gameObject.activeSelf);
+        Assert.Null(GameObject.Find("Rocket(Clone)"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    /// <summary>Issue 8 item 4: one contact ran the blast twice, so each soldier in range was counted twice.</summary>
+    [Fact]
+    public void RocketHittingAWallNearOneSoldierLowersTheKillAllCounterByOne()
+    {
+        var rig = BuildPlayer();
+        var rocket = RocketPrefab(rig);
+        var counter = KillAllCounter(out var left);
+        var near = Enemy(new Vector3(3, 0, 12), counter.transform);
+        Enemy(new Vector3(0, 0, 80), counter.transform);
+        var wall = new GameObject("Wall").AddComponent<BoxCollider>();
+        wall.gameObject.layer = WallLayer;
+        wall.size = new Vector3(4, 3, 0.5f);
+        wall.transform.position = new Vector3(0, 1.5f, 10);
+        Engine.Frames(2);
+        Assert.Equal(2, counter.Counter);
+
+        Object.Instantiate(rocket, new Vector3(0, 1.4f, 8), Quaternion.identity);
+        Engine.Seconds(0.5f);
+        Assert.True(near.dead);
+        Assert.Equal(1, counter.Counter);
+        Assert.Equal("1", left.text);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    /// <summary>Issue 8 item 5: the blast gave the soldiers the rocket's own CharacterStats (none) as target.</summary>
+    [Fact]
+    public void RocketBlastTurnsTheSoldiersItHitsOnThePlayer()
+    {
+        var rig = BuildPlayer();
+        var rocket = RocketPrefab(rig);
+        var enemy = Enemy(new Vector3(0, 0, 10));
+        Engine.Frames(2);
+
+        Object.Instantiate(rocket, new Vector3(0, 1.4f, 8), Quaternion.identity);
+        Engine.Seconds(0.5f);
+        Assert.True(enemy.dead);
+        Assert.Same(rig.Player.GetComponent<CharacterStats>(), enemy.GetComponent<EnemyAI>().target);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // ---- 36 ----
+
+    [Fact]
+    public void TimedBombCountsDownAndBlastsAndTheRemoteBombBlastsOnTheButton()
+    {
+        var rig = BuildPlayer();
+        var timed = Make<Bomb>("TimedBomb");
+        timed.timeRemaining = 3;
+        timed.transform.position = new Vector3(0, 0, 20);
+        var first = Enemy(new Vector3(2, 0, 25));
+        var remote = new GameObject("RemoteBomb");
+        remote.transform.position = new Vector3(0, 0, -25);
+        rig.Buttons.Bombs = new[] { remote };
+        var second = Enemy(new Vector3(3, 0, -28));
+        Engine.Frames(2);
+        var panel = rig.Buttons.BombRemainingTime.transform.parent.gameObject;
+        Assert.True(panel.activeSelf);
+
+        Engine.Seconds(1.5f);
+        Assert.Equal("2", rig.Buttons.BombRemainingTime.text);
+        Assert.False(first.dead);
+        Engine.Seconds(1.6f);
+        Assert.True(first.dead);
+        Assert.True(first.health < 0);
+        Assert.False(timed.gameObject.activeSelf);
+        Assert.False(panel.activeSelf);
+        Assert.False(second.dead);
+
+        rig.Buttons.BlastBomb();
+        Engine.Frames(1);
+        Assert.True(second.dead);
+        Assert.False(remote.activeSelf);
+        Assert.False(rig.Buttons.BombBlastButtonObj.activeSelf);
+        Assert.Equal(1f, rig.Player.GetComponent<PlayerHealth>().HealthBar.fillAmount);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // ---- 37 ----
+
+    [Fact]
+    public void MeleeTakedownKillsTheSoldierInReachAndTheEndOfTheAnimationGivesControlBack()
+    {
+        var rig = BuildPlayer();
+        // The takedown states of the player's controller.
+        rig.Anim.AddStateBehaviour("MeleeHit", new MeeleRotateTowardsPlayer());
+        rig.Anim.AddStateBehaviour("MeleeKick", new MeeleKickPosAdjust());
+        rig.Anim.AddStateBehaviour("MeleeEnd", new MeelePlayerAnimComplete());
+        var enemy = Enemy(new Vector3(0.5f, 0, 1.2f));
+        enemy.transform.rotation = Quaternion.Euler(0, 180, 0);
+        enemy.GetComponent<EnemyAI>().target = rig.Player.GetComponent<CharacterStats>();
+        Engine.Frames(2);
+        Assert.True(rig.MeleeButton.activeSelf);
+        Assert.Same(enemy.gameObject, rig.Melee.Target);
+
+        rig.Melee.MeeleAttackButtonFunc();
+        Assert.True(enemy.dead);
+        Assert.False(enemy.GetComponent<CapsuleCollider>().enabled);
+        Assert.False(enemy.GetComponent<NavMeshAgent>().enabled);
+        Assert.False(rig.MeleeButton.activeSelf);
+        Assert.False(rig.Shooting.FireEnabled);
+        Assert.False(IK_Handler_Player.Instance.ActiveIK);
+        Assert.False(rig.Weapon("M4").weaponModel.activeSelf);
+        Assert.True(rig.StealthCam.activeSelf);
+        Assert.True(rig.Anim.GetBool("Melee"));
+        Assert.True(enemy.GetComponent<Animator>().GetBool("MeeleHits"));
+        Assert.True(Vector3.Distance(rig.Player.transform.position, new Vector3(0.3f, 0, 0.2f)) < 0.01f);
+        Assert.DoesNotContain(enemy.GetComponent<EnemyAI>(), EnemiesManager.instance.AllEnemies);
+
+        rig.Anim.Play("MeleeHit");
+        rig.Player.transform.rotation = Quaternion.Euler(0, 90, 0);
+        Engine.Frames(10);
+        Vector3 toEnemy = enemy.transform.position - rig.Player.transform.position;
+        Assert.True(Vector3.Angle(rig.Player.transform.forward, new Vector3(toEnemy.x, 0, toEnemy.z)) < 2);
+        rig.Anim.Play("MeleeKick");
+        Assert.True(Vector3.Distance(rig.Player.transform.position, new Vector3(0.1f, 0, -0.2f)) < 0.01f);
+        rig.Anim.Play("MeleeEnd");
+        rig.Anim.Play("Locomotion");
+        Assert.True(rig.Shooting.FireEnabled);
+        Assert.True(IK_Handler_Player.Instance.ActiveIK);
+        Assert.True(rig.Weapon("M4").weaponModel.activeSelf);
+        Assert.False(rig.StealthCam.activeSelf);
+        Assert.False(rig.Anim.GetBool("Melee"));
+        Assert.Null(rig.Melee.Target);
+        Assert.Empty(Engine.Exceptions);
+    }
 }
