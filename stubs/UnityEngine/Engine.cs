@@ -195,7 +195,7 @@ namespace UnityEngine
             {
                 var list = pendingAwake.ToList(); pendingAwake.Clear();
                 foreach (var b in list) b.awakePending = false;
-                foreach (var b in list) if (!b.destroyed && b.go.activeInHierarchy) Wake(b);
+                foreach (var b in list) if (!b.destroyed && !b.awakened && b.go.activeInHierarchy) Wake(b); // a script may have woken it already
             }
         }
 
