@@ -16,7 +16,12 @@ static class LevelScene
     const int PlayerLayer = 8, EnemyLayer = 9, IgnoreRaycast = 2;
     static readonly Vector3 EyeHeight = new Vector3(0, 1.5f, 0);
 
-    public static void Register() => Engine.RegisterScene("5", Create);
+    /// <summary>"5" is the scene every stage pick loads; "Level" is the one weapon selection's select button loads.</summary>
+    public static void Register()
+    {
+        Engine.RegisterScene("5", Create);
+        Engine.RegisterScene("Level", Create);
+    }
 
     static void Create()
     {
