@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -9,7 +10,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Plays Unity's part: registers the scenes, loads the main menu and runs the frame loop at 30 frames a
-/// second of simulated time, reading the player's actions from standard input, one per line:
+/// second of simulated time, reading the player's actions from standard input, one per line ("#" starts a note):
 ///   press OBJECT METHOD   a UI button: calls that public method on the object's component that has it
 ///   hold OBJECT           pointer down on the object (IPointerDownHandler), e.g. the fire button
 ///   release OBJECT        pointer up on the object (IPointerUpHandler)
@@ -31,9 +32,10 @@ static class Program
         string line;
         while (!Application.QuitRequested && (line = Console.ReadLine()) != null)
         {
+            line = line.Split('#')[0].Trim(); // "# ..." is a note
             string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-            if (w.Length == 0 || w[0].StartsWith("#")) continue;
-            Console.WriteLine("> " + line.Trim());
+            if (w.Length == 0) continue;
+            Console.WriteLine("> " + line);
             switch (w[0])
             {
                 case "press" when w.Length == 3: Press(w[1], w[2]); break;
@@ -79,16 +81,21 @@ static class Program
         Engine.Frames(1, FrameTime);
     }
 
-    /// <summary>What the player sees: the active panels of each canvas, the texts on screen, and what is stored.</summary>
+    /// <summary>What the player sees: the active panels of each canvas (with what is active in them), the texts on
+    /// screen, and what is stored.</summary>
     static void Show()
     {
         foreach (Canvas canvas in UnityEngine.Object.FindObjectsOfType<Canvas>())
         {
-            string panels = string.Join(", ", canvas.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
+            string panels = string.Join(", ", Active(canvas.transform).Select(p =>
+                p.childCount == 0 ? p.name : p.name + " [" + string.Join(", ", Active(p).Select(c => c.name)) + "]"));
             Console.WriteLine("  panels of " + canvas.name + ": " + (panels.Length > 0 ? panels : "none"));
         }
         foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => !string.IsNullOrWhiteSpace(t.text)))
             Console.WriteLine("  text " + t.name + ": " + t.text.Replace("\n", " "));
         Console.WriteLine("  stored: " + string.Join(", ", PlayerPrefs.All.Select(p => p.Key + "=" + Convert.ToString(p.Value, CultureInfo.InvariantCulture))));
     }
+
+    static IEnumerable<Transform> Active(Transform parent) =>
+        parent.Cast<Transform>().Where(t => t.gameObject.activeSelf);
 }
