@@ -37,7 +37,7 @@ static class LevelScene
         hud.HeadShot = sounds.HeadShootObj;
         GameObject player = BuildPlayer(hud, out GameObject cameraRig, out GameObject mainCamera);
         hud.Buttons.CameraObj = mainCamera;
-        hud.Buttons.Dog = GameObject.Find("Dog");
+        hud.Buttons.Dog = player.transform.Find("Dog").gameObject;
 
         // Environments and the 31 level objects; TempGameManager shows the selected ones.
         var manager = Add<TempGameManager>(Obj("GameManager"));
@@ -51,12 +51,8 @@ static class LevelScene
         manager.Player_Positions_AcordToLevel = new Vector3[31];
         manager.Skybox_According_To_Level = new[] { Sky("Day"), Sky("Dusk"), Sky("Night"), Sky("Fog") };
         var levels = Obj("Levels").transform;
-        var levelFields = typeof(TempGameManager);
         for (int n = 1; n <= 31; n++)
-        {
-            GameObject level = Obj("Level_" + n, levels, false);
-            levelFields.GetField("Level_" + n).SetValue(manager, level);
-        }
+            typeof(TempGameManager).GetField("Level_" + n).SetValue(manager, Obj("Level_" + n, levels, false));
         BuildLevel2(manager.Level_2.transform, hud);
         BuildDialogue(hud, mainCamera);
     }
