@@ -76,6 +76,11 @@ public class StateManager : MonoBehaviour
                 }
                  ReloadOnce = false;
             }
+            else if (GetComponent<Animator>().GetCurrentAnimatorStateInfo(1).normalizedTime >= 1)
+            {
+                // The reload animation on the upper-body layer has played through.
+                Reloading = false;
+            }
              
         }else if( !ReloadOnce){
             ReloadOnce = true;

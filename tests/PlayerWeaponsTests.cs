@@ -410,6 +410,12 @@ public class PlayerWeaponsTests : Scene
         Assert.True(rig.Anim.GetCurrentAnimatorStateInfo(1).IsName("Reload"));
         Assert.False(rig.Buttons.WatchAddButtonObj.activeSelf);
 
+        // Once the reload clip has played through, the gun fires again.
+        Engine.Seconds(1);
+        Assert.False(rig.State.Reloading);
+        PressFire(rig);
+        Assert.Equal("4/0", rig.Ammo.text);
+
         // Nothing carried: the second empty pull offers the ad instead.
         Engine.Reset();
         rig = BuildPlayer();
