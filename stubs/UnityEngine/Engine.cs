@@ -87,6 +87,8 @@ namespace UnityEngine
         /// <summary>Clears every object, timer, preference and input state.</summary>
         public static void Reset()
         {
+            // As a scene unload does: what the last run left behind compares equal to null, so stale singletons are not reused.
+            foreach (var g in objects) { foreach (var c in g.components) c.destroyed = true; g.destroyed = true; }
             objects.Clear(); invokes.Clear(); Exceptions.Clear(); pendingAwake.Clear(); destroyQueue.Clear(); keep.Clear(); builders.Clear();
             scriptDepth = 0; fixedAccumulator = 0; sceneToLoad = null; FrameCount = 0;
             AfterFixedStep = null; SceneLoaded = null;
