@@ -195,4 +195,147 @@ public class ObjectivesTests : Scene
         Assert.Equal(1, PlayerPrefs.GetInt("Level2Completed"));
         Assert.Empty(Engine.Exceptions);
     }
+
+    // ---- 24. Camera, egg, tank, tanker, dino counters ----
+
+    /// <summary>A sweeping guard camera: its model (child 0), lights, alarm, field of view and hidden wreck.</summary>
+    static SurvalanceCamera GuardCamera(Transform parent)
+    {
+        var cam = Make<SurvalanceCamera>("GuardCamera", parent);
+        var go = cam.gameObject;
+        go.tag = "SurvalianceCamera";
+        new GameObject("Model").transform.SetParent(go.transform, false);
+        go.AddComponent<BoxCollider>();
+        go.AddComponent<AudioSource>();
+        go.AddComponent<FieldOfView>();
+        cam.LightObj = new GameObject("Light");
+        cam.LightObj.AddComponent<MeshRenderer>();
+        cam.GreenLight = new GameObject("Green");
+        cam.RedLight = Hidden("Red");
+        cam.AlarmSound = new GameObject("Alarm").AddComponent<AudioSource>();
+        cam.from = cam.to = new GameObject("SweepEnd").transform;
+        cam.DestroyedModel = Hidden("CameraWreck", go.transform);
+        cam.BlastParticle = Hidden("Blast").AddComponent<ParticleSystem>();
+        return cam;
+    }
+
+    static DinoEgg Egg(Transform parent)
+    {
+        var egg = Make<DinoEgg>("Egg", parent);
+        egg.gameObject.AddComponent<BoxCollider>();
+        egg.DestroyedEgg = Hidden("BrokenEgg", egg.transform);
+        return egg;
+    }
+
+    [Fact]
+    public void ShotCamerasAndEggsCountDownAndTheLastObjectiveCompletesTheLevel()
+    {
+        LevelEnd(7);
+        Sounds();
+        var gun = Gun();
+        gun.gameObject.AddComponent<PlayerControl>();
+        var panel = ObjectivesPanel();
+        var camEntry = Objective(panel);
+        var eggEntry = Objective(panel);
+        var ticks = new[] { Tick(camEntry), Tick(eggEntry) };
+        var cameras = Make<CameraCount>("Cameras");
+        cameras.EnemyLeft = Counter("CamerasLeft");
+        cameras.ObjectiveKillAllEnemies = camEntry;
+        cameras.AllObjectivesCompletes = ticks;
+        cameras.CollisionPoint = Hidden("NextPoint");
+        var camera = GuardCamera(cameras.transform);
+        var eggs = Make<EggCount>("Eggs");
+        eggs.EggLeft = Counter("EggsLeft");
+        eggs.ObjectiveDestroyAllEggs = eggEntry;
+        eggs.AllObjectivesCompletes = ticks;
+        var egg1 = Egg(eggs.transform);
+        var egg2 = Egg(eggs.transform);
+        Engine.Frames(1);
+        Assert.Equal("1", cameras.EnemyLeft.text);
+        Assert.Equal("2", eggs.EggLeft.text);
+        Assert.True(eggs.EggLeft.transform.parent.gameObject.activeSelf);
+
+        gun.ShootingBehaviour(HitOn(camera.gameObject));
+        Assert.Equal("0", cameras.EnemyLeft.text);
+        Assert.True(camera.DestroyedModel.activeSelf);
+        Assert.False(camera.transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(ticks[0].activeSelf);
+        Assert.True(panel.activeSelf);
+        Assert.True(cameras.CollisionPoint.activeSelf);
+        gun.ShootingBehaviour(HitOn(camera.gameObject));
+        Assert.Equal("0", cameras.EnemyLeft.text);
+        Engine.Seconds(2.5f);
+        Assert.False(panel.activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("Level7Completed"));
+
+        gun.ShootingBehaviour(HitOn(egg1.gameObject));
+        Assert.Equal("1", eggs.EggLeft.text);
+        Assert.False(egg1.gameObject.activeSelf);
+        Assert.True(egg1.DestroyedEgg.activeInHierarchy);
+        gun.ShootingBehaviour(HitOn(egg2.gameObject));
+        Assert.Equal("0", eggs.EggLeft.text);
+        Assert.True(ticks[1].activeSelf);
+        Assert.True(panel.activeSelf);
+        Engine.Seconds(2.1f);
+        Assert.Equal(1, PlayerPrefs.GetInt("Level7Completed"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    /// <summary>A tank under the counter: health bar, wreck and radar icon on the tank, its hull collider on layer 17.</summary>
+    static DestroyTank Tank(Transform parent, Vector3 pos)
+    {
+        var tank = Make<DestroyTank>("Tank", parent);
+        tank.transform.position = pos;
+        tank.gameObject.AddComponent<EnemyHealth>().HealthBar = Make<Image>("TankHealth");
+        tank.gameObject.AddComponent<MinimapRadar.MinimapItem>();
+        tank.DestroyedBody = Hidden("TankWreck", tank.transform);
+        var hull = new GameObject("Hull") { layer = 17, tag = "Tank" };
+        hull.transform.SetParent(tank.transform, false);
+        hull.AddComponent<BoxCollider>().size = new Vector3(3, 2, 3);
+        return tank;
+    }
+
+    [Fact]
+    public void RocketedTanksCountDownAndTheMissionCompletesThreeSecondsAfterTheLast()
+    {
+        LevelEnd(12);
+        Sounds();
+        Make<RTCCamera>("TankCamera");
+        var tanks = Make<EnemyTankCount>("Tanks");
+        tanks.TextObj = Make<Text>("TanksLeft").gameObject;
+        var tank = Tank(tanks.transform, new Vector3(0, 0, 8));
+        var wreck = tank.DestroyedBody;
+        Engine.Frames(1);
+        Assert.Equal(" 1 / 1", tanks.TextObj.GetComponent<Text>().text);
+
+        FireRocket(new Vector3(0, 0, 3));
+        Engine.Seconds(0.5f);
+        Assert.Equal(" 0 / 1", tanks.TextObj.GetComponent<Text>().text);
+        Assert.True(wreck.activeSelf);
+        Assert.True(tank == null);
+        Engine.Seconds(2.3f);
+        Assert.Equal(0, PlayerPrefs.GetInt("Level12Completed"));
+        Engine.Seconds(0.5f);
+        Assert.Equal(1, PlayerPrefs.GetInt("Level12Completed"));
+        Assert.True(RTCCamera.Instance.Destroyed);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void HerbivoreCounterShowsTheDinosaursLeftAndLosingOneEndsTheLevel()
+    {
+        var hud = LevelEnd(20);
+        var herbivores = Make<HerbiDinoLeft>("Herbivores");
+        herbivores.HerbiLeftText = Counter("HerbivoresLeft");
+        for (int i = 0; i < 3; i++) new GameObject("Herbivore").transform.SetParent(herbivores.transform, false);
+        Engine.Frames(1);
+        Assert.Equal("3", herbivores.HerbiLeftText.text);
+        Assert.True(herbivores.HerbiLeftText.transform.parent.gameObject.activeSelf);
+
+        herbivores.GameOver();
+        Engine.Frames(1);
+        Assert.True(hud.GameOver.activeSelf);
+        Assert.False(hud.CanvasesWhichYouWantToDisable[0].activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("Level20Completed"));
+    }
 }
