@@ -338,4 +338,170 @@ public class ObjectivesTests : Scene
         Assert.False(hud.CanvasesWhichYouWantToDisable[0].activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("Level20Completed"));
     }
+
+    // ---- 25. Dino cage gate ----
+
+    [Fact]
+    public void CageGateStartsOnlyForAPlayerComingFromBehind()
+    {
+        var player = Make<PlayerControl>("Player");
+        player.transform.position = new Vector3(0, 0, 6);
+        var gate = Make<Animator>("Gate");
+        var gate2 = Make<Animator>("Gate2");
+        var check = Make<ForCheckingDinoEnterOrNotInCage>("CageCheck");
+        check.Player = true;
+        check.anim = gate;
+        check.anim2 = gate2;
+        Engine.Frames(1);
+        Assert.False(gate.enabled);
+        Assert.False(gate2.enabled);
+
+        check.gameObject.SetActive(false);
+        player.transform.position = new Vector3(1, 0, -6);
+        check.gameObject.SetActive(true);
+        Assert.True(gate.enabled);
+        Assert.False(gate2.enabled);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // ---- 26. Level complete and game over ----
+
+    [Fact]
+    public void LevelCompleteShowsItsOverlayAndStoresTheStageSoTheNextOneOpens()
+    {
+        CanvasHandler.GameOver_bool = true;   // left over from the last scene
+        var hud = LevelEnd(3);
+        Engine.Frames(1);
+        Assert.False(hud.GameOver.activeSelf);
+
+        GameOverAndCompleteHandler.Instance.GameCompleteFunc();
+        Engine.Frames(1);
+        Assert.Equal(1, PlayerPrefs.GetInt("Level3Completed"));
+        Assert.True(hud.GameComplete.activeSelf);
+        Assert.False(hud.GameOver.activeSelf);
+        Assert.False(hud.CanvasesWhichYouWantToDisable[0].activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void LevelEndsOnceAndGameOverBeforeCompletionKeepsTheStageLocked()
+    {
+        var hud = LevelEnd(5);
+        Engine.Frames(1);
+        var end = GameOverAndCompleteHandler.Instance;
+        end.GameCompleteFunc();
+        PlayerPrefs.SetInt("LevelSelected", 6);
+        end.GameCompleteFunc();
+        end.GameOverFunc();          // dying after the win keeps it
+        Engine.Frames(1);
+        Assert.Equal(1, PlayerPrefs.GetInt("Level5Completed"));
+        Assert.Equal(0, PlayerPrefs.GetInt("Level6Completed"));
+        Assert.True(hud.GameComplete.activeSelf);
+        Assert.False(hud.GameOver.activeSelf);
+
+        Engine.Reset();
+        hud = LevelEnd(8);
+        Engine.Frames(1);
+        GameOverAndCompleteHandler.Instance.GameOverFunc();
+        GameOverAndCompleteHandler.Instance.GameCompleteFunc();
+        Engine.Frames(1);
+        Assert.Equal(0, PlayerPrefs.GetInt("Level8Completed"));
+        Assert.True(hud.GameOver.activeSelf);
+        Assert.False(hud.GameComplete.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // ---- 27. Player death ----
+
+    [Fact]
+    public void PlayerDeathStopsThePlayerDriverPlaysTheDeathAndShowsGameOver()
+    {
+        var hud = LevelEnd(9);
+        Sounds();
+        var player = new GameObject("Player") { tag = "Player", layer = 11 };
+        player.AddComponent<CharacterStats>();
+        var dog = new GameObject("Dog");
+        dog.AddComponent<UnityEngine.AI.NavMeshAgent>();
+        var driver = player.AddComponent<OptimizeCode>();
+        driver.DogScriptObj = dog;
+        dog.AddComponent<DogScript>();
+        driver.DogSigthObj = new GameObject("DogSight");
+        driver.DogSigthObj.AddComponent<DogSigth>();
+        var health = player.AddComponent<PlayerHealth>();
+        health.HealthBar = Make<Image>("HealthBar");
+        health.Controlpanel = new GameObject("Controls");
+        // On the mounted gun there is no on-foot player: the gunner model dies instead.
+        health.IfCarMachineGunner = new GameObject("Gunner");
+        var gunnerAnim = health.IfCarMachineGunner.AddComponent<Animator>();
+        gunnerAnim.AddState("Fire");
+        gunnerAnim.AddState("Death");
+        var ik = health.IfCarMachineGunner.AddComponent<IKControlS>();
+        ik.ikActive = true;
+        Engine.FlushAwake();
+
+        PlayerHealth.Instance.Died();
+        Assert.False(driver.enabled);
+        Assert.False(health.Controlpanel.activeSelf);
+        Assert.False(ik.ikActive);
+        Assert.True(gunnerAnim.GetCurrentAnimatorStateInfo(0).IsName("Death"));
+        Assert.Equal("Untagged", player.tag);
+        Assert.Equal(0, player.layer);
+        Engine.Frames(1);
+        Assert.Null(player.GetComponent<CharacterStats>());
+        Assert.False(hud.GameOver.activeSelf);
+        Engine.Seconds(0.5f);
+        Assert.True(hud.GameOver.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // ---- 29. Start-up object swaps and objective models ----
+
+    [Fact]
+    public void StartUpSwapsObjectsAndAShotTankerTurnsToAWreckAndTicksItsObjective()
+    {
+        LevelEnd(15);
+        Sounds();
+        var gun = Gun();
+        gun.gameObject.AddComponent<PlayerHealth>().HealthBar = Make<Image>("HealthBar");
+        gun.GetComponent<PlayerHealth>().HealthBar.fillAmount = 1;
+        gun.gameObject.AddComponent<PlayerControl>();
+        var swap = Make<DestroyObjs>("Swap");
+        var old = new GameObject("CutsceneProps");
+        swap.Objs = new[] { old };
+        swap.EnableObjs = new[] { Hidden("LevelProps") };
+
+        var panel = ObjectivesPanel();
+        var entry = Objective(panel);
+        PointCollision.NextObj = Hidden("NextPoint");   // where the points route goes on
+        var tanker = Make<ModelDestroy>("Tanker", Make<TankerCount>("Tankers").transform);
+        tanker.transform.position = new Vector3(0, 0, 30);
+        tanker.Tanker = true;
+        tanker.gameObject.AddComponent<MinimapRadar.MinimapItem>();
+        tanker.DestroyBody = Hidden("TankerWreck", tanker.transform);
+        tanker.Fire = Hidden("Fire", tanker.transform);
+        tanker.Objective_Which_Is_Completed = entry;
+        var fuel = new GameObject("FuelTank") { layer = 26 };
+        fuel.transform.SetParent(tanker.transform, false);
+        fuel.AddComponent<BoxCollider>();
+        Engine.Frames(1);
+        Assert.True(old == null);
+        Assert.True(swap.EnableObjs[0].activeSelf);
+        Assert.Equal(1, TankerCount.Count);
+
+        gun.ShootingBehaviour(HitOn(fuel));
+        Assert.False(tanker.gameObject.activeSelf);
+        Assert.True(tanker.DestroyBody.activeInHierarchy);
+        Assert.True(tanker.Fire.activeSelf);
+        Assert.True(panel.activeSelf);
+        Assert.True(entry.transform.GetChild(0).gameObject.activeSelf);
+        Assert.Equal(0, TankerCount.Count);
+        Engine.Seconds(0.4f);
+        Assert.True(PointCollision.NextObj.activeSelf);
+        Engine.Seconds(1.7f);
+        Assert.False(panel.activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("Level15Completed"));
+        Engine.Seconds(1f);
+        Assert.Equal(1, PlayerPrefs.GetInt("Level15Completed"));
+        Assert.Empty(Engine.Exceptions);
+    }
 }
