@@ -386,8 +386,9 @@ namespace UnityEngine
             if (!pos.HasValue && parent == null) { copy.transform.localPosition = src.transform.position; copy.transform.localRotation = src.transform.rotation; }
             foreach (var pair in map.ToList()) if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
             copy.name = src.name + "(Clone)";
-            foreach (var t in copy.transform.Walk(true))
-                foreach (var b in t.go.components.OfType<MonoBehaviour>()) ComponentAdded(b);
+            // Snapshots: a clone's Awake (run at once from script code) may add components or children.
+            foreach (var t in copy.transform.Walk(true).ToList())
+                foreach (var b in t.go.components.OfType<MonoBehaviour>().ToList()) ComponentAdded(b);
             return original is Component ? (Object)map[original] : copy;
         }
 
