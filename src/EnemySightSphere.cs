@@ -71,10 +71,11 @@ public class EnemySightSphere : MonoBehaviour
                 }
             }
         }
-        else if (enemyAI.aiStates == EnemyAI.AIstates.patrol && !charStats.alert &&
+        else if (enemyAI.aiStates == EnemyAI.AIstates.patrol && !charStats.alert && charStats.alertLevel < 100 &&
                  (!trackingTargets.Contains(enemyAI.target) || !InView(enemyAI.target)))
         {
-            // Gone from view before the soldier noticed it.
+            // Gone from view before the soldier noticed it. A soldier sent after the player at
+            // alert level 100 (a spawned wave, whose Start clears alert) keeps him.
             enemyAI.target = null;
         }
     }
