@@ -504,4 +504,84 @@ public class ObjectivesTests : Scene
         Assert.Equal(1, PlayerPrefs.GetInt("Level15Completed"));
         Assert.Empty(Engine.Exceptions);
     }
+
+    // ---- 28. Enemy waves ----
+
+    /// <summary>The soldier prefab: kept under an inactive holder, as an asset it is not live in the level.</summary>
+    static GameObject SoldierPrefab()
+    {
+        var g = new GameObject("Soldier") { layer = 15 };
+        g.transform.SetParent(Hidden("Prefabs").transform, false);
+        g.AddComponent<Animator>();
+        g.AddComponent<UnityEngine.AI.NavMeshAgent>();
+        g.AddComponent<CapsuleCollider>();
+        g.AddComponent<CharacterStats>().team = Team.Team1;
+        g.AddComponent<CommonBehavior>();
+        g.AddComponent<ChaseBehavior>();
+        g.AddComponent<AttackBehavior>();
+        g.AddComponent<AlliesBehavior>();
+        g.AddComponent<UnitControl>();
+        g.AddComponent<AI.IKHandler>();
+        g.AddComponent<EnemyAI>().enemiesInstantiation = new EnemiesInstantiation();
+        var sight = new GameObject("Sight") { layer = 2 };
+        sight.transform.SetParent(g.transform, false);
+        sight.AddComponent<SphereCollider>().isTrigger = true;
+        sight.AddComponent<EnemySightSphere>();
+        return g;
+    }
+
+    static KillAllEnemies_EnemiesInstantiatingMission.EnemiesInstantiation Wave(params Vector3[] at)
+    {
+        var w = new KillAllEnemies_EnemiesInstantiatingMission.EnemiesInstantiation { DelayBetweenInstantation = 0.5f };
+        w.PositionsOfInstantiation = new GameObject[at.Length];
+        for (int i = 0; i < at.Length; i++)
+        {
+            w.PositionsOfInstantiation[i] = new GameObject("SpawnPoint");
+            w.PositionsOfInstantiation[i].transform.position = at[i];
+        }
+        return w;
+    }
+
+    [Fact]
+    public void EnemyWavesSpawnChasingThePlayerOneAfterAnotherAndTheLastClearedCompletesTheLevel()
+    {
+        LevelEnd(25);
+        var player = Make<PlayerControl>("Player");
+        player.gameObject.AddComponent<CharacterStats>().team = Team.Team2;
+        player.transform.position = new Vector3(0, 0, -300);
+        Make<EnemiesManager>("EnemiesManager");
+        var mission = Make<KillAllEnemies_EnemiesInstantiatingMission>("Waves");
+        mission.InstantiateEnemyObj = SoldierPrefab();
+        mission.enemiesInstantiation = new[] { Wave(new Vector3(0, 0, 100), new Vector3(10, 0, 100)), Wave(new Vector3(-10, 0, 100)) };
+        mission.DisablingGameObjects = new[] { new GameObject("PatrolSoldiers") };
+        mission.EnablingGameObjects = new[] { Hidden("WaveHud") };
+        Engine.Frames(1);
+        Assert.False(mission.DisablingGameObjects[0].activeSelf);
+        Assert.True(mission.EnablingGameObjects[0].activeSelf);
+        Assert.Empty(EnemiesManager.instance.AllEnemies);
+
+        Engine.Seconds(1.6f);
+        var first = EnemiesManager.instance.AllEnemies.ToArray();
+        Assert.Equal(2, first.Length);
+        Assert.InRange(first[1].transform.position.x, 9f, 10f);
+        Assert.All(first, e => Assert.Same(player.GetComponent<CharacterStats>(), e.target));
+        Assert.All(first, e => Assert.True(e.GetComponent<Animator>().GetBool("Alert")));
+
+        // The next wave waits until this one is gone (each is killed after its wave has finished spawning).
+        Object.Destroy(first[0].gameObject);
+        Engine.Seconds(1f);
+        Assert.Single(EnemiesManager.instance.AllEnemies);
+        Object.Destroy(first[1].gameObject);
+        Engine.Seconds(0.6f);
+        var second = EnemiesManager.instance.AllEnemies.ToArray();
+        Assert.Single(second);
+        Assert.InRange(second[0].transform.position.x, -10f, -9f);
+
+        Object.Destroy(second[0].gameObject);
+        Engine.Seconds(1.5f);
+        Assert.Equal(0, PlayerPrefs.GetInt("Level25Completed"));
+        Engine.Seconds(1f);
+        Assert.Equal(1, PlayerPrefs.GetInt("Level25Completed"));
+        Assert.Empty(Engine.Exceptions);
+    }
 }
