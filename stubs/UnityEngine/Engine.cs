@@ -217,7 +217,7 @@ namespace UnityEngine
                 {
                     if (b.awakePending || b.destroyed) continue;
                     if (active) Wake(b);
-                    else if (b.awakened && b.enabled) { b.StopAllCoroutines(); CallMessage(b, "OnDisable"); }
+                    else { b.StopAllCoroutines(); if (b.awakened && b.enabled) CallMessage(b, "OnDisable"); }
                 }
             }
         }
@@ -319,7 +319,6 @@ namespace UnityEngine
                 if (!invokes.Contains(i)) continue;
                 if (i.owner.destroyed) { invokes.Remove(i); continue; }
                 if (i.rate > 0) i.at += i.rate; else invokes.Remove(i);
-                if (i.rate > 0 && !i.owner.isActiveAndEnabled) continue;
                 var m = FindMethod(i.owner.GetType(), i.method, 0);
                 if (m == null) { Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called."); continue; }
                 CallMessage(i.owner, i.method);
