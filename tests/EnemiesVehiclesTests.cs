@@ -144,4 +144,122 @@ public class EnemiesVehiclesTests : Scene
         Assert.False(soldierModel.Visible);
         Assert.Empty(Engine.Exceptions);
     }
+
+    static Rigidbody[] Shells(string name) => Object.FindObjectsOfType<Rigidbody>().Where(r => r.name == name + "(Clone)").ToArray();
+
+    [Fact]
+    public void TankCannonFiresRecoilsAndFiresAgainAfterItsCooldown()
+    {
+        var aim = Make<TankButtonHandler>("AimButton");
+        aim.aimButtoninfo = new TankButtonHandler.AimButtonInfo();
+        var shell = Make<Rigidbody>("Shell");
+        shell.transform.position = new Vector3(0, -50, 0);
+        var tank = Obj("PlayerTank", Vector3.zero);
+        var turret = Obj("Turret", new Vector3(0, 2, 0), tank.transform);
+        var body = Obj("Body", new Vector3(0, 2, 0), turret.transform);
+        var muzzle = Obj("Muzzle", new Vector3(0, 2, 4), body.transform);
+        var sounds = tank.AddComponent<AudioHandlingScript>();
+        sounds.Shoot = tank.AddComponent<AudioSource>();
+        sounds.Shoot.clip = new AudioClip { length = 0.5f };
+        var cannon = tank.AddComponent<FireScript>();
+        cannon.projectile = shell.gameObject;
+        cannon.bulletSpawnPosition = muzzle;
+        cannon.Turret = turret;
+        cannon.Body = body;
+        cannon.groundSmoke = Obj("GroundSmoke", new Vector3(0, -50, 0));
+        cannon.force = 200;
+        cannon.cooldownCounter = 1;
+        Engine.Frames(1);
+
+        cannon.Fire = true;
+        Engine.Frames(1);
+        Assert.Single(Shells("Shell"));
+        Assert.True(sounds.Shoot.isPlaying);
+        Engine.Frames(8);
+        Assert.Equal(200, Shells("Shell")[0].velocity.z, 1);
+        float pitch = body.transform.localEulerAngles.x;
+        Assert.True(pitch > 3 && pitch <= 10, "recoil pitch " + pitch);
+        Engine.Seconds(4);
+        pitch = body.transform.localEulerAngles.x;
+        Assert.True(pitch < 0.05f || pitch > 359.95f, "back from recoil " + pitch);
+
+        cannon.Fire = true;
+        Engine.Frames(1);
+        Assert.Equal(2, Shells("Shell").Length);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void EnemyTankDrivesItsRouteThenStopsAimsAndFiresAtThePlayerInRange()
+    {
+        var player = Player(new Vector3(0, 0, 150));
+        var shell = Make<Rigidbody>("TankShell");
+        shell.transform.position = new Vector3(0, -50, 0);
+        var route = Obj("Route", Vector3.zero);
+        Obj("Start", new Vector3(0, 0, 4), route.transform);
+        Obj("Bend", new Vector3(40, 0, 0), route.transform);
+
+        var tank = Obj("EnemyTank", Vector3.zero);
+        tank.AddComponent<Rigidbody>();
+        tank.AddComponent<AudioHandlingScript>();
+        var rotator = Obj("Rotator", new Vector3(0, 2, 0), tank.transform);
+        var elevator = Obj("Elevator", new Vector3(0, 2, 1), rotator.transform);
+        var wheel = Obj("Wheel", new Vector3(-1, 0.5f, 0), tank.transform).AddComponent<WheelCollider>();
+        var drive = tank.AddComponent<EnemyTankController>();
+        drive.COM = Obj("COM", Vector3.zero, tank.transform).transform;
+        drive.LeftChainCollider = new[] { wheel };
+        drive.LeftChainWheel = new[] { Obj("WheelMesh", wheel.transform.position, tank.transform).transform };
+        drive.leftTrackBones = new[] { Obj("Bone", wheel.transform.position, tank.transform).transform };
+        drive.rightChainCollider = new WheelCollider[0];
+        drive.RightChainWheel = drive.rightTrackBones = drive.DummyWheels = new Transform[0];
+        drive.leftTrack = Make<MeshRenderer>("LeftTrack", tank.transform).gameObject;
+        drive.rightTrack = Make<MeshRenderer>("RightTrack", tank.transform).gameObject;
+        drive.AccelerationSpeed = 5;
+        drive.MaxSpeed = 40;
+        var path = tank.AddComponent<EnemyTankMovement>();
+        path.pathGroup = route.transform;
+        path.distFromPath = 5;
+        var gun = tank.AddComponent<EnemyTankTurret>();
+        gun.Target = player.transform;
+        gun.rotator = rotator.transform;
+        gun.elevator = elevator.transform;
+        gun.minElevation = -10;
+        gun.maxElevation = 20;
+        gun.turnSpeed = 90;
+        gun.StopWhenEnemySpotted = true;
+        var cannon = tank.AddComponent<EnemyFireScript>();
+        cannon.projectile = shell.gameObject;
+        cannon.bulletSpawnPosition = elevator;
+        cannon.Turret = rotator;
+        cannon.hingeJointProperties = new HingeJointProperties();
+        cannon.force = 300;
+        Engine.Seconds(1);
+
+        Assert.Equal(1, path.currentPathObj);
+        Assert.True(tank.transform.eulerAngles.y > 5 && tank.transform.eulerAngles.y < 90, "hull heading " + tank.transform.eulerAngles.y);
+        Assert.True(wheel.motorTorque > 0, "motor torque " + wheel.motorTorque);
+        Assert.Empty(Shells("TankShell"));
+
+        player.transform.position = new Vector3(-10, 0, 50);
+        Engine.Frames(2);
+        float heading = tank.transform.eulerAngles.y;
+        Assert.False(path.enabled);
+        Assert.Equal(0, drive.accel);
+        Assert.Equal(drive.maxAccel, wheel.brakeTorque);
+        for (int i = 0; i < 60; i++)
+        {
+            Engine.Frames(1);
+            float yaw = elevator.transform.localEulerAngles.y;
+            Assert.True(yaw < 0.01f || yaw > 359.99f, "the barrel turns by itself: " + yaw);
+        }
+        Assert.Equal(heading, tank.transform.eulerAngles.y, 2);
+        Vector3 toPlayer = player.transform.position + Vector3.up - elevator.transform.position;
+        Assert.True(Vector3.Angle(elevator.transform.forward, toPlayer) < 5, "barrel off by " + Vector3.Angle(elevator.transform.forward, toPlayer));
+        Assert.True(Shells("TankShell").Length >= 1);
+
+        player.transform.position = new Vector3(0, 0, 150);
+        Engine.Frames(1);
+        Assert.True(path.enabled);
+        Assert.Empty(Engine.Exceptions);
+    }
 }
