@@ -22,11 +22,32 @@ public class EnemiesVehiclesTests : Scene
         player.transform.position = position;
         player.gameObject.tag = "Player";
         player.gameObject.layer = PlayerLayer;
-        player.gameObject.AddComponent<CapsuleCollider>().center = Vector3.up;
+        player.gameObject.AddComponent<CapsuleCollider>();
         player.gameObject.AddComponent<CharacterStats>();
         player.gameObject.AddComponent<PlayerHealth>().HealthBar = Make<Image>("HealthBar");
         player.GetComponent<PlayerHealth>().HealthBar.fillAmount = 1;
         return player;
+    }
+
+    /// <summary>An enemy soldier as the levels place one: stats, agent, animator, EnemyAI with its behaviours and its sight.</summary>
+    static EnemyAI Soldier(string name, Vector3 position, Transform parent = null)
+    {
+        var go = Obj(name, position, parent);
+        go.AddComponent<CapsuleCollider>();
+        go.AddComponent<UnityEngine.AI.NavMeshAgent>();
+        go.AddComponent<Animator>();
+        go.AddComponent<CharacterStats>().team = Team.Team1;
+        var ai = go.AddComponent<EnemyAI>();
+        ai.AfterDeadCollider = new GameObject[0];
+        go.AddComponent<CommonBehavior>();
+        go.AddComponent<ChaseBehavior>();
+        go.AddComponent<AttackBehavior>();
+        go.AddComponent<AlliesBehavior>();
+        var sight = Make<EnemySightSphere>("Sight", go.transform);
+        var sphere = sight.gameObject.AddComponent<SphereCollider>();
+        sphere.isTrigger = true;
+        sphere.radius = 20;
+        return ai;
     }
 
     [Fact]
@@ -253,13 +274,67 @@ public class EnemiesVehiclesTests : Scene
             Assert.True(yaw < 0.01f || yaw > 359.99f, "the barrel turns by itself: " + yaw);
         }
         Assert.Equal(heading, tank.transform.eulerAngles.y, 2);
-        Vector3 toPlayer = player.transform.position + Vector3.up - elevator.transform.position;
+        Vector3 toPlayer = player.transform.position - elevator.transform.position;
         Assert.True(Vector3.Angle(elevator.transform.forward, toPlayer) < 5, "barrel off by " + Vector3.Angle(elevator.transform.forward, toPlayer));
         Assert.True(Shells("TankShell").Length >= 1);
 
         player.transform.position = new Vector3(0, 0, 150);
         Engine.Frames(1);
         Assert.True(path.enabled);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void SecurityCameraSpotsThePlayerSoundsTheAlarmAndSendsSpawnersSoldiersAndGunsAfterHim()
+    {
+        var player = Player(new Vector3(0, 0, 15));
+        var soldier = Soldier("Soldier", new Vector3(30, 0, 0));
+        var gun = Make<Turret>("MountedGun");
+        gun.transform.position = new Vector3(-30, 0, 0);
+        gun.gameObject.AddComponent<BoxCollider>();
+        var spawner = Make<InstantiateEnemies>("Spawner");
+        spawner.transform.position = new Vector3(0, 0, -20);
+        spawner.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+
+        var cam = Make<SurvalanceCamera>("SecurityCamera");
+        cam.transform.position = new Vector3(0, 0, 0);
+        cam.from = Obj("From", Vector3.zero).transform;
+        cam.from.rotation = Quaternion.Euler(0, -60, 0);
+        cam.to = Obj("To", Vector3.zero).transform;
+        cam.to.rotation = Quaternion.Euler(0, 60, 0);
+        cam.LightObj = Make<MeshRenderer>("Light", cam.transform).gameObject;
+        cam.GreenLight = Obj("Green", Vector3.zero, cam.transform);
+        cam.RedLight = Obj("Red", Vector3.zero, cam.transform);
+        cam.AlarmSound = Make<AudioSource>("Alarm", cam.transform);
+        cam.AlarmSound.clip = new AudioClip { length = 3 };
+        var warning = cam.gameObject.AddComponent<AudioSource>();
+        warning.playOnAwake = false;
+        warning.clip = new AudioClip { length = 1 };
+        var view = cam.gameObject.AddComponent<FieldOfView>();
+        view.viewRadius = 25;
+        view.viewAngle = 90;
+        view.targetMask = 1 << PlayerLayer;
+        Engine.Frames(1);
+        Assert.False(cam.RedLight.activeSelf);
+        Assert.Equal(Color.green, cam.LightObj.GetComponent<Renderer>().material.color);
+
+        Engine.Seconds(0.8f);
+        Assert.True(view.EnemySeesThePlayer);
+        Assert.False(cam.rotation);
+        Assert.True(warning.isPlaying);
+        Assert.False(soldier.GetComponent<CharacterStats>().alert);
+
+        Engine.Seconds(1.2f);
+        Assert.Equal(Color.red, cam.LightObj.GetComponent<Renderer>().material.color);
+        Assert.True(cam.RedLight.activeSelf);
+        Assert.True(cam.AlarmSound.isPlaying);
+        Assert.True(spawner.InstantiateEnemy);
+        var stats = soldier.GetComponent<CharacterStats>();
+        Assert.True(stats.alert);
+        Assert.Equal(100, stats.alertLevel);
+        Assert.Equal(player.GetComponent<CharacterStats>(), soldier.target);
+        Assert.Equal(EnemyAI.AIstates.chase, soldier.aiStates);
+        Assert.Equal(player.transform, gun.target);
         Assert.Empty(Engine.Exceptions);
     }
 }
