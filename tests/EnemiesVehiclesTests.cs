@@ -337,4 +337,72 @@ public class EnemiesVehiclesTests : Scene
         Assert.Equal(player.transform, gun.target);
         Assert.Empty(Engine.Exceptions);
     }
+
+    static EnemyAI[] Spawned() => Object.FindObjectsOfType<EnemyAI>().Where(e => e.name == "Soldier(Clone)").ToArray();
+
+    static void AssertSentAfter(EnemyAI enemy, PlayerControl player)
+    {
+        var stats = enemy.GetComponent<CharacterStats>();
+        Assert.True(stats.alert);
+        Assert.Equal(100, stats.alertLevel);
+        Assert.Equal(EnemyAI.AIstates.chase, enemy.aiStates);
+        if (player != null) Assert.Equal(player.GetComponent<CharacterStats>(), enemy.target);
+    }
+
+    [Fact]
+    public void SpawnersSendAlertedSoldiersWhenTriggeredAndTheGateSpawnsItsWaveOnce()
+    {
+        var player = Player(Vector3.zero);
+        var prefabs = Obj("Prefabs", Vector3.zero);
+        prefabs.SetActive(false);
+        var prefab = Soldier("Soldier", Vector3.zero, prefabs.transform).gameObject;
+
+        var spawner = Make<InstantiateEnemies>("Spawner");
+        spawner.Enemy1 = spawner.Enemy2 = spawner.Enemy3 = prefab;
+        spawner.InstantiatePoint = Obj("SpawnPoint", new Vector3(0, 0, -40));
+        spawner.HowManyEnemiesToInstantiate = 2;
+        spawner.WaitToInstantiateOtherEnemy = 0.5f;
+        Engine.Frames(1);
+        spawner.InstantiateEnemy = true;
+        Engine.Frames(1);
+        Assert.Single(Spawned());
+        Assert.Equal(new Vector3(0, 0, -40), Spawned()[0].transform.position);
+        Assert.True(Spawned()[0].GetComponent<UnityEngine.AI.NavMeshAgent>().enabled);
+        Engine.Seconds(0.6f);
+        Assert.Equal(2, Spawned().Length);
+        Engine.Seconds(1.1f);
+        AssertSentAfter(Spawned().Last(), null);
+        Assert.Equal(2, spawner.HowManyEnemiesToInstantiate);
+        foreach (var e in Spawned()) Object.Destroy(e.gameObject);
+        Engine.Frames(1);
+
+        Make<InstantiatingEnemies>("Reinforcements").InstantiateEnemyObj = prefab;
+        var gate = Make<CollissionEnemyInstantiation>("Gate");
+        gate.transform.position = new Vector3(0, 0, 10);
+        var box = gate.gameObject.AddComponent<BoxCollider>();
+        box.isTrigger = true;
+        box.size = new Vector3(4, 4, 4);
+        gate.enemiesInstantiation = new CollissionEnemyInstantiation.EnemiesInstantiation2
+        {
+            InstantiateEnemy = true,
+            PositionsOfInstantiation = new[] { Obj("P1", new Vector3(20, 0, 30)), Obj("P2", new Vector3(-20, 0, 30)) },
+            DelayBetweenInstantation = 1
+        };
+        Engine.Frames(1);
+        Assert.Empty(Spawned());
+        player.transform.position = new Vector3(0, 0, 10);
+        Engine.Frames(2);
+        Assert.Single(Spawned());
+        AssertSentAfter(Spawned()[0], player);
+        Engine.Seconds(1);
+        Assert.Equal(2, Spawned().Length);
+        AssertSentAfter(Spawned()[1], player);
+
+        player.transform.position = Vector3.zero;
+        Engine.Frames(2);
+        player.transform.position = new Vector3(0, 0, 10);
+        Engine.Seconds(2);
+        Assert.Equal(2, Spawned().Length);
+        Assert.Empty(Engine.Exceptions);
+    }
 }
