@@ -405,4 +405,38 @@ public class EnemiesVehiclesTests : Scene
         Assert.Equal(2, Spawned().Length);
         Assert.Empty(Engine.Exceptions);
     }
+
+    /// <summary>A follower's legacy clips, as its imported model carries them.</summary>
+    static Animation Clips(GameObject model, params string[] names)
+    {
+        var anim = model.AddComponent<Animation>();
+        foreach (var n in names) anim.AddClip(new AnimationClip(n, 1, n == "Idled" || n == "Walk" || n == "Run" ? WrapMode.Loop : WrapMode.Once), n);
+        return anim;
+    }
+
+    [Fact]
+    public void HostageWalksToThePlayerAndSettlesBehindHim()
+    {
+        var player = Player(Vector3.zero);
+        StateManager.Instance = player.gameObject.AddComponent<StateManager>(); // as StateManager.Init does for the player
+        var back = Obj("PlayerBack", new Vector3(0, 0, -2), player.transform);
+        var hostage = Obj("Hostage", new Vector3(4, 0, 12));
+        var agent = hostage.AddComponent<UnityEngine.AI.NavMeshAgent>();
+        agent.speed = 2;
+        agent.stoppingDistance = 1;
+        var anim = Clips(Obj("Model", hostage.transform.position, hostage.transform), "Idled", "Walk", "Run", "Death01");
+        var follow = hostage.AddComponent<HostageFollow>();
+        follow.Player = player.gameObject;
+        follow.PlayerBack = back;
+        follow.AgentrotSpeed = 5;
+        Engine.Frames(3);
+        Assert.Equal(8, agent.speed);
+        Assert.True(anim.IsPlaying("Walk"));
+
+        Engine.Seconds(8);
+        Assert.True(hostage.transform.position.z < -0.9f, "hostage at " + hostage.transform.position);
+        Assert.True(Vector3.Distance(hostage.transform.position, player.transform.position) <= 1.1f);
+        Assert.True(anim.IsPlaying("Idled"));
+        Assert.Empty(Engine.Exceptions);
+    }
 }
