@@ -439,4 +439,77 @@ public class EnemiesVehiclesTests : Scene
         Assert.True(anim.IsPlaying("Idled"));
         Assert.Empty(Engine.Exceptions);
     }
+
+    [Fact]
+    public void DogAttackSendsTheDogToBiteTheSpottedEnemyAndKillIt()
+    {
+        DogSigth.trackingTargets.Clear(); // a static list that outlives scenes
+        var player = Player(Vector3.zero);
+        StateManager.Instance = player.gameObject.AddComponent<StateManager>(); // as StateManager.Init does for the player
+        Make<Stealth>("Stealth", player.transform);
+        var back = Obj("PlayerBack", new Vector3(0, 0, -2), player.transform);
+        var buttons = Make<ButtonController>("Controls");
+        buttons.WatchAddButtonObj = Obj("WatchAd", Vector3.zero);
+        buttons.StealthKillObj = Obj("StealthKill", Vector3.zero);
+        Make<PlayerAutoTargetSight>("AutoTarget");
+        var sounds = Make<SoundEffectsHelper>("Sounds");
+        sounds.audioSource = sounds.gameObject.AddComponent<AudioSource>();
+        sounds.DogBarkSound = new AudioClip { name = "Bark", length = 1 };
+        sounds.EnemyDogBiteSound = new AudioClip { name = "Bite", length = 1 };
+        sounds.GoGoSound = new AudioClip { name = "GoGo", length = 1 };
+
+        var enemies = Make<EnemyCount>("Enemies");
+        enemies.KillAllEnemies = true;
+        enemies.EnemyLeft = Make<Text>("EnemyLeft", Obj("EnemyLeftPanel", Vector3.zero).transform);
+        var enemy = Soldier("Soldier", new Vector3(3, 0, 12), enemies.transform);
+        enemy.GetComponentInChildren<SphereCollider>().radius = 2;
+        Soldier("FarSoldier", new Vector3(0, 0, 200), enemies.transform);
+
+        var dog = Obj("Dog", new Vector3(2, 0, -3));
+        var agent = dog.AddComponent<UnityEngine.AI.NavMeshAgent>();
+        agent.stoppingDistance = 1;
+        dog.AddComponent<CharacterStats>();
+        var anim = Clips(dog, "Idled", "Walk", "Run", "Attack", "Attack Jump", "Death01");
+        var dogScript = dog.AddComponent<DogScript>();
+        dogScript.Player = player.gameObject;
+        dogScript.PlayerBack = back;
+        dogScript.AgentrotSpeed = 5;
+        dogScript.BloodEffect = Make<ParticleSystem>("Blood", dog.transform);
+        var sight = Make<DogSigth>("DogSight", player.transform);
+        var sphere = sight.gameObject.AddComponent<SphereCollider>();
+        sphere.isTrigger = true;
+        sphere.radius = 20;
+        sight.PlayerSight = 60;
+        sight.Dog = dog;
+        sight.DogAttackButton = Obj("DogAttackButton", Vector3.zero);
+        sight.DogAttackButton.SetActive(false);
+        var driver = Make<OptimizeCode>("Player frame driver");
+        driver.DogScriptObj = dog;
+        driver.DogSigthObj = sight.gameObject;
+        Engine.Frames(3);
+        Assert.Equal(2, enemies.Counter);
+        Assert.Equal(enemy.gameObject, sight.DogTarget);
+        Assert.True(sight.DogAttackButton.activeSelf);
+
+        sight.DogAttack();
+        Assert.True(dogScript.AttackMode);
+        Engine.Seconds(3.2f);
+        Assert.True(anim.IsPlaying("Attack"));
+        var stats = enemy.GetComponent<CharacterStats>();
+        Assert.True(stats.DogAttacking);
+        Assert.False(enemy.GetComponent<CapsuleCollider>().enabled);
+        Assert.True(Vector3.Distance(dog.transform.position, enemy.transform.position) <= 1.6f);
+
+        Engine.Seconds(2);
+        Assert.True(stats.dead);
+        Assert.Equal(0, stats.health);
+        Assert.DoesNotContain(enemy, enemy.enManager.AllEnemies);
+        Assert.Equal(1, enemies.Counter);
+        Assert.Equal("1", enemies.EnemyLeft.text);
+        Assert.Null(sight.DogTarget);
+        Assert.False(sight.DogAttackButton.activeSelf);
+        Assert.False(dogScript.AttackMode);
+        Assert.Equal(player.gameObject, dogScript.Target);
+        Assert.Empty(Engine.Exceptions);
+    }
 }
