@@ -512,4 +512,83 @@ public class EnemiesVehiclesTests : Scene
         Assert.Equal(player.gameObject, dogScript.Target);
         Assert.Empty(Engine.Exceptions);
     }
+
+    const int BodyPartLayer = 9;
+
+    static BodyPartAlive BodyPart(string name, Vector3 position, Transform parent)
+    {
+        var part = Make<BodyPartAlive>(name, parent);
+        part.transform.position = position;
+        part.gameObject.layer = BodyPartLayer;
+        part.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.4f, 0.4f, 0.4f);
+        part.gameObject.AddComponent<Rigidbody>();
+        return part;
+    }
+
+    [Fact]
+    public void KitGuardSpotsATrespasserTurnsAimsFiresAndStopsWhenHeFalls()
+    {
+        var guard = Obj("Guard", Vector3.zero);
+        guard.AddComponent<Rigidbody>();
+        guard.AddComponent<CharacterRagdollController>();
+        BodyPart("GuardHead", new Vector3(0, 1.6f, 0), guard.transform);
+        var model = Obj("GuardModel", Vector3.zero, guard.transform);
+        model.AddComponent<Animator>();
+        var moves = model.AddComponent<AnimatorMovement>();
+        var rifle = Make<Firearm>("Rifle", guard.transform);
+        var weapons = guard.AddComponent<WeaponsController>();
+        weapons.firearms = new[] { rifle };
+        weapons.magazinesCount = new[] { 2 };
+        weapons.clipsInHand = new[] { Obj("ClipInHand", Vector3.zero, guard.transform) };
+        guard.AddComponent<CharacterInteraction>();
+        var eyes = Obj("GuardEyes", new Vector3(0, 1.6f, 0), guard.transform);
+        eyes.AddComponent<Camera>();
+        var detector = eyes.AddComponent<BodyPartDetector>();
+        detector.mask = 1 << BodyPartLayer;
+        detector.visibleBodyParts = new System.Collections.Generic.List<BodyPartAlive>();
+        eyes.AddComponent<CameraController>().cameraTarget = Obj("Gaze", new Vector3(0, 1.6f, 20)).transform;
+        var ai = guard.AddComponent<ArtificialIntelligence>();
+        ai.detector = detector;
+        var character = guard.AddComponent<Character>();
+        character.lookAtTarget = Obj("LookAt", new Vector3(0, 1.6f, 5), guard.transform).transform;
+        character.leftHandTarget = Obj("LeftHandGrip", new Vector3(0.2f, 1.3f, 0.5f), guard.transform).transform;
+
+        var intruder = Obj("Intruder", new Vector3(5, 0, 10));
+        intruder.AddComponent<Rigidbody>();
+        var intruderBody = intruder.AddComponent<CharacterRagdollController>();
+        var chest = BodyPart("Chest", new Vector3(5, 1.2f, 10), intruder.transform);
+        Make<CameraController>("IntruderView", intruder.transform).transform.position = new Vector3(5, 1.6f, 10);
+        intruder.AddComponent<Character>();
+        Engine.Frames(3);
+
+        Assert.Equal(chest, detector.shootTarget);
+        Assert.False(character.input.isAim);
+        Assert.False(character.input.isShootHold);
+
+        ai.isIntruderTrespassing = true;
+        Engine.Seconds(2);
+        Assert.True(character.input.isAim && character.isAim);
+        Assert.True(character.input.isShootHold);
+        float yaw = guard.transform.eulerAngles.y;
+        Assert.True(yaw > 20 && yaw < 32, "guard turned to " + yaw);
+
+        rifle.roundsCount = 0;
+        Engine.Frames(1);
+        Assert.True(character.isReloadWeapon);
+        Engine.CallMessage(moves, "ReloadClipDraw"); // the reload clip's animation events
+        Engine.CallMessage(moves, "ReloadClipIn");
+        Engine.CallMessage(moves, "ReloadFinish");
+        Assert.Equal(rifle.magazineCapacity, rifle.roundsCount);
+        Assert.Equal(1, weapons.magazinesCount[0]);
+        Assert.False(character.isReloadWeapon);
+
+        intruder.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 2);
+        Engine.Frames(2);
+        Assert.Equal(2, chest.velocity.z, 2);
+        intruderBody.health = 0;
+        Engine.Frames(2);
+        Assert.False(character.input.isAim);
+        Assert.False(character.input.isShootHold);
+        Assert.Empty(Engine.Exceptions);
+    }
 }
