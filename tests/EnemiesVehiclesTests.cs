@@ -334,7 +334,7 @@ public class EnemiesVehiclesTests : Scene
         Assert.Equal(100, stats.alertLevel);
         Assert.Equal(player.GetComponent<CharacterStats>(), soldier.target);
         Assert.Equal(EnemyAI.AIstates.chase, soldier.aiStates);
-        Assert.Equal(player.transform, gun.target);
+        Assert.Same(player.transform, gun.target);
         Assert.Empty(Engine.Exceptions);
     }
 
