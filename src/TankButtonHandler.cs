@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The tank's aim button. While aiming, the aim camera (CameraObj) is on and the cannon's shell
-/// leaves from that camera's pose, so it flies along the view.
+/// The tank's aim button state. While Aim is set, the cannon's shell leaves from the aim camera's
+/// (CameraObj) pose, so it flies along the view.
 /// </summary>
 public class TankButtonHandler : MonoBehaviour
 {
@@ -19,17 +19,5 @@ public class TankButtonHandler : MonoBehaviour
     void Awake()
     {
         Instance = this;
-    }
-
-    /// <summary>
-    /// Called by the aim button: each press switches aiming on or off.
-    /// </summary>
-    public void AimButton()
-    {
-        aimButtoninfo.Aim = !aimButtoninfo.Aim;
-        if (aimButtoninfo.CameraObj)
-        {
-            aimButtoninfo.CameraObj.SetActive(aimButtoninfo.Aim);
-        }
     }
 }
