@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (not Unity itself): RectTransform, UnityEvent and the UI components as plain state. No layout, no drawing.
-// needs Sprite, Font from Rendering.cs
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
