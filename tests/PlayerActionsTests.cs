@@ -612,6 +612,69 @@ public class PlayerActionsTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
+    // ---- 22 (bomb point) ----
+
+    [Fact]
+    public void ReachingTheBombPointPlantsTheBombAndItsBlastOpensTheNextPoint()
+    {
+        Ground();
+        var r = Player(Vector3.zero);
+        var audio = Add<CharacterAudioManager>(r.Player);
+        r.Player.GetComponent<PlayerControl>().RightHandPos = Go("RightHand", r.Player.transform).transform;
+        r.Buttons.BombRemainingTime = Add<Text>(Go("BombTime", Go("BombTimer", r.Buttons.transform, false).transform));
+        Add<WeaponEffects>(Go("Effects")).Explosion = Go("Explosion", null, false);
+        var enemy = Soldier(new Vector3(0, 0, 15));
+        Add<MinimapRadar.MinimapItem>(enemy.gameObject);
+        // Two objectives; the first point keeps its bomb, hidden, beneath it.
+        var objectives = Add<PointsCollection>(Go("Objectives"));
+        objectives.Points = new[] { Go("Objective0", objectives.transform), Go("Objective1", objectives.transform, false) };
+        var point = Add<PointCollision>(Go("Point", objectives.Points[0].transform));
+        point.transform.position = new Vector3(0, 0, 3);
+        Add<SphereCollider>(point.gameObject).isTrigger = true;
+        var bomb = Add<Bomb>(Go("Bomb", point.transform, false));
+        bomb.timeRemaining = 3;
+        point.Bomb = bomb.gameObject;
+        Engine.Frames(2);
+
+        // Planting: the player stands still, gun down, IK off, and the point is spent.
+        r.Player.transform.position = point.transform.position;
+        Engine.Frames(1);
+        Assert.False(point.gameObject.activeSelf);
+        Assert.Equal(1, PointsCollection.Index);
+        Assert.Equal(0f, PlayerControl.Instance.speed);
+        Assert.False(audio.RunSoundFoot);
+        Assert.False(HandleShooting.Instance.FireEnabled);
+        Assert.True(r.Anim.GetCurrentAnimatorStateInfo(0).IsName("PlantBomb"));
+        Assert.True(r.State.DisableIK);
+        Engine.Seconds(1.6f);
+        Assert.Equal(0.15f, PlayerControl.Instance.speed);
+        Assert.True(audio.RunSoundFoot);
+        Assert.False(bomb.gameObject.activeSelf);
+
+        // At 1.8 s the bomb is set down before him and its countdown shows; he runs clear of it.
+        Engine.Seconds(0.3f);
+        Assert.True(HandleShooting.Instance.FireEnabled);
+        Assert.True(bomb.gameObject.activeSelf);
+        Assert.Null(bomb.transform.parent);
+        Assert.True(Vector3.Distance(bomb.transform.position, r.Player.transform.position) < 1.5f);
+        Assert.True(r.Buttons.BombRemainingTime.transform.parent.gameObject.activeSelf);
+        r.Player.transform.position = new Vector3(0, 0, -10);
+        Engine.Seconds(1.1f);
+        Assert.Equal("2", r.Buttons.BombRemainingTime.text);
+        Assert.False(objectives.Points[1].activeSelf);
+
+        // At zero it blows: the soldier in range dies, the timer hides, the next point opens.
+        Engine.Seconds(2.1f);
+        Assert.False(bomb.gameObject.activeSelf);
+        Assert.True(enemy.charStats.dead);
+        Assert.DoesNotContain(enemy, EnemiesManager.instance.AllEnemies);
+        Assert.False(r.Buttons.BombRemainingTime.transform.parent.gameObject.activeSelf);
+        Assert.True(objectives.Points[1].activeSelf);
+        Assert.Same(objectives.Points[1], PointsCollection.Object);
+        Assert.Equal(1f, r.Health.HealthBar.fillAmount);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Fact]
     public void SoldierPatrolsSpotsThePlayerInFrontAndShootsHisHealthBarDown()
     {
