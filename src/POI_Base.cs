@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A point of interest in the scene, of one POIType, that soldiers can list in
-/// EnemyAI.PointsOfInterestList. PointsOfInterestBehavior takes the type with the point.
+/// A point of interest in the scene that soldiers can list in EnemyAI.PointsOfInterestList;
+/// POIType names its kinds.
 /// </summary>
 public class POI_Base : MonoBehaviour
 {
@@ -12,6 +12,4 @@ public class POI_Base : MonoBehaviour
         deadBody,
         alarm
     }
-
-    public POIType poiType;
 }
