@@ -8,7 +8,6 @@ using UnityEngine;
 public class CameraController : MonoBehaviour
 {
     public Transform cameraTarget;
-    public LayerMask aimMask;
     public float aimRange = 100;
 
     [HideInInspector] public BodyPartAlive aimBodyPart;
@@ -20,10 +19,8 @@ public class CameraController : MonoBehaviour
 
     void LateUpdate()
     {
-        int mask = aimMask;
-        if (mask == 0) mask = ~0;
         RaycastHit hit;
-        aimBodyPart = Physics.Raycast(transform.position, transform.forward, out hit, aimRange, mask)
+        aimBodyPart = Physics.Raycast(transform.position, transform.forward, out hit, aimRange)
             ? hit.collider.GetComponent<BodyPartAlive>() : null;
     }
 }

@@ -6,8 +6,8 @@ using UnityEngine;
 /// The physics body of a character, on the object with its Rigidbody and CharacterRagdollController.
 /// In Awake it links its parts: the model's AnimatorMovement (which gets this character, this body
 /// and its Rigidbody), the ragdoll, the weapons, and an ArtificialIntelligence beside it, which makes
-/// the input an AI's. Each frame it turns the input into state: with control it moves on the input
-/// axes and faces where its camera looks; without control it walks to moveTarget. Each fixed step the
+/// the input an AI's. Each frame it turns the input into state: with control it moves on the input's
+/// vertical axis and faces where its camera looks; without control it walks to moveTarget. Each fixed step the
 /// model turns the body towards horizontalForward.
 /// </summary>
 public class Character : MonoBehaviour
@@ -92,7 +92,7 @@ public class Character : MonoBehaviour
 
         if (canControl)
         {
-            isMove = Mathf.Abs(input.horizontal) > 0.1f || Mathf.Abs(input.vertical) > 0.1f;
+            isMove = Mathf.Abs(input.vertical) > 0.1f;
             if (cameraController) horizontalForward = cameraController.transform.forward;
         }
         else
@@ -109,7 +109,6 @@ public class Character : MonoBehaviour
         {
             animator.SetBool("IsMove", isMove);
             animator.SetBool("IsAim", isAim);
-            animator.SetFloat("Horizontal", canControl ? input.horizontal : 0);
             animator.SetFloat("Vertical", canControl ? input.vertical : (isMove ? 1 : 0));
         }
     }

@@ -6,7 +6,6 @@ using System;
 public class CharacterInput
 {
     public bool isAI;
-    public float horizontal;
     public float vertical;
     public bool isAim;
     public bool isShootHold;

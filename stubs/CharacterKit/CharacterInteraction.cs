@@ -8,10 +8,11 @@ using UnityEngine;
 /// </summary>
 public class CharacterInteraction : MonoBehaviour
 {
-    public Character character;
     public float searchRadius = 10;
     public AudioSource audioSource;
     public AudioClip interactionSound;
+
+    Character character;
 
     [HideInInspector] public InteractiveObject closestInteractiveObject;
     [HideInInspector] public InteractiveObject target;
@@ -19,7 +20,7 @@ public class CharacterInteraction : MonoBehaviour
 
     void Awake()
     {
-        if (!character) character = GetComponentInParent<Character>();
+        character = GetComponentInParent<Character>();
         FindClosest();
     }
 

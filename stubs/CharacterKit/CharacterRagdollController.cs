@@ -13,11 +13,11 @@ public class CharacterRagdollController : MonoBehaviour
 {
     public float health = 100;
     public BodyPartAlive shootTargetBodyPart;
-    public Animator animator;
-    public Rigidbody[] bodyRigidbodies;
-    public Collider[] bodyColliders;
 
-    [HideInInspector] public bool isRagdoll;
+    Animator animator;
+    Rigidbody[] bodyRigidbodies;
+    Collider[] bodyColliders;
+    bool isRagdoll;
 
     public bool isAlive => health > 0;
 
@@ -27,11 +27,9 @@ public class CharacterRagdollController : MonoBehaviour
         foreach (var part in parts)
             if (!part.ragdoll) part.ragdoll = this;
         if (!shootTargetBodyPart && parts.Length > 0) shootTargetBodyPart = parts[0];
-        if (bodyRigidbodies == null || bodyRigidbodies.Length == 0)
-            bodyRigidbodies = GetComponentsInChildren<Rigidbody>(true).Where(r => r.gameObject != gameObject).ToArray();
-        if (bodyColliders == null || bodyColliders.Length == 0)
-            bodyColliders = GetComponentsInChildren<Collider>(true).Where(c => c.gameObject != gameObject).ToArray();
-        if (!animator) animator = GetComponentInChildren<Animator>(true);
+        bodyRigidbodies = GetComponentsInChildren<Rigidbody>(true).Where(r => r.gameObject != gameObject).ToArray();
+        bodyColliders = GetComponentsInChildren<Collider>(true).Where(c => c.gameObject != gameObject).ToArray();
+        animator = GetComponentInChildren<Animator>(true);
         SetRagdoll(!isAlive);
     }
 
@@ -41,7 +39,7 @@ public class CharacterRagdollController : MonoBehaviour
     }
 
     /// <summary>Turns the ragdoll on (the body falls loose) or off (the animation drives it).</summary>
-    public void SetRagdoll(bool on)
+    void SetRagdoll(bool on)
     {
         isRagdoll = on;
         foreach (var body in bodyRigidbodies)

@@ -18,16 +18,17 @@ public class Inventory : MonoBehaviour
         public float health;
     }
 
-    public Character character;
     public List<Item> items = new List<Item>();
     public int selectedItem;
     public float maxHealth = 100;
+
+    Character character;
 
     public int selectedItemVisualIndex => selectedItem >= 0 && selectedItem < items.Count ? items[selectedItem].visualIndex : 0;
 
     void Awake()
     {
-        if (!character) character = GetComponentInParent<Character>();
+        character = GetComponentInParent<Character>();
     }
 
     public void UseSelectedItem()
