@@ -1,5 +1,6 @@
 // Replacement for the ArabicSupport package's ArabicFixer (not the package itself): shapes Arabic text for display.
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 
 namespace ArabicSupport
@@ -60,16 +61,10 @@ namespace ArabicSupport
         static string FixLine(string line, bool showTashkeel, bool useHinduNumbers)
         {
             if (line.EndsWith("\r")) return FixLine(line.Substring(0, line.Length - 1), showTashkeel, useHinduNumbers) + "\r";
-            var sb = new StringBuilder(line.Length);
-            bool arabic = false;
-            foreach (char c in line)
-            {
-                if (IsArabicLetter(c)) arabic = true;
-                if (!showTashkeel && IsTashkeel(c)) continue;
-                sb.Append(useHinduNumbers && c >= '0' && c <= '9' ? (char)('\u0660' + (c - '0')) : c);
-            }
-            if (!arabic) return useHinduNumbers ? HinduDigits(line) : line;
-            return Reorder(Shape(sb.ToString()));
+            if (useHinduNumbers) line = HinduDigits(line);
+            if (!line.Any(IsArabicLetter)) return line;
+            if (!showTashkeel) line = new string(line.Where(c => !IsTashkeel(c)).ToArray());
+            return Reorder(Shape(line));
         }
 
         static string HinduDigits(string s)
