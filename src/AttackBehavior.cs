@@ -82,12 +82,8 @@ public class AttackBehavior : MonoBehaviour
             common._initCheck = true;
         }
 
-        if (!TargetAlive())
-        {
-            enemyAI.target = null;
-            enemyAI.ChangeAIBehaviour("AI_State_Chase", 0);
+        if (TargetLost())
             return;
-        }
 
         common.StandStill();
         Face(enemyAI.target.transform.position);
@@ -102,8 +98,7 @@ public class AttackBehavior : MonoBehaviour
             }
             else
             {
-                enemyAI.target = null;
-                enemyAI.ChangeAIBehaviour("AI_State_Chase", 0);
+                GiveChase();
             }
             return;
         }
@@ -126,12 +121,8 @@ public class AttackBehavior : MonoBehaviour
         if (common.Halted())
             return;
 
-        if (!TargetAlive())
-        {
-            enemyAI.target = null;
-            enemyAI.ChangeAIBehaviour("AI_State_Chase", 0);
+        if (TargetLost())
             return;
-        }
 
         common.StandStill();
 
@@ -210,25 +201,13 @@ public class AttackBehavior : MonoBehaviour
             SetCrouch(false);
         }
 
-        if (!TargetAlive())
-        {
-            enemyAI.target = null;
-            enemyAI.ChangeAIBehaviour("AI_State_Chase", 0);
+        if (TargetLost())
             return;
-        }
 
         common.StandStill();
         Face(enemyAI.target.transform.position);
 
-        if (enemyAI.sightRaycasts())
-        {
-            lostSightSince = 0;
-            ShootOnTimer();
-        }
-        else
-        {
-            LostSight();
-        }
+        ShootOrLoseSight();
     }
 
     /// <summary>
@@ -247,11 +226,9 @@ public class AttackBehavior : MonoBehaviour
             SetCrouch(true);
         }
 
-        if (!TargetAlive())
+        if (TargetLost())
         {
             LeaveCover();
-            enemyAI.target = null;
-            enemyAI.ChangeAIBehaviour("AI_State_Chase", 0);
             return;
         }
 
@@ -276,15 +253,8 @@ public class AttackBehavior : MonoBehaviour
         if (hiding)
             return;
 
-        if (enemyAI.sightRaycasts())
-        {
-            lostSightSince = 0;
-            ShootOnTimer();
-        }
-        else if (LostSight())
-        {
+        if (ShootOrLoseSight())
             LeaveCover();
-        }
     }
 
     void StartAttack()
@@ -309,10 +279,18 @@ public class AttackBehavior : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts the time out of sight; past loseSightTime the soldier chases. True when it gave up.
+    /// Shoots while the sight rays see the target, else counts the time out of sight; past
+    /// loseSightTime the soldier chases. True when it gave up.
     /// </summary>
-    bool LostSight()
+    bool ShootOrLoseSight()
     {
+        if (enemyAI.sightRaycasts())
+        {
+            lostSightSince = 0;
+            ShootOnTimer();
+            return false;
+        }
+
         if (lostSightSince == 0)
             lostSightSince = Time.time;
 
@@ -352,9 +330,22 @@ public class AttackBehavior : MonoBehaviour
             enemyAI.LookAtTargetIK(point);
     }
 
-    bool TargetAlive()
+    /// <summary>
+    /// True when the target is dead or gone; the soldier then drops it and gives chase.
+    /// </summary>
+    bool TargetLost()
     {
-        return IsAlive(enemyAI.target);
+        if (IsAlive(enemyAI.target))
+            return false;
+
+        GiveChase();
+        return true;
+    }
+
+    void GiveChase()
+    {
+        enemyAI.target = null;
+        enemyAI.ChangeAIBehaviour("AI_State_Chase", 0);
     }
 
     /// <summary>
