@@ -36,7 +36,7 @@ public class TextIncrementer : MonoBehaviour
 
         // Unscaled, so the count runs at the same pace during slow motion.
         elapsed += Time.unscaledDeltaTime;
-        float t = Duration > 0 ? Mathf.Clamp01(elapsed / Duration) : 1f;
+        float t = Mathf.Clamp01(elapsed / Duration);
         Show(Mathf.RoundToInt(TargetValue * t));
     }
 
