@@ -1,15 +1,14 @@
 // Stand-in for the Unity engine (not Unity itself): audio state. No sound output; a clip "plays" for its length in unscaled time.
 namespace UnityEngine
 {
-    public class AudioListener : Behaviour { public static float volume = 1; public static bool pause; }
+    public class AudioListener : Behaviour { public static float volume = 1; }
 
     public class AudioClip : Object
     {
         public float length;
-        public int samples, channels = 1, frequency = 44100;
-        /// <summary>Host call: a clip of the given length in seconds.</summary>
+        /// <summary>Host call: a clip of lengthSamples at frequency (length in seconds = lengthSamples / frequency).</summary>
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
-            new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, length = frequency > 0 ? (float)lengthSamples / frequency : 0 };
+            new AudioClip { name = name, length = frequency > 0 ? (float)lengthSamples / frequency : 0 };
     }
 
     /// <summary>Plays while enabled on an active object: Play sets isPlaying until Stop, or until the clip's length has
@@ -18,18 +17,17 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1, pitch = 1, spatialBlend, minDistance = 1, maxDistance = 500, panStereo;
-        public bool loop, mute, playOnAwake = true, ignoreListenerPause, ignoreListenerVolume, bypassEffects;
-        public int priority = 128;
-        bool playing, paused, live;
-        float startedAt, pausedAt, oneShotUntil = -1;
+        public float volume = 1, pitch = 1;
+        public bool loop, playOnAwake = true;
+        bool playing, live;
+        float startedAt, oneShotUntil = -1;
 
         void Sync()
         {
             bool now = isActiveAndEnabled;
             if (now == live) return;
             live = now;
-            if (!now) { playing = paused = false; oneShotUntil = -1; }
+            if (!now) { playing = false; oneShotUntil = -1; }
             else if (playOnAwake && clip != null) Play();
         }
         public new bool enabled { get => base.enabled; set { Sync(); base.enabled = value; Sync(); } }
@@ -39,27 +37,19 @@ namespace UnityEngine
             get
             {
                 Sync();
-                if (playing && !paused && !loop && clip != null && clip.length > 0 && time >= clip.length) playing = false;
-                return (playing && !paused) || Time.unscaledTime < oneShotUntil;
+                if (playing && !loop && clip != null && clip.length > 0 && time >= clip.length) playing = false;
+                return playing || Time.unscaledTime < oneShotUntil;
             }
         }
-        public float time
-        {
-            get => !playing ? 0 : paused ? pausedAt : (Time.unscaledTime - startedAt) * Mathf.Abs(pitch);
-            set { if (paused) pausedAt = value; else startedAt = Time.unscaledTime - (pitch != 0 ? value / Mathf.Abs(pitch) : 0); }
-        }
+        public float time => !playing ? 0 : (Time.unscaledTime - startedAt) * Mathf.Abs(pitch);
 
         public void Play()
         {
             live = isActiveAndEnabled;
             if (!live) { Debug.LogWarning("Can not play a disabled audio source"); return; }
-            playing = true; paused = false; startedAt = Time.unscaledTime;
+            playing = true; startedAt = Time.unscaledTime;
         }
-        public void Play(ulong delay) => Play();
-        public void PlayDelayed(float delay) { Play(); startedAt += delay; }
-        public void Stop() { Sync(); playing = paused = false; oneShotUntil = -1; }
-        public void Pause() { Sync(); if (playing && !paused) { pausedAt = time; paused = true; } }
-        public void UnPause() { Sync(); if (playing && paused) { paused = false; time = pausedAt; } }
+        public void Stop() { Sync(); playing = false; oneShotUntil = -1; }
         public void PlayOneShot(AudioClip c) => PlayOneShot(c, 1);
         public void PlayOneShot(AudioClip c, float volumeScale)
         {
@@ -76,7 +66,7 @@ namespace UnityEngine
             var g = new GameObject("One shot audio");
             g.transform.position = position;
             var s = g.AddComponent<AudioSource>();
-            s.clip = c; s.volume = volume; s.spatialBlend = 1;
+            s.clip = c; s.volume = volume;
             s.Play();
             Object.Destroy(g, c.length);
         }

@@ -93,7 +93,7 @@ namespace UnityEngine
             scriptDepth = 0; fixedAccumulator = 0; sceneToLoad = null; FrameCount = 0;
             AfterFixedStep = null; SceneLoaded = null;
             Time.ResetState(); PlayerPrefs.DeleteAll(); Input.ResetState(); SceneManager.ResetState();
-            Screen.width = 1280; Screen.height = 720; AudioListener.volume = 1; AudioListener.pause = false;
+            Screen.width = 1280; Screen.height = 720; AudioListener.volume = 1;
             RenderSettings.skybox = null; Random.InitState(1); Camera.ResetState(); Physics.ResetState();
             UnityEngine.Advertisements.Advertisement.ResetState();
         }
