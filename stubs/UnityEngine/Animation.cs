@@ -10,54 +10,26 @@ namespace UnityEngine
     public enum AvatarIKHint { LeftKnee, RightKnee, LeftElbow, RightElbow }
     public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
     public enum AnimatorCullingMode { AlwaysAnimate, CullUpdateTransforms, CullCompletely }
-    public enum HumanBodyBones
-    {
-        Hips, LeftUpperLeg, RightUpperLeg, LeftLowerLeg, RightLowerLeg, LeftFoot, RightFoot, Spine, Chest, Neck, Head,
-        LeftShoulder, RightShoulder, LeftUpperArm, RightUpperArm, LeftLowerArm, RightLowerArm, LeftHand, RightHand,
-        LeftToes, RightToes, LeftEye, RightEye, Jaw, UpperChest = 54, LastBone = 55
-    }
     public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
     public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject, new() => new T();
-    }
-
-    public class Avatar : Object { public bool isHuman = true; public bool isValid = true; }
 
     public class AnimationClip : Object
     {
         /// <summary>Seconds; the host sets it (Unity reads it from the asset).</summary>
         public float length = 1;
-        public float frameRate = 30;
         public WrapMode wrapMode;
-        public bool legacy = true;
-        public AnimationClip() { name = "New Animation"; }
         public AnimationClip(string name, float length, WrapMode wrapMode = WrapMode.Default) { this.name = name; this.length = length; this.wrapMode = wrapMode; }
     }
 
-    public class RuntimeAnimatorController : Object { public AnimationClip[] animationClips = new AnimationClip[0]; }
-
     public struct AnimatorStateInfo
     {
-        internal string stateName, tagName;
+        internal string stateName;
         public float normalizedTime { get; internal set; }
-        public float length { get; internal set; }
-        public float speed { get; internal set; }
-        public float speedMultiplier { get; internal set; }
-        public bool loop { get; internal set; }
-        public int shortNameHash => Animator.StringToHash(stateName ?? "");
-        public int nameHash => shortNameHash;
-        public int fullPathHash => shortNameHash;
-        public int tagHash => Animator.StringToHash(tagName ?? "");
         /// <summary>True for the state's name or "Layer.StateName".</summary>
         public bool IsName(string name) => stateName != null && (name == stateName || name.EndsWith("." + stateName));
-        public bool IsTag(string tag) => stateName != null && tag == (tagName ?? "");
     }
 
-    public abstract class StateMachineBehaviour : ScriptableObject
+    public abstract class StateMachineBehaviour : Object
     {
         internal StateMachineBehaviour Copy() => (StateMachineBehaviour)MemberwiseClone();
         public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
@@ -69,19 +41,19 @@ namespace UnityEngine
 
     /// <summary>
     /// Parameters live without a controller (any name can be set and read). The host describes states with
-    /// AddState (length, tag, loop) and attaches behaviours with AddStateBehaviour; Play/CrossFade switch the
+    /// AddState (length, layer) and attaches behaviours with AddStateBehaviour; Play/CrossFade switch the
     /// current state of a layer at once and call OnStateExit/OnStateEnter. Each frame (after Update and the
-    /// coroutines) an enabled Animator advances normalizedTime, calls OnStateUpdate, applies root motion or
-    /// sends OnAnimatorMove, then OnStateMove, then OnAnimatorIK(layer) and OnStateIK for layers with an IK pass.
+    /// coroutines) an enabled Animator advances normalizedTime, calls OnStateUpdate, sends OnAnimatorMove
+    /// (no clips are sampled, so there is no root motion), then OnStateMove, then OnAnimatorIK(layer) and OnStateIK for layers with an IK pass.
     /// </summary>
     public class Animator : Behaviour
     {
-        class State { public string name, tag = ""; public float length = 1; public bool loop = true; public readonly List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>(); }
+        class State { public string name; public float length = 1; public readonly List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>(); }
         class Layer { public State current, first; public float time; public bool entered; public float weight; public bool ikPass; public readonly Dictionary<string, State> states = new Dictionary<string, State>(); }
 
         // Per-instance data sits in a holder that Instantiate shares with the clone; the clone makes its own copy
         // on first use, as Unity builds a fresh Animator from the controller: same states, behaviours and layer
-        // set-up, bones remapped into the clone, parameters back to defaults, layers back in their first state.
+        // set-up, parameters back to defaults, layers back in their first state.
         class Rt
         {
             public Animator owner;
@@ -89,7 +61,6 @@ namespace UnityEngine
             public readonly Dictionary<int, int> ints = new Dictionary<int, int>();
             public readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
             public readonly List<Layer> layers = new List<Layer>();
-            public readonly Dictionary<HumanBodyBones, Transform> bones = new Dictionary<HumanBodyBones, Transform>();
             public readonly Vector3[] ikPos = new Vector3[4], hintPos = new Vector3[4];
             public readonly Quaternion[] ikRot = new Quaternion[4];
             public readonly float[] ikPosWeight = new float[4], ikRotWeight = new float[4], hintWeight = new float[4];
@@ -101,32 +72,22 @@ namespace UnityEngine
                     var n = new Layer { weight = l.weight, ikPass = l.ikPass };
                     foreach (var s in l.states.Values)
                     {
-                        var c = new State { name = s.name, tag = s.tag, length = s.length, loop = s.loop };
+                        var c = new State { name = s.name, length = s.length };
                         c.behaviours.AddRange(s.behaviours.Select(b => b.Copy()));
                         n.states[c.name] = c;
                         if (s == l.first) n.first = n.current = c;
                     }
                     r.layers.Add(n);
                 }
-                foreach (var kv in bones) r.bones[kv.Key] = Remap(kv.Value, owner.transform, a.transform);
                 return r;
             }
-            static Transform Remap(Transform t, Transform from, Transform to)
-            {
-                if (t == null || !t.IsChildOf(from)) return t;
-                var path = new List<string>();
-                for (var x = t; x != from; x = x.parent) path.Insert(0, x.name);
-                return path.Count == 0 ? to : to.Find(string.Join("/", path)) ?? t;
-            }
         }
-        static readonly Dictionary<int, string> names = new Dictionary<int, string>();
         Rt rt;
         Rt R => rt != null && ReferenceEquals(rt.owner, this) ? rt : (rt = rt == null ? new Rt { owner = this } : rt.CopyFor(this));
         Dictionary<int, float> floats => R.floats;
         Dictionary<int, int> ints => R.ints;
         Dictionary<int, bool> bools => R.bools;
         List<Layer> layers => R.layers;
-        Dictionary<HumanBodyBones, Transform> bones => R.bones;
         Vector3[] ikPos => R.ikPos;
         Quaternion[] ikRot => R.ikRot;
         float[] ikPosWeight => R.ikPosWeight;
@@ -138,45 +99,29 @@ namespace UnityEngine
         public bool applyRootMotion;
         public AnimatorUpdateMode updateMode;
         public AnimatorCullingMode cullingMode;
-        public RuntimeAnimatorController runtimeAnimatorController;
-        public Avatar avatar;
-        public bool fireEvents = true, keepAnimatorControllerStateOnDisable, stabilizeFeet;
-        public Vector3 deltaPosition { get; private set; }
-        public Quaternion deltaRotation { get; private set; } = Quaternion.identity;
-        public Vector3 velocity { get; private set; }
+        /// <summary>No clips are sampled, so the root never moves.</summary>
+        public Vector3 deltaPosition => Vector3.zero;
+        public Quaternion deltaRotation => Quaternion.identity;
         public Vector3 lookAtPosition { get; private set; }
         public float lookAtWeight { get; private set; }
-        /// <summary>Host: root motion the current animation would give, per second, in the object's local space.</summary>
-        public Vector3 rootVelocity;
-        /// <summary>Host: root rotation per second (euler degrees).</summary>
-        public Vector3 rootAngularVelocity;
-
-        public bool isHuman => avatar != null && avatar.isHuman;
-        public bool hasRootMotion => rootVelocity != Vector3.zero || rootAngularVelocity != Vector3.zero;
-        public int layerCount => Math.Max(1, layers.Count);
-        public bool isInitialized => true;
 
         // ---- host set-up ----
         Layer L(int i) { while (layers.Count <= i) layers.Add(new Layer { weight = layers.Count == 0 ? 1 : 0, ikPass = layers.Count == 0 }); return layers[i]; }
         State S(int layer, string name)
         {
             var l = L(layer);
-            if (!l.states.TryGetValue(name, out var s)) { l.states[name] = s = new State { name = name }; StringToHash(name); }
+            if (!l.states.TryGetValue(name, out var s)) l.states[name] = s = new State { name = name };
             return s;
         }
         /// <summary>Host: describes a state; the first state added to a layer is its default state.</summary>
-        public void AddState(string name, float length = 1, string tag = "", bool loop = true, int layer = 0)
+        public void AddState(string name, float length = 1, int layer = 0)
         {
-            var s = S(layer, name); s.length = length; s.tag = tag ?? ""; s.loop = loop;
+            var s = S(layer, name); s.length = length;
             if (L(layer).first == null) L(layer).first = s;
             if (L(layer).current == null) L(layer).current = s;
         }
         /// <summary>Host: attaches a behaviour to a state (as the controller asset does in Unity).</summary>
         public T AddStateBehaviour<T>(string stateName, T b, int layer = 0) where T : StateMachineBehaviour { S(layer, stateName).behaviours.Add(b); return b; }
-        /// <summary>Host: whether OnAnimatorIK/OnStateIK run for a layer (Unity's IK Pass; on for layer 0 by default).</summary>
-        public void SetIKPass(int layer, bool on) => L(layer).ikPass = on;
-        /// <summary>Host: the bone transform GetBoneTransform returns.</summary>
-        public void SetBoneTransform(HumanBodyBones bone, Transform t) => bones[bone] = t;
 
         // ---- parameters ----
         public static int StringToHash(string name)
@@ -187,9 +132,7 @@ namespace UnityEngine
                 crc ^= b;
                 for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
             }
-            int h = (int)~crc;
-            lock (names) names[h] = name;
-            return h;
+            return (int)~crc;
         }
         public void SetBool(string name, bool v) => bools[StringToHash(name)] = v;
         public void SetBool(int id, bool v) => bools[id] = v;
@@ -197,12 +140,8 @@ namespace UnityEngine
         public bool GetBool(int id) => bools.TryGetValue(id, out var v) && v;
         public void SetTrigger(string name) => bools[StringToHash(name)] = true;
         public void SetTrigger(int id) => bools[id] = true;
-        public void ResetTrigger(string name) => bools[StringToHash(name)] = false;
-        public void ResetTrigger(int id) => bools[id] = false;
         public void SetInteger(string name, int v) => ints[StringToHash(name)] = v;
         public void SetInteger(int id, int v) => ints[id] = v;
-        public int GetInteger(string name) => GetInteger(StringToHash(name));
-        public int GetInteger(int id) => ints.TryGetValue(id, out var v) ? v : 0;
         public void SetFloat(string name, float v) => floats[StringToHash(name)] = v;
         public void SetFloat(int id, float v) => floats[id] = v;
         public void SetFloat(string name, float v, float dampTime, float deltaTime) => SetFloat(StringToHash(name), v, dampTime, deltaTime);
@@ -223,36 +162,23 @@ namespace UnityEngine
             var l = L(layer);
             return new AnimatorStateInfo
             {
-                stateName = l.current?.name, tagName = l.current?.tag, length = l.current?.length ?? 0, loop = l.current?.loop ?? false,
-                normalizedTime = l.current == null || l.current.length <= 0 ? 0 : l.time / l.current.length, speed = speed, speedMultiplier = 1
+                stateName = l.current?.name,
+                normalizedTime = l.current == null || l.current.length <= 0 ? 0 : l.time / l.current.length
             };
         }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => Info(layer);
-        public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) => default;
-        public bool IsInTransition(int layer) => false;
-        public T GetBehaviour<T>() where T : StateMachineBehaviour => GetBehaviours<T>().FirstOrDefault();
-        public T[] GetBehaviours<T>() where T : StateMachineBehaviour =>
-            layers.SelectMany(l => l.states.Values).SelectMany(s => s.behaviours).OfType<T>().ToArray();
-
         public void Play(string state, int layer = -1, float normalizedTime = float.NegativeInfinity) => Go(state, layer, normalizedTime);
-        public void Play(int stateHash, int layer = -1, float normalizedTime = float.NegativeInfinity) => Go(NameOf(stateHash), layer, normalizedTime);
-        public void PlayInFixedTime(string state, int layer = -1, float fixedTime = float.NegativeInfinity) => Go(state, layer, fixedTime, true);
-        public void CrossFade(string state, float duration, int layer = -1, float normalizedTime = float.NegativeInfinity) => Go(state, layer, normalizedTime, false, true);
-        public void CrossFade(int stateHash, float duration, int layer = -1, float normalizedTime = float.NegativeInfinity) => Go(NameOf(stateHash), layer, normalizedTime, false, true);
-        public void CrossFadeInFixedTime(string state, float duration, int layer = -1, float fixedTime = 0) => Go(state, layer, fixedTime, true, true);
-        public void CrossFadeInFixedTime(int stateHash, float duration, int layer = -1, float fixedTime = 0) => Go(NameOf(stateHash), layer, fixedTime, true, true);
-
-        static string NameOf(int hash) { lock (names) return names.TryGetValue(hash, out var n) ? n : hash.ToString(); }
+        public void CrossFade(string state, float duration, int layer = -1, float normalizedTime = float.NegativeInfinity) => Go(state, layer, normalizedTime, true);
 
         // Play of the current state restarts it only when a time is given; a cross-fade to the current state does nothing.
-        void Go(string state, int layer, float time, bool fixedTime = false, bool fade = false)
+        void Go(string state, int layer, float time, bool fade = false)
         {
             if (layer < 0) layer = Math.Max(0, layers.FindIndex(x => x.states.ContainsKey(state)));
             var l = L(layer);
             var s = S(layer, state);
             bool same = l.current == s;
             if (same && (fade || float.IsNegativeInfinity(time))) return;
-            float t = float.IsNegativeInfinity(time) ? 0 : fixedTime ? time : time * s.length;
+            float t = float.IsNegativeInfinity(time) ? 0 : time * s.length;
             if (same) { l.time = t; return; }
             var old = l.current; bool wasEntered = l.entered;
             if (old != null && wasEntered) foreach (var b in old.behaviours.ToList()) b.OnStateExit(this, Info(layer), layer);
@@ -260,10 +186,7 @@ namespace UnityEngine
             foreach (var b in s.behaviours.ToList()) b.OnStateEnter(this, Info(layer), layer);
         }
 
-        public void Rebind() { floats.Clear(); ints.Clear(); bools.Clear(); foreach (var l in layers) { l.current = l.first; l.time = 0; l.entered = false; } }
-        public void Update(float deltaTime) => Tick(deltaTime);
-
-        // ---- IK, bones ----
+        // ---- IK ----
         public void SetIKPosition(AvatarIKGoal g, Vector3 p) => ikPos[(int)g] = p;
         public Vector3 GetIKPosition(AvatarIKGoal g) => ikPos[(int)g];
         public void SetIKRotation(AvatarIKGoal g, Quaternion q) => ikRot[(int)g] = q;
@@ -278,7 +201,6 @@ namespace UnityEngine
         public float GetIKHintPositionWeight(AvatarIKHint h) => hintWeight[(int)h];
         public void SetLookAtPosition(Vector3 p) => lookAtPosition = p;
         public void SetLookAtWeight(float w, float bodyWeight = 0, float headWeight = 1, float eyesWeight = 0, float clampWeight = 0.5f) => lookAtWeight = Mathf.Clamp01(w);
-        public Transform GetBoneTransform(HumanBodyBones bone) => bones.TryGetValue(bone, out var t) && t != null ? t : null;
 
         // ---- frame ----
         internal static void FrameTick()
@@ -301,13 +223,9 @@ namespace UnityEngine
                 if (l.current != null) foreach (var b in l.current.behaviours.ToList()) b.OnStateUpdate(this, Info(i), i);
             }
             if (destroyed || !isActiveAndEnabled) return;
-            deltaPosition = transform.rotation * rootVelocity * step;
-            deltaRotation = Quaternion.Euler(rootAngularVelocity * step);
-            velocity = dt > 0 ? deltaPosition / dt : Vector3.zero;
             var scripts = gameObject.components.OfType<MonoBehaviour>().Where(m => m.isActiveAndEnabled && m.awakened).ToList();
             var movers = scripts.Where(m => Engine.FindMethod(m.GetType(), "OnAnimatorMove", 0) != null).ToList();
-            if (movers.Count > 0) foreach (var m in movers) Engine.CallMessage(m, "OnAnimatorMove");
-            else if (applyRootMotion) { transform.position += deltaPosition; transform.rotation = transform.rotation * deltaRotation; }
+            foreach (var m in movers) Engine.CallMessage(m, "OnAnimatorMove");
             ForStates(b => b.OnStateMove);
             for (int i = 0; i < layers.Count; i++)
             {
@@ -328,24 +246,20 @@ namespace UnityEngine
     // ---- legacy animation ----
     public class AnimationState
     {
-        internal float weightTarget, fadeRate;
-        internal bool stopAtZero;
-        public AnimationClip clip { get; internal set; }
-        public string name { get; internal set; }
-        public bool enabled;
-        public float speed = 1, time, weight;
-        public int layer;
-        public WrapMode wrapMode;
-        public float length => clip.length;
-        public float normalizedTime { get => length > 0 ? time / length : 0; set => time = value * length; }
+        internal float weightTarget, fadeRate, time, weight;
+        internal bool enabled, stopAtZero;
+        internal AnimationClip clip;
+        internal string name;
+        internal float length => clip.length;
     }
 
     /// <summary>
-    /// Clips are added by the host (AddClip) as an imported model carries them in Unity. Playing a clip that
-    /// is not there does nothing and returns false. Each frame the playing states advance by their speed;
-    /// Once/Default clips stop at their end, fades run over their length.
+    /// Clips are added by the host (AddClip) as an imported model carries them in Unity; the first clip added
+    /// plays on the first frame unless something plays already. Playing a clip that is not there does nothing
+    /// (with Unity's warning). Each frame the playing states advance; Once/Default clips stop at their end,
+    /// fades run over their length.
     /// </summary>
-    public class Animation : Behaviour, System.Collections.IEnumerable
+    public class Animation : Behaviour
     {
         // Clips sit in a holder that Instantiate shares with the clone; the clone copies them, stopped, on first use.
         class Clips
@@ -361,62 +275,54 @@ namespace UnityEngine
             {
                 if (c != null && ReferenceEquals(c.owner, this)) return c;
                 var n = new Clips { owner = this };
-                if (c != null) n.states.AddRange(c.states.Select(s => new AnimationState { clip = s.clip, name = s.name, wrapMode = s.clip.wrapMode, layer = s.layer }));
+                if (c != null) n.states.AddRange(c.states.Select(s => new AnimationState { clip = s.clip, name = s.name }));
                 return c = n;
             }
         }
         List<AnimationState> states => C.states;
         List<string> queued => C.queued;
         public AnimationClip clip;
-        public bool playAutomatically = true, animatePhysics;
-        public WrapMode wrapMode;
-        public AnimatorCullingMode cullingType;
         public bool isPlaying => states.Any(s => s.enabled);
-        public int GetClipCount() => states.Count;
-        public AnimationState this[string name] => states.FirstOrDefault(s => s.name == name);
-        public System.Collections.IEnumerator GetEnumerator() => states.ToList().GetEnumerator();
+        AnimationState this[string name] => states.FirstOrDefault(s => s.name == name);
 
         public void AddClip(AnimationClip clip, string newName)
         {
-            RemoveClip(newName);
-            states.Add(new AnimationState { clip = clip, name = newName, wrapMode = clip.wrapMode });
+            states.RemoveAll(s => s.name == newName);
+            states.Add(new AnimationState { clip = clip, name = newName });
             if (this.clip == null) this.clip = clip;
         }
-        public void RemoveClip(string name) => states.RemoveAll(s => s.name == name);
         public AnimationClip GetClip(string name) => this[name]?.clip;
         public bool IsPlaying(string name) => this[name]?.enabled == true;
 
         AnimationState Find(string name)
         {
-            if (name == null && clip != null && this[clip.name] == null) AddClip(clip, clip.name);
-            var s = this[name ?? clip?.name];
+            var s = this[name];
             if (s == null) Debug.LogWarning("The animation state " + name + " could not be played because it couldn't be found!");
             return s;
         }
         void Begin(AnimationState s, float weightTarget, float fade)
         {
-            if (!s.enabled) { s.enabled = true; s.time = s.speed < 0 ? s.length : 0; s.weight = fade > 0 ? 0 : weightTarget; }
+            if (!s.enabled) { s.enabled = true; s.time = 0; s.weight = fade > 0 ? 0 : weightTarget; }
             s.stopAtZero = false; s.weightTarget = weightTarget; s.fadeRate = fade > 0 ? 1 / fade : 0;
             if (fade <= 0) s.weight = weightTarget;
         }
         void Halt(AnimationState s) { s.enabled = false; s.time = 0; s.weight = 0; s.fadeRate = 0; }
 
-        public bool Play() => Play(null);
-        public bool Play(PlayMode mode) => Play(null, mode);
-        public bool Play(string name, PlayMode mode = PlayMode.StopSameLayer)
+        /// <summary>Stops every other state and plays this one.</summary>
+        public bool Play(string name)
         {
             var s = Find(name);
             if (s == null) return false;
-            foreach (var o in states) if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) Halt(o);
+            foreach (var o in states) if (o != s) Halt(o);
             Begin(s, 1, 0);
             return true;
         }
-        public void CrossFade(string name, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer)
+        public void CrossFade(string name, float fadeLength = 0.3f)
         {
             var s = Find(name);
             if (s == null) return;
             foreach (var o in states)
-                if (o != s && o.enabled && (mode == PlayMode.StopAll || o.layer == s.layer))
+                if (o != s && o.enabled)
                 { o.weightTarget = 0; o.stopAtZero = true; o.fadeRate = fadeLength > 0 ? 1 / fadeLength : 0; if (fadeLength <= 0) Halt(o); }
             Begin(s, 1, fadeLength);
         }
@@ -425,20 +331,13 @@ namespace UnityEngine
             var s = Find(name);
             if (s != null) Begin(s, targetWeight, fadeLength);
         }
-        public AnimationState PlayQueued(string name, QueueMode queue = QueueMode.CompleteOthers, PlayMode mode = PlayMode.StopSameLayer)
+        public AnimationState PlayQueued(string name, QueueMode queue = QueueMode.CompleteOthers)
         {
             var s = Find(name);
             if (s == null) return null;
-            if (queue == QueueMode.PlayNow || !isPlaying) Play(name, mode); else queued.Add(name);
+            if (queue == QueueMode.PlayNow || !isPlaying) Play(name); else queued.Add(name);
             return s;
         }
-        public AnimationState CrossFadeQueued(string name, float fadeLength = 0.3f, QueueMode queue = QueueMode.CompleteOthers, PlayMode mode = PlayMode.StopSameLayer) =>
-            PlayQueued(name, queue, mode);
-        public void Stop() { foreach (var s in states) Halt(s); queued.Clear(); }
-        public void Stop(string name) { var s = this[name]; if (s != null) Halt(s); }
-        public void Rewind() { foreach (var s in states) s.time = 0; }
-        public void Rewind(string name) { var s = this[name]; if (s != null) s.time = 0; }
-        public void Sample() { }
 
         internal static void FrameTick()
         {
@@ -449,15 +348,13 @@ namespace UnityEngine
 
         void Tick(float dt)
         {
-            if (!C.autoPlayed) { C.autoPlayed = true; if (playAutomatically && clip != null && !isPlaying) Play(); }
+            if (!C.autoPlayed) { C.autoPlayed = true; if (clip != null && !isPlaying) { if (this[clip.name] == null) AddClip(clip, clip.name); Play(clip.name); } }
             foreach (var s in states.Where(s => s.enabled).ToList())
             {
-                s.time += dt * s.speed;
+                s.time += dt;
                 if (s.fadeRate > 0) s.weight = Mathf.MoveTowards(s.weight, s.weightTarget, s.fadeRate * dt);
                 if (s.stopAtZero && s.weight <= 0) { Halt(s); continue; }
-                var mode = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
-                bool past = s.speed >= 0 ? s.time >= s.length : s.time <= 0;
-                if (past && (mode == WrapMode.Default || mode == WrapMode.Once)) Halt(s);
+                if (s.time >= s.length && (s.clip.wrapMode == WrapMode.Default || s.clip.wrapMode == WrapMode.Once)) Halt(s);
             }
             if (queued.Count > 0 && !isPlaying) { var n = queued[0]; queued.RemoveAt(0); Play(n); }
         }
