@@ -28,7 +28,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) => Engine.Destroy(obj, 0);
         public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
-        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
         public static void DontDestroyOnLoad(Object obj) => Engine.KeepOnLoad(obj);
 
         public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, null, null);
@@ -54,9 +53,6 @@ namespace UnityEngine
         }
     }
 
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-    public enum Space { World, Self }
 
     public class GameObject : Object
     {
@@ -86,8 +82,6 @@ namespace UnityEngine
             if (was != now) Engine.ActiveChanged(this, now);
         }
 
-        public bool CompareTag(string t) => tag == t;
-
         internal Component AddComponentInternal(Type t)
         {
             if (components.Count > 0 && RectTransform.Needed(t)) { var rt = RectTransform.Replace(this); if (t == typeof(RectTransform)) return rt; }
@@ -112,29 +106,8 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => transform.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => transform.GetComponentInParent<T>();
 
-        public void SendMessage(string method, object arg = null, SendMessageOptions o = SendMessageOptions.RequireReceiver)
-        {
-            foreach (var c in components.ToArray()) if (c is MonoBehaviour m) Engine.CallMessage(m, method, arg);
-        }
-        public void SendMessage(string method, SendMessageOptions o) => SendMessage(method, null, o);
-        public void BroadcastMessage(string method, object arg = null, SendMessageOptions o = SendMessageOptions.RequireReceiver)
-        {
-            foreach (var m in GetComponentsInChildren<MonoBehaviour>()) Engine.CallMessage(m, method, arg);
-        }
-
         public static GameObject Find(string name) => Engine.AllObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject FindGameObjectWithTag(string tag) => Engine.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
-        public static GameObject CreatePrimitive(PrimitiveType type)
-        {
-            var g = new GameObject(type.ToString());
-            g.AddComponent<MeshRenderer>();
-            if (type == PrimitiveType.Sphere) g.AddComponent<SphereCollider>();
-            else if (type == PrimitiveType.Capsule) g.AddComponent<CapsuleCollider>();
-            else g.AddComponent<BoxCollider>();
-            return g;
-        }
+        public static GameObject FindWithTag(string tag) => Engine.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
     }
 
     public class Component : Object
@@ -144,7 +117,6 @@ namespace UnityEngine
         public Transform transform => go?.transform;
         public override string name { get => go?.name; set { if (go != null) go.name = value; } }
         public string tag { get => go.tag; set => go.tag = value; }
-        public bool CompareTag(string t) => go.tag == t;
         public Component GetComponent(Type t) => go.GetComponent(t);
         public T GetComponent<T>() => go.GetComponent<T>();
         public Component GetComponent(string typeName) => go.GetComponent(typeName);
@@ -152,8 +124,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive = false) => transform.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => transform.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => transform.GetComponentInParent<T>();
-        public void SendMessage(string method, object arg = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) => go.SendMessage(method, arg, o);
-        public void BroadcastMessage(string method, object arg = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) => go.BroadcastMessage(method, arg, o);
     }
 
     public class Behaviour : Component
@@ -196,11 +166,6 @@ namespace UnityEngine
         public int childCount => children.Count;
         public Transform GetChild(int i) => children[i];
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
-        public int GetSiblingIndex() => parentT == null ? 0 : parentT.children.IndexOf(this);
-        public void SetSiblingIndex(int i) { if (parentT == null) return; parentT.children.Remove(this); parentT.children.Insert(Math.Min(i, parentT.children.Count), this); }
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void DetachChildren() { foreach (var c in children.ToList()) c.SetParent(null); }
         public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
         public Transform Find(string path)
         {
@@ -212,7 +177,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string path) => Find(path);
 
         public Vector3 lossyScale => parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
         public Quaternion rotation
@@ -241,26 +205,7 @@ namespace UnityEngine
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
         public Vector3 TransformDirection(float x, float y, float z) => rotation * new Vector3(x, y, z);
         public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-        public Vector3 TransformVector(Vector3 v) => rotation * Vector3.Scale(lossyScale, v);
 
-        public void Translate(Vector3 t) => Translate(t, Space.Self);
-        public void Translate(Vector3 t, Space s) => position += s == Space.Self ? TransformDirection(t) : t;
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-        public void Translate(Vector3 t, Transform relativeTo) => position += relativeTo != null ? relativeTo.TransformDirection(t) : t;
-        public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
-        public void Rotate(Vector3 euler, Space s)
-        {
-            var q = Quaternion.Euler(euler);
-            if (s == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
-        }
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-        public void Rotate(float x, float y, float z, Space s) => Rotate(new Vector3(x, y, z), s);
-        public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
-        public void Rotate(Vector3 axis, float angle, Space s)
-        {
-            var q = Quaternion.AngleAxis(angle, axis);
-            if (s == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
-        }
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
             var q = Quaternion.AngleAxis(angle, axis);
