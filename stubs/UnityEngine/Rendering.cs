@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not Unity itself): cameras with a real projection, frustum tests, renderers,
-// materials, textures, particle systems, lights, legacy GUI text/texture. Nothing is drawn.
+// materials, textures, particle systems, legacy GUI text/texture. Nothing is drawn.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,8 +10,6 @@ namespace UnityEngine
     public enum FogMode { Linear = 1, Exponential = 2, ExponentialSquared = 3 }
     public enum FilterMode { Point, Bilinear, Trilinear }
     public enum TextureWrapMode { Repeat, Clamp, Mirror, MirrorOnce }
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-    public enum LightType { Spot, Directional, Point, Area }
 
     public class Camera : Behaviour
     {
@@ -100,11 +98,8 @@ namespace UnityEngine
         public Plane(Vector3 inNormal, float d) { normal = inNormal.normalized; distance = d; }
         public Plane(Vector3 a, Vector3 b, Vector3 c) : this(Vector3.Cross(b - a, c - a), a) { }
         public Plane flipped => new Plane(-normal, -distance);
-        public void SetNormalAndPosition(Vector3 inNormal, Vector3 inPoint) => this = new Plane(inNormal, inPoint);
         public float GetDistanceToPoint(Vector3 p) => Vector3.Dot(normal, p) + distance;
         public bool GetSide(Vector3 p) => GetDistanceToPoint(p) > 0;
-        public bool SameSide(Vector3 a, Vector3 b) => GetSide(a) == GetSide(b);
-        public Vector3 ClosestPointOnPlane(Vector3 p) => p - normal * GetDistanceToPoint(p);
         public bool Raycast(Ray ray, out float enter)
         {
             float d = Vector3.Dot(ray.direction, normal), a = -Vector3.Dot(ray.origin, normal) - distance;
@@ -114,11 +109,10 @@ namespace UnityEngine
         }
     }
 
-    public static class GeometryUtility
+    internal static class GeometryUtility
     {
-        public static Plane[] CalculateFrustumPlanes(Camera camera) => camera.FrustumPlanes();
         /// <summary>False when the box lies wholly behind any of the planes.</summary>
-        public static bool TestPlanesAABB(Plane[] planes, Bounds b)
+        internal static bool TestPlanesAABB(Plane[] planes, Bounds b)
         {
             foreach (var p in planes)
             {
@@ -201,16 +195,11 @@ namespace UnityEngine
         public bool enabled = true, receiveShadows = true;
         public int sortingOrder;
         Material[] mats = new Material[0];
-        Bounds? customBounds;
         [NonSerialized] bool instanced;
         [NonSerialized] bool visible;
 
-        /// <summary>Visible to an enabled camera (frustum and culling mask) at the end of the last frame.</summary>
-        public bool isVisible => visible;
-        /// <summary>The box the renderer covers in its own space: set, or its mesh's, or a unit cube.</summary>
-        public Bounds localBounds { get => customBounds ?? MeshBounds() ?? new Bounds(Vector3.zero, Vector3.one); set => customBounds = value; }
-        internal virtual Bounds? MeshBounds() => GetComponent<MeshFilter>()?.sharedMesh?.bounds;
-        public Bounds bounds => Bounds.Around(transform, localBounds);
+        /// <summary>The world box around the renderer: a unit cube in its own space.</summary>
+        public Bounds bounds => Bounds.Around(transform, new Bounds(Vector3.zero, Vector3.one));
 
         public Material sharedMaterial { get => mats.Length > 0 ? mats[0] : null; set { if (mats.Length == 0) mats = new Material[1]; mats[0] = value; } }
         public Material[] sharedMaterials { get => (Material[])mats.Clone(); set => mats = value?.ToArray() ?? new Material[0]; }
@@ -226,7 +215,8 @@ namespace UnityEngine
                 if (!(mats[i] is null)) mats[i] = new Material(mats[i]) { name = mats[i].name + " (Instance)" };
         }
 
-        /// <summary>Run by the engine after LateUpdate: updates isVisible and sends OnBecameVisible/OnBecameInvisible
+        /// <summary>Run by the engine after LateUpdate: notes whether an enabled camera sees the renderer (frustum and
+        /// culling mask) and sends OnBecameVisible/OnBecameInvisible
         /// to the scripts on a renderer's object when it changes.</summary>
         internal static void UpdateVisibility()
         {
@@ -246,43 +236,6 @@ namespace UnityEngine
     }
 
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer
-    {
-        public Mesh sharedMesh;
-        public Transform rootBone;
-        public Transform[] bones = new Transform[0];
-        public bool updateWhenOffscreen;
-        internal override Bounds? MeshBounds() => sharedMesh?.bounds;
-    }
-    public class ParticleSystemRenderer : Renderer { }
-    public class MeshFilter : Component
-    {
-        public Mesh sharedMesh;
-        public Mesh mesh { get => sharedMesh ?? (sharedMesh = new Mesh()); set => sharedMesh = value; }
-    }
-
-    public class Mesh : Object
-    {
-        Vector3[] verts = new Vector3[0];
-        public int[] triangles = new int[0];
-        public Vector3[] normals = new Vector3[0];
-        public Vector2[] uv = new Vector2[0];
-        public Bounds bounds;
-        public Mesh() { name = ""; }
-        /// <summary>Setting the vertices recomputes the bounds, as Unity does.</summary>
-        public Vector3[] vertices { get => verts.ToArray(); set { verts = value?.ToArray() ?? new Vector3[0]; RecalculateBounds(); } }
-        public int vertexCount => verts.Length;
-        public void RecalculateBounds()
-        {
-            if (verts.Length == 0) { bounds = default; return; }
-            var b = new Bounds(verts[0], Vector3.zero);
-            foreach (var v in verts) b.Encapsulate(v);
-            bounds = b;
-        }
-        public void RecalculateNormals() { }
-        public void Clear() { verts = new Vector3[0]; triangles = new int[0]; normals = new Vector3[0]; uv = new Vector2[0]; bounds = default; }
-    }
-
     public class Shader : Object
     {
         static readonly Dictionary<string, Shader> known = new Dictionary<string, Shader>();
@@ -293,52 +246,35 @@ namespace UnityEngine
             if (!known.TryGetValue(name, out var s)) known[name] = s = new Shader { name = name };
             return s;
         }
-        public static int PropertyToID(string name) => name.GetHashCode();
     }
 
     public class Material : Object
     {
         readonly Dictionary<string, object> props;
-        readonly HashSet<string> keywords;
         public Shader shader;
-        public int renderQueue = 2000;
         public Material(Shader shader)
         {
             this.shader = shader; name = shader?.name ?? "";
             props = new Dictionary<string, object> { ["_Color"] = Color.white };
-            keywords = new HashSet<string>();
         }
         public Material(Material source)
         {
-            shader = source.shader; name = source.name; renderQueue = source.renderQueue;
-            props = new Dictionary<string, object>(source.props); keywords = new HashSet<string>(source.keywords);
+            shader = source.shader; name = source.name;
+            props = new Dictionary<string, object>(source.props);
         }
 
         T Get<T>(string n, T def) => props.TryGetValue(n, out var v) && v is T t ? t : def;
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
-        public Vector2 mainTextureOffset { get => GetTextureOffset("_MainTex"); set => SetTextureOffset("_MainTex", value); }
-        public Vector2 mainTextureScale { get => GetTextureScale("_MainTex"); set => SetTextureScale("_MainTex", value); }
-        public bool HasProperty(string n) => props.ContainsKey(n);
         public void SetColor(string n, Color c) => props[n] = c;
         public Color GetColor(string n) => Get(n, default(Color));
         public void SetFloat(string n, float v) => props[n] = v;
         public float GetFloat(string n) => Get(n, 0f);
         public void SetInt(string n, int v) => props[n] = (float)v;
         public int GetInt(string n) => (int)GetFloat(n);
-        public void SetVector(string n, Vector4 v) => props[n] = v;
-        public Vector4 GetVector(string n) => Get(n, default(Vector4));
         public void SetTexture(string n, Texture t) => props[n] = t;
         public Texture GetTexture(string n) => Get<Texture>(n, null);
         public void SetTextureOffset(string n, Vector2 v) => props[n + "#offset"] = v;
-        public Vector2 GetTextureOffset(string n) => Get(n + "#offset", Vector2.zero);
-        public void SetTextureScale(string n, Vector2 v) => props[n + "#scale"] = v;
-        public Vector2 GetTextureScale(string n) => Get(n + "#scale", Vector2.one);
-        public void EnableKeyword(string k) => keywords.Add(k);
-        public void DisableKeyword(string k) => keywords.Remove(k);
-        public bool IsKeywordEnabled(string k) => keywords.Contains(k);
-        public string[] shaderKeywords { get => keywords.ToArray(); set { keywords.Clear(); foreach (var k in value) keywords.Add(k); } }
-        public void CopyPropertiesFromMaterial(Material m) { props.Clear(); foreach (var p in m.props) props[p.Key] = p.Value; }
     }
 
     public class Texture : Object
@@ -347,18 +283,11 @@ namespace UnityEngine
         public virtual int height { get; set; }
         public FilterMode filterMode = FilterMode.Bilinear;
         public TextureWrapMode wrapMode = TextureWrapMode.Repeat;
-        public int anisoLevel = 1;
     }
 
     public class Texture2D : Texture
     {
-        public TextureFormat format;
-        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
-        public Texture2D(int width, int height, TextureFormat format, bool mipChain)
-        {
-            this.width = width; this.height = height; this.format = format; name = "";
-        }
-        public static Texture2D whiteTexture => new Texture2D(4, 4) { name = "UnityWhite" };
+        public Texture2D(int width, int height) { this.width = width; this.height = height; name = ""; }
     }
 
     public class Sprite : Object
@@ -366,9 +295,8 @@ namespace UnityEngine
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
         public Vector2 pivot { get; private set; }
-        public float pixelsPerUnit { get; private set; } = 100;
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100) =>
-            new Sprite { texture = texture, rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), pixelsPerUnit = pixelsPerUnit, name = texture?.name ?? "" };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) =>
+            new Sprite { texture = texture, rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), name = texture?.name ?? "" };
     }
 
     public class Font : Object
@@ -376,7 +304,6 @@ namespace UnityEngine
         /// <summary>The font's material; its main texture is the glyph atlas.</summary>
         public Material material;
         public int fontSize;
-        public bool dynamic = true;
         public Font() : this("Font") { }
         public Font(string name)
         {
@@ -391,7 +318,7 @@ namespace UnityEngine
         public Color color = Color.white;
         public Font font;
         public int fontSize;
-        public float characterSize = 1, lineSpacing = 1, offsetZ;
+        public float lineSpacing = 1, offsetZ;
     }
 
     /// <summary>Legacy screen-space GUI element: placed by its transform's x, y (viewport units), sized by
@@ -422,71 +349,26 @@ namespace UnityEngine
         public Color color = Color.white;
         public Font font;
         public int fontSize;
-        public Vector2 pixelOffset;
         public float lineSpacing = 1;
-    }
-
-    public class Light : Behaviour
-    {
-        public LightType type = LightType.Point;
-        public Color color = Color.white;
-        public float intensity = 1, range = 10, spotAngle = 30, shadowStrength = 1;
     }
 
     /// <summary>Particles are counted, not simulated: play state, elapsed time, emitted and live counts.</summary>
     public class ParticleSystem : Component
     {
-        public struct MinMaxCurve
-        {
-            public float constant;
-            public MinMaxCurve(float constant) { this.constant = constant; }
-            public static implicit operator MinMaxCurve(float v) => new MinMaxCurve(v);
-        }
-        public struct MinMaxGradient
-        {
-            public Color color;
-            public MinMaxGradient(Color color) { this.color = color; }
-            public static implicit operator MinMaxGradient(Color c) => new MinMaxGradient(c);
-        }
-        public struct MainModule
-        {
-            internal ParticleSystem ps;
-            public float duration { get => ps.duration; set => ps.duration = value; }
-            public bool loop { get => ps.loop; set => ps.loop = value; }
-            public bool playOnAwake { get => ps.playOnAwake; set => ps.playOnAwake = value; }
-            public MinMaxCurve startLifetime { get => ps.startLifetime; set => ps.startLifetime = value.constant; }
-            public MinMaxCurve startSpeed { get => ps.startSpeed; set => ps.startSpeed = value.constant; }
-            public MinMaxCurve startSize { get => ps.startSize; set => ps.startSize = value.constant; }
-            public MinMaxGradient startColor { get => ps.startColor; set => ps.startColor = value.color; }
-            public float simulationSpeed { get => ps.simulationSpeed; set => ps.simulationSpeed = value; }
-            public int maxParticles { get => ps.maxParticles; set => ps.maxParticles = value; }
-        }
-        public struct EmissionModule
-        {
-            internal ParticleSystem ps;
-            public bool enabled { get => ps.emissionEnabled; set => ps.emissionEnabled = value; }
-            public MinMaxCurve rateOverTime { get => ps.rate; set => ps.rate = value.constant; }
-        }
-
-        internal float duration = 5, startLifetime = 5, startSpeed = 5, startSize = 1, simulationSpeed = 1, rate = 10;
-        internal bool loop = true, playOnAwake = true, emissionEnabled = true;
-        internal Color startColor = Color.white;
-        internal int maxParticles = 1000;
-        const int Stopped = 0, Playing = 1, Paused = 2;
+        // Unity's defaults; nothing here changes them.
+        const float duration = 5, startLifetime = 5, rate = 10;
+        const bool loop = true, playOnAwake = true;
+        const int maxParticles = 1000;
+        const int Stopped = 0, Playing = 1;
         // -1: untouched, which plays from creation when playOnAwake is set.
         [NonSerialized] int state = -1;
         [NonSerialized] float elapsed, clearedAt, resumedAt = Time.time;
         [NonSerialized] List<(float at, int n)> bursts = new List<(float, int)>();
 
-        public MainModule main => new MainModule { ps = this };
-        public EmissionModule emission => new EmissionModule { ps = this };
         int State => state >= 0 ? state : playOnAwake ? Playing : Stopped;
-        float Elapsed => State == Playing ? elapsed + (Time.time - resumedAt) * simulationSpeed : elapsed;
+        float Elapsed => State == Playing ? elapsed + (Time.time - resumedAt) : elapsed;
         public float time => loop ? Mathf.Repeat(Elapsed, duration) : Math.Min(Elapsed, duration);
         public bool isPlaying => State == Playing && (loop || Elapsed < duration + startLifetime);
-        public bool isEmitting => State == Playing && emissionEnabled && (loop || Elapsed < duration);
-        public bool isPaused => State == Paused;
-        public bool isStopped => !isPlaying && !isPaused;
         public bool IsAlive() => isPlaying || particleCount > 0;
         public int particleCount
         {
@@ -494,7 +376,7 @@ namespace UnityEngine
             {
                 float now = Time.time, t = Elapsed;
                 int n = bursts.Where(b => now - b.at < startLifetime).Sum(b => b.n);
-                if (State != Stopped && emissionEnabled)
+                if (State != Stopped)
                 {
                     float from = Math.Max(clearedAt, t - startLifetime), to = loop ? t : Math.Min(t, duration);
                     if (to > from) n += (int)(rate * (to - from));
@@ -508,14 +390,12 @@ namespace UnityEngine
         {
             foreach (var p in With(withChildren))
             {
-                if (p.State == Paused) p.state = Playing;
-                else if (!p.isPlaying) { p.state = Playing; p.elapsed = 0; p.clearedAt = 0; }
+                if (!p.isPlaying) { p.state = Playing; p.elapsed = 0; p.clearedAt = 0; }
                 else continue;
                 p.resumedAt = Time.time;
             }
         }
         public void Stop(bool withChildren = true) { foreach (var p in With(withChildren)) { p.elapsed = p.Elapsed; p.state = Stopped; } }
-        public void Pause(bool withChildren = true) { foreach (var p in With(withChildren)) if (p.State == Playing) { p.elapsed = p.Elapsed; p.state = Paused; } }
         public void Clear(bool withChildren = true) { foreach (var p in With(withChildren)) { p.bursts.Clear(); p.clearedAt = p.Elapsed; } }
         /// <summary>Emits count particles at once; they live startLifetime seconds.</summary>
         public void Emit(int count) { if (count > 0) bursts.Add((Time.time, count)); }
