@@ -27,10 +27,7 @@ public class AlliesBehavior : MonoBehaviour
     /// </summary>
     public void AlertAllies()
     {
-        if (enemyAI == null)
-            Init();
-
-        AlertInsideRange(alertRange, enemyAI.target);
+        AlertEveryoneInsideRange(alertRange);
     }
 
     /// <summary>

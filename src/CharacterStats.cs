@@ -45,7 +45,7 @@ public class CharacterStats : MonoBehaviour
     bool killed;
 
     /// <summary>
-    /// Called by EnemyAI in Start, before its behaviours are set up.
+    /// Called by EnemyAI in Start, before its behaviours are set up, and on death.
     /// </summary>
     public void Init()
     {
@@ -60,7 +60,7 @@ public class CharacterStats : MonoBehaviour
     /// </summary>
     public void Tick()
     {
-        if (health <= 0 && !killed)
+        if (health <= 0)
         {
             KillCharacter();
         }
@@ -112,13 +112,8 @@ public class CharacterStats : MonoBehaviour
         crouch = false;
         hasCover = false;
 
-        // Init has not run for a character killed before its first Start.
-        if (anim == null)
-            anim = GetComponent<Animator>();
-        if (agent == null)
-            agent = GetComponent<NavMeshAgent>();
-        if (enemyAI == null)
-            enemyAI = GetComponent<EnemyAI>();
+        // Only EnemyAI calls Init, so the player, the dog and the hostages get their parts here.
+        Init();
 
         if (enemyAI)
         {

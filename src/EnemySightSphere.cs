@@ -44,7 +44,7 @@ public class EnemySightSphere : MonoBehaviour
 
     public void Tick()
     {
-        if (enemyAI == null || enemyAI.commonBehaviors == null || enemyAI.commonBehaviors.Halted())
+        if (enemyAI.commonBehaviors.Halted())
             return;
 
         trackingTargets.RemoveAll(c => !AttackBehavior.IsAlive(c));
@@ -85,11 +85,7 @@ public class EnemySightSphere : MonoBehaviour
     /// </summary>
     public void RemoveFromPlayerSoldier(GameObject obj)
     {
-        CharacterStats character = obj.GetComponent<CharacterStats>();
-        if (character != null)
-            trackingTargets.Remove(character);
-
-        trackingTargets.RemoveAll(c => c == null);
+        trackingTargets.Remove(obj.GetComponent<CharacterStats>());
     }
 
     bool InView(CharacterStats character)
