@@ -17,11 +17,10 @@ public class ActivePlayerStealth : MonoBehaviour
     void Start()
     {
         enemyAI = GetComponentInParent<EnemyAI>();
-        charStats = enemyAI != null ? enemyAI.GetComponent<CharacterStats>() : null;
+        charStats = enemyAI.GetComponent<CharacterStats>();
 
         // An enemy with this trigger can be taken by stealth until it starts chasing or dies.
-        if (enemyAI != null)
-            enemyAI.EnemyCanStealth = true;
+        enemyAI.EnemyCanStealth = true;
     }
 
     void OnTriggerEnter(Collider other)
@@ -41,7 +40,7 @@ public class ActivePlayerStealth : MonoBehaviour
 
     void Update()
     {
-        if (enemyAI == null || Stealth.Instance == null || ButtonController.Instance == null)
+        if (Stealth.Instance == null || ButtonController.Instance == null)
             return;
 
         if (playerInside && CanBeTaken())
@@ -70,7 +69,7 @@ public class ActivePlayerStealth : MonoBehaviour
 
     bool CanBeTaken()
     {
-        return enemyAI.EnemyCanStealth && !enemyAI.target && charStats != null && !charStats.alert &&
+        return enemyAI.EnemyCanStealth && !enemyAI.target && !charStats.alert &&
                AttackBehavior.IsAlive(charStats) && Stealth.Instance.ActiveStealthButton && !Stealth.Instance.Stealthkill;
     }
 

@@ -25,16 +25,13 @@ public class InstantiatingEnemies : MonoBehaviour
 
     public void InstantiateEnemiesFunc()
     {
-        if (EnemyRef == null || EnemyRef.enemiesInstantiation == null)
-            return;
-
         StartCoroutine(Spawn(EnemyRef.enemiesInstantiation.PositionsOfInstantiation,
                              EnemyRef.enemiesInstantiation.DelayBetweenInstantation));
     }
 
     public void ColInstantiateEnemiesFunc()
     {
-        if (colEnemyInstantiation == null || !colEnemyInstantiation.enemiesInstantiation.InstantiateEnemy)
+        if (!colEnemyInstantiation.enemiesInstantiation.InstantiateEnemy)
             return;
 
         StartCoroutine(Spawn(colEnemyInstantiation.enemiesInstantiation.PositionsOfInstantiation,
