@@ -23,23 +23,7 @@ public class BezierCurve : MonoBehaviour
     /// </summary>
     public float length
     {
-        get
-        {
-            Vector3[] points = ControlPoints();
-            if (points.Length < 2)
-            {
-                return 0;
-            }
-            float total = 0;
-            Vector3 previous = Evaluate(points, 0);
-            for (int i = 1; i <= Samples; i++)
-            {
-                Vector3 next = Evaluate(points, (float)i / Samples);
-                total += Vector3.Distance(previous, next);
-                previous = next;
-            }
-            return total;
-        }
+        get { return Length(Polyline()); }
     }
 
     /// <summary>
@@ -48,34 +32,56 @@ public class BezierCurve : MonoBehaviour
     /// </summary>
     public Vector3 GetPointAt(float t)
     {
-        Vector3[] points = ControlPoints();
-        if (points.Length == 0)
+        Vector3[] line = Polyline();
+        if (line.Length == 0)
         {
             return transform.position;
-        }
-        if (points.Length == 1)
-        {
-            return points[0];
         }
 
         t = close ? Mathf.Repeat(t, 1) : Mathf.Clamp01(t);
 
         // Walks the sampled polyline until the wanted distance is reached.
-        float wanted = t * length;
+        float wanted = t * Length(line);
         float travelled = 0;
-        Vector3 previous = Evaluate(points, 0);
-        for (int i = 1; i <= Samples; i++)
+        for (int i = 1; i < line.Length; i++)
         {
-            Vector3 next = Evaluate(points, (float)i / Samples);
-            float step = Vector3.Distance(previous, next);
+            float step = Vector3.Distance(line[i - 1], line[i]);
             if (travelled + step >= wanted && step > 0)
             {
-                return Vector3.Lerp(previous, next, (wanted - travelled) / step);
+                return Vector3.Lerp(line[i - 1], line[i], (wanted - travelled) / step);
             }
             travelled += step;
-            previous = next;
         }
-        return previous;
+        return line[line.Length - 1];
+    }
+
+    /// <summary>
+    /// The curve sampled at Samples + 1 evenly spaced parameters; empty when there are no control
+    /// points.
+    /// </summary>
+    Vector3[] Polyline()
+    {
+        Vector3[] points = ControlPoints();
+        if (points.Length == 0)
+        {
+            return points;
+        }
+        Vector3[] line = new Vector3[Samples + 1];
+        for (int i = 0; i <= Samples; i++)
+        {
+            line[i] = Evaluate(points, (float)i / Samples);
+        }
+        return line;
+    }
+
+    static float Length(Vector3[] line)
+    {
+        float total = 0;
+        for (int i = 1; i < line.Length; i++)
+        {
+            total += Vector3.Distance(line[i - 1], line[i]);
+        }
+        return total;
     }
 
     Vector3[] ControlPoints()

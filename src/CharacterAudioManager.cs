@@ -33,7 +33,6 @@ public class CharacterAudioManager : MonoBehaviour
 
     public void Init()
     {
-        Instance = this;
         state = GetComponent<StateManager>();
         anim = GetComponent<Animator>();
     }
