@@ -61,7 +61,6 @@ public class InputHandler : MonoBehaviour
 
     public void AwakeInit()
     {
-        Instance = this;
         // Static, so it would otherwise carry over from the previous level.
         Aim = false;
         state = GetComponent<StateManager>();
@@ -261,11 +260,7 @@ public class InputHandler : MonoBehaviour
     /// </summary>
     void LeaveCover()
     {
-        CoverPositionPlayer cover = state.coverPos;
-        if (cover != null && cover.transform.parent != null && cover.transform.parent.parent != null && cover.transform.parent.parent.childCount > 1)
-        {
-            cover.transform.parent.parent.GetChild(1).gameObject.SetActive(true);
-        }
+        state.coverPos.transform.parent.parent.GetChild(1).gameObject.SetActive(true);
         for (int i = 0; i < DisableObjectsDuringCover.Length; i++)
         {
             DisableObjectsDuringCover[i].gameObject.SetActive(true);

@@ -45,7 +45,6 @@ public class PlayerControl : MonoBehaviour
 
     public void Init()
     {
-        Instance = this;
         capCol = GetComponent<CapsuleCollider>();
         anim = GetComponent<Animator>();
         state = GetComponent<StateManager>();
@@ -60,7 +59,7 @@ public class PlayerControl : MonoBehaviour
         grounded = !state.OnGround && Physics.Raycast(transform.position + Vector3.up * 0.5f, Vector3.down, out hit, 0.5f + GroundDistance, ~(1 << gameObject.layer));
         anim.SetBool("OnGround", grounded);
 
-        state.Moving = state.canMove && grounded && speed > 0 && MoveInput().sqrMagnitude > 0.01f;
+        state.Moving = state.canMove && grounded && speed > 0 && new Vector2(input.Horizontal, input.Vertical).sqrMagnitude > 0.01f;
     }
 
     public void FixedTick()
@@ -96,12 +95,13 @@ public class PlayerControl : MonoBehaviour
 
     /// <summary>
     /// Moves coverPercentage along the cover curve with the sideways axis (right on the joystick is
-    /// right on screen) and keeps the height the player had on taking cover.
+    /// right on screen) and keeps the height the player had on taking cover. InputHandler takes
+    /// cover only at a cover with a curve of some length.
     /// </summary>
     void MoveAlongCover()
     {
         CoverPositionPlayer cover = state.coverPos;
-        if (cover == null || cover.curvePath == null || cover.length <= 0 || Mathf.Abs(input.Horizontal) < 0.1f)
+        if (Mathf.Abs(input.Horizontal) < 0.1f)
         {
             return;
         }
@@ -120,11 +120,6 @@ public class PlayerControl : MonoBehaviour
         Vector3 pos = cover.curvePath.GetPointAt(state.coverPercentage);
         pos.y = state.PlayerYPos;
         transform.position = pos;
-    }
-
-    Vector3 MoveInput()
-    {
-        return new Vector3(input.Horizontal, 0, input.Vertical);
     }
 
     /// <summary>
