@@ -60,7 +60,6 @@ public class IK_Handler_Player : MonoBehaviour
 
     public void Init()
     {
-        Instance = this;
         anim = GetComponent<Animator>();
         state = GetComponent<StateManager>();
         init();
@@ -171,7 +170,8 @@ public class IK_Handler_Player : MonoBehaviour
 
     void OnAnimatorIK(int layerIndex)
     {
-        if (anim == null || state == null)
+        // Init has not run yet.
+        if (anim == null)
         {
             return;
         }
