@@ -45,7 +45,7 @@ public class ChaseBehavior : MonoBehaviour
         }
 
         // A dead target is dropped; the soldier searches where it last saw it.
-        if (enemyAI.target && !AttackBehavior.IsAlive(enemyAI.target))
+        if (!AttackBehavior.IsAlive(enemyAI.target))
             enemyAI.target = null;
 
         if (enemyAI.target)

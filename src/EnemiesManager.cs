@@ -54,13 +54,9 @@ public class EnemiesManager : MonoBehaviour
         AllEnemies.RemoveAll(e => e == null);
         overrideUpdateOrder.RemoveAll(e => e == null);
 
+        // EnemyAI adds itself to overrideUpdateOrder only once.
         toTick.Clear();
-
-        for (int i = 0; i < overrideUpdateOrder.Count; i++)
-        {
-            if (!toTick.Contains(overrideUpdateOrder[i]))
-                toTick.Add(overrideUpdateOrder[i]);
-        }
+        toTick.AddRange(overrideUpdateOrder);
 
         // The others in turn, starting where the previous frame stopped.
         int count = AllEnemies.Count;
@@ -80,11 +76,12 @@ public class EnemiesManager : MonoBehaviour
             }
         }
 
-        // A tick can kill a soldier and remove it from the lists, so work on a copy.
+        // A tick can kill a soldier and remove it from the lists, so work on a copy. Destroy waits
+        // for the end of the frame, so none of them has become null here.
         EnemyAI[] ticking = toTick.ToArray();
         for (int i = 0; i < ticking.Length; i++)
         {
-            if (ticking[i] != null && ticking[i].gameObject.activeInHierarchy && toTick.Contains(ticking[i]))
+            if (ticking[i].gameObject.activeInHierarchy && toTick.Contains(ticking[i]))
             {
                 ticking[i].Tick();
             }
