@@ -46,7 +46,7 @@ public class CommonBehavior : MonoBehaviour
     /// </summary>
     public bool Halted()
     {
-        return Stop || charStats == null || charStats.dead || charStats.health <= 0;
+        return Stop || charStats.dead || charStats.health <= 0;
     }
 
     public void PatrolBehaviour()
