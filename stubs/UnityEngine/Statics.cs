@@ -12,16 +12,11 @@ namespace UnityEngine
         internal static bool inFixed;
         public static float timeScale = 1;
         public static float fixedDeltaTime = 0.02f;
-        public static float maximumDeltaTime = 0.3333f;
         public static float unscaledDeltaTime { get; private set; }
         public static float deltaTime => inFixed ? fixedDeltaTime : _delta;
-        public static float smoothDeltaTime => deltaTime;
         public static float time => _time;
-        public static float timeSinceLevelLoad => _time;
         public static float unscaledTime => _unscaledTime;
         public static float realtimeSinceStartup => _unscaledTime;
-        public static float fixedTime => _time;
-        public static int frameCount => Engine.FrameCount;
         internal static void ResetState() { _delta = _time = _unscaledTime = 0; unscaledDeltaTime = 0; timeScale = 1; fixedDeltaTime = 0.02f; inFixed = false; }
         internal static void BeginFrame(float dt)
         {
@@ -35,17 +30,10 @@ namespace UnityEngine
         /// <summary>Where log lines go; the console unless the host sets it.</summary>
         public static Action<string> Output = Console.WriteLine;
         public static void Log(object message) => Output?.Invoke(message?.ToString() ?? "Null");
-        public static void Log(object message, Object context) => Log(message);
         public static void LogWarning(object message) => Log(message);
         public static void LogError(object message) => Log(message);
-        public static void LogError(object message, Object context) => Log(message);
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color c) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color c, float d) { }
-        public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
         public static void DrawLine(Vector3 a, Vector3 b, Color c, float d) { }
-        public static void Break() { }
     }
 
     public static class PlayerPrefs
@@ -58,9 +46,7 @@ namespace UnityEngine
         public static void SetFloat(string key, float v) => values[key] = v;
         public static void SetString(string key, string v) => values[key] = v;
         public static bool HasKey(string key) => values.ContainsKey(key);
-        public static void DeleteKey(string key) => values.Remove(key);
         public static void DeleteAll() => values.Clear();
-        public static void Save() { }
         /// <summary>Host helper: every stored key and value, for the example's "show" command.</summary>
         public static IEnumerable<KeyValuePair<string, object>> All => values.OrderBy(p => p.Key);
     }
@@ -76,56 +62,40 @@ namespace UnityEngine
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public struct Touch
     {
-        public int fingerId;
-        public Vector2 position, deltaPosition;
+        public Vector2 position;
         public TouchPhase phase;
-        public float deltaTime;
-        public int tapCount;
     }
 
     /// <summary>Input state set by the host: keys, mouse buttons, mouse position, touches, axes.</summary>
     public static class Input
     {
-        static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         public static Vector3 mousePosition;
         public static List<Touch> touches = new List<Touch>();
-        public static bool multiTouchEnabled;
         public static int touchCount => touches.Count;
         public static Touch GetTouch(int i) => touches[i];
-        public static bool GetKey(KeyCode k) => keys.Contains(k);
         public static bool GetKeyDown(KeyCode k) => down.Contains(k);
-        public static bool GetKeyUp(KeyCode k) => up.Contains(k);
         public static bool GetMouseButton(int b) => keys.Contains(KeyCode.Mouse0 + b);
-        public static bool GetMouseButtonDown(int b) => down.Contains(KeyCode.Mouse0 + b);
-        public static bool GetMouseButtonUp(int b) => up.Contains(KeyCode.Mouse0 + b);
-        public static bool GetButton(string name) => axes.TryGetValue(name, out var v) && v != 0;
-        public static bool GetButtonDown(string name) => GetButton(name);
         public static float GetAxis(string name) => axes.TryGetValue(name, out var v) ? v : 0;
-        public static float GetAxisRaw(string name) => GetAxis(name);
 
-        /// <summary>Host: presses (true) or releases (false) a key or mouse button; Down/Up hold for one frame.</summary>
+        /// <summary>Host: presses (true) or releases (false) a key or mouse button; Down holds for one frame.</summary>
         public static void SetKey(KeyCode k, bool pressed)
         {
             if (pressed && keys.Add(k)) down.Add(k);
-            if (!pressed && keys.Remove(k)) up.Add(k);
+            if (!pressed) keys.Remove(k);
         }
         /// <summary>Host: sets a named axis or button value.</summary>
         public static void SetAxis(string name, float value) => axes[name] = value;
-        internal static void EndFrame() { down.Clear(); up.Clear(); }
-        internal static void ResetState() { keys.Clear(); down.Clear(); up.Clear(); axes.Clear(); touches.Clear(); mousePosition = Vector3.zero; }
+        internal static void EndFrame() => down.Clear();
+        internal static void ResetState() { keys.Clear(); down.Clear(); axes.Clear(); touches.Clear(); mousePosition = Vector3.zero; }
     }
 
     public static class Screen
     {
         public static int width = 1280, height = 720;
-        public static float dpi = 160;
-        public static int sleepTimeout;
-        public static bool fullScreen = true;
     }
-    public static class SleepTimeout { public const int NeverSleep = -1; }
 
-    public enum RuntimePlatform { Android, IPhonePlayer, WindowsPlayer, LinuxPlayer, WindowsEditor, LinuxEditor }
     public enum SystemLanguage
     {
         Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian,
@@ -137,28 +107,16 @@ namespace UnityEngine
     public static class Application
     {
         public static int targetFrameRate = -1;
-        public static bool runInBackground;
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static SystemLanguage systemLanguage = SystemLanguage.English;
-        public static bool isMobilePlatform => false;
-        public static bool isEditor => false;
-        public static string persistentDataPath => System.IO.Path.GetTempPath();
         public static string loadedLevelName => SceneManagement.SceneManager.GetActiveScene().name;
         public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
-        public static void LoadLevel(int index) => SceneManagement.SceneManager.LoadScene(index);
         /// <summary>Set when a script asked to quit; the host reads it.</summary>
         public static bool QuitRequested;
         public static void Quit() { QuitRequested = true; Debug.Log("[quit]"); }
-        public static void OpenURL(string url) => Debug.Log("[open url] " + url);
     }
-
-    public static class QualitySettings { public static int vSyncCount; public static int GetQualityLevel() => 0; public static void SetQualityLevel(int l) { } }
 
     public class AsyncOperation : YieldInstruction
     {
-        public bool allowSceneActivation = true;
         public bool isDone => SceneManagement.SceneManager.GetActiveScene().name == target && Engine.sceneToLoad == null;
-        public float progress => isDone ? 1 : 0.9f;
         internal string target;
     }
 }
@@ -168,25 +126,15 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name;
-        public int buildIndex;
-        public bool IsValid() => name != null;
     }
-
-    public enum LoadSceneMode { Single, Additive }
 
     public static class SceneManager
     {
-        static Scene active = new Scene { name = "", buildIndex = 0 };
-        /// <summary>Host: scene names by build index, for LoadScene(int).</summary>
-        public static List<string> BuildScenes = new List<string>();
+        static Scene active = new Scene { name = "" };
         public static Scene GetActiveScene() => active;
-        public static int sceneCountInBuildSettings => BuildScenes.Count;
         public static void LoadScene(string name) { Engine.sceneToLoad = name; }
-        public static void LoadScene(string name, LoadSceneMode mode) => LoadScene(name);
-        public static void LoadScene(int index) => LoadScene(index < BuildScenes.Count ? BuildScenes[index] : index.ToString());
         public static AsyncOperation LoadSceneAsync(string name) { LoadScene(name); return new AsyncOperation { target = name }; }
-        public static AsyncOperation LoadSceneAsync(int index) { LoadScene(index); return new AsyncOperation { target = Engine.sceneToLoad }; }
-        internal static void SetActive(string name) => active = new Scene { name = name, buildIndex = Math.Max(0, BuildScenes.IndexOf(name)) };
-        internal static void ResetState() { active = new Scene { name = "", buildIndex = 0 }; }
+        internal static void SetActive(string name) => active = new Scene { name = name };
+        internal static void ResetState() { active = new Scene { name = "" }; }
     }
 }
