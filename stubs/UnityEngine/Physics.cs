@@ -18,13 +18,6 @@ namespace UnityEngine
         public static implicit operator LayerMask(int v) => new LayerMask { mask = v };
 
         public static int NameToLayer(string name) => Array.IndexOf(names, name);
-        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? names[layer] ?? "" : "";
-        public static int GetMask(params string[] layerNames)
-        {
-            int m = 0;
-            foreach (var n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; }
-            return m;
-        }
         /// <summary>Host side: names a layer as the project's tag manager would.</summary>
         public static void SetLayerName(int layer, string name) => names[layer] = name;
         internal static void ResetNames()
@@ -45,37 +38,25 @@ namespace UnityEngine
         public Transform transform { get { var rb = rigidbody; return rb != null ? rb.transform : collider != null ? collider.transform : null; } }
     }
 
-    public struct ContactPoint
-    {
-        public Vector3 point, normal;
-        public Collider thisCollider, otherCollider;
-        public float separation;
-    }
-
     public class Collision
     {
         public Collider collider;
-        public Vector3 relativeVelocity, impulse;
-        public ContactPoint[] contacts = new ContactPoint[0];
         public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
         public GameObject gameObject { get { var rb = rigidbody; return rb != null ? rb.gameObject : collider?.gameObject; } }
         public Transform transform => gameObject?.transform;
-        public int contactCount => contacts.Length;
-        public ContactPoint GetContact(int i) => contacts[i];
     }
 
     public static class Physics
     {
-        public const int IgnoreRaycastLayer = 1 << 2, DefaultRaycastLayers = ~IgnoreRaycastLayer, AllLayers = -1;
-        public static bool queriesHitTriggers = true;
-        public static Vector3 gravity = new Vector3(0, -9.81f, 0); // kept for scripts that read it; never applied
+        const int IgnoreRaycastLayer = 1 << 2, AllLayers = -1;
+        public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
 
         // Pairs overlapping after the last fixed step; the value says whether the pair is a trigger pair.
         static readonly Dictionary<(Collider, Collider), bool> contacts = new Dictionary<(Collider, Collider), bool>();
 
         internal static void ResetState()
         {
-            contacts.Clear(); queriesHitTriggers = true; gravity = new Vector3(0, -9.81f, 0);
+            contacts.Clear();
             LayerMask.ResetNames(); Hook();
         }
         // Engine.Reset clears AfterFixedStep and then calls ResetState; colliders and rigidbodies call this when created.
@@ -86,55 +67,30 @@ namespace UnityEngine
             .SelectMany(g => g.components.OfType<Collider>()).Where(c => c.Live && c.Queryable).ToList();
 
         static bool Accept(Collider c, int mask, QueryTriggerInteraction q) => (mask & (1 << c.gameObject.layer)) != 0 &&
-            (!c.isTrigger || q == QueryTriggerInteraction.Collide || (q == QueryTriggerInteraction.UseGlobal && queriesHitTriggers));
+            (!c.isTrigger || q != QueryTriggerInteraction.Ignore); // queries hit triggers unless told not to
 
-        internal static List<RaycastHit> Cast(Vector3 origin, Vector3 dir, float max, int mask, QueryTriggerInteraction q, float radius = 0, Func<Collider, bool> skip = null)
+        internal static List<RaycastHit> Cast(Vector3 origin, Vector3 dir, float max, int mask, QueryTriggerInteraction q, Func<Collider, bool> skip = null)
         {
             var hits = new List<RaycastHit>();
             if (dir.sqrMagnitude < 1e-12f) return hits;
             dir = dir.normalized;
             foreach (var c in Live())
-                if (Accept(c, mask, q) && (skip == null || !skip(c)) && c.Cast(origin, dir, max, radius, out var h)) hits.Add(h);
+                if (Accept(c, mask, q) && (skip == null || !skip(c)) && c.Cast(origin, dir, max, out var h)) hits.Add(h);
             hits.Sort((a, b) => a.distance.CompareTo(b.distance));
             return hits;
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
-            => Cast(origin, direction, maxDistance, layerMask, q).Count > 0;
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
         {
             var hits = Cast(origin, direction, maxDistance, layerMask, q);
             hitInfo = hits.Count > 0 ? hits[0] : default;
             return hits.Count > 0;
         }
-        public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
-            => Raycast(ray.origin, ray.direction, maxDistance, layerMask, q);
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
             => Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask, q);
 
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
-            => Cast(origin, direction, maxDistance, layerMask, q).ToArray();
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
-            => RaycastAll(ray.origin, ray.direction, maxDistance, layerMask, q);
-
-        public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
-            => Linecast(start, end, out _, layerMask, q);
-        public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
-            => Raycast(start, end - start, out hitInfo, (end - start).magnitude, layerMask, q);
-
-        public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
-        {
-            var hits = Cast(origin, direction, maxDistance, layerMask, q, radius);
-            hitInfo = hits.Count > 0 ? hits[0] : default;
-            return hits.Count > 0;
-        }
-        public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
-            => SphereCast(ray.origin, radius, ray.direction, out hitInfo, maxDistance, layerMask, q);
-
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
             => Live().Where(c => Accept(c, layerMask, q) && (c.ClosestPoint(position) - position).sqrMagnitude <= radius * radius).ToArray();
-        public static bool CheckSphere(Vector3 position, float radius, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
-            => OverlapSphere(position, radius, layerMask, q).Length > 0;
 
         // ---- fixed step: move bodies, then find the pairs that start, go on or stop overlapping ----
         internal static void Step()
@@ -187,26 +143,13 @@ namespace UnityEngine
         static void Send(Collider self, Collider other, string message, bool trigger)
         {
             if (!self.Live || !other.Live) return;
-            object arg = trigger ? other : (object)MakeCollision(self, other);
+            object arg = trigger ? other : (object)new Collision { collider = other };
             var targets = new List<GameObject> { self.gameObject };
             var body = self.attachedRigidbody;
             if (body != null && body.gameObject != self.gameObject) targets.Add(body.gameObject);
             foreach (var g in targets)
                 foreach (var m in g.components.OfType<MonoBehaviour>().ToList())
                     if (!m.destroyed && !g.destroyed) Engine.CallMessage(m, message, arg);
-        }
-
-        static Collision MakeCollision(Collider self, Collider other)
-        {
-            Rigidbody rs = self.attachedRigidbody, ro = other.attachedRigidbody;
-            Vector3 vs = rs != null ? rs.velocity : Vector3.zero, vo = ro != null ? ro.velocity : Vector3.zero;
-            Vector3 point = other.ClosestPoint(self.bounds.center);
-            Vector3 normal = (self.bounds.center - point).normalized;
-            return new Collision
-            {
-                collider = other, relativeVelocity = vo - vs,
-                contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = self, otherCollider = other } }
-            };
         }
     }
 }

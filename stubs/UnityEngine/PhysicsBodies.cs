@@ -60,10 +60,8 @@ namespace UnityEngine
             return m <= r ? p : q + d / m * r;
         }
 
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) => Cast(ray.origin, ray.direction.normalized, maxDistance, 0, out hitInfo);
-
-        // Ray (unit dir) against this collider grown by 'grow' (sphere casts); a ray starting inside misses, as in Unity.
-        internal bool Cast(Vector3 o, Vector3 d, float max, float grow, out RaycastHit hit)
+        // Ray (unit dir) against this collider; a ray starting inside misses, as in Unity.
+        internal bool Cast(Vector3 o, Vector3 d, float max, out RaycastHit hit)
         {
             hit = default;
             float t; Vector3 n;
@@ -76,7 +74,7 @@ namespace UnityEngine
                 float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity; int axis = -1; float sign = 0;
                 for (int i = 0; i < 3; i++)
                 {
-                    float h = Math.Abs(s[i]) * 0.5f + grow / Math.Abs(sc[i]);
+                    float h = Math.Abs(s[i]) * 0.5f;
                     if (Math.Abs(ld[i]) < 1e-12f) { if (lo[i] < -h || lo[i] > h) return false; continue; }
                     float t1 = (-h - lo[i]) / ld[i], t2 = (h - lo[i]) / ld[i], face = -1;
                     if (t1 > t2) { (t1, t2) = (t2, t1); face = 1; }
@@ -91,7 +89,6 @@ namespace UnityEngine
             else
             {
                 GetSegment(out var a, out var b, out var r);
-                r += grow;
                 if ((OnSegment(a, b, o) - o).sqrMagnitude <= r * r) return false;
                 t = Math.Min(RaySphere(o, d, a, r), RaySphere(o, d, b, r));
                 Vector3 ax = b - a; float len = ax.magnitude;
@@ -111,7 +108,7 @@ namespace UnityEngine
                 n = (p - OnSegment(a, b, p)).normalized;
             }
             if (t > max) return false;
-            hit = new RaycastHit { point = o + d * t - n * grow, normal = n, distance = t, collider = this };
+            hit = new RaycastHit { point = o + d * t, normal = n, distance = t, collider = this };
             return true;
         }
 
@@ -185,7 +182,6 @@ namespace UnityEngine
     public class MeshCollider : Collider
     {
         public Vector3 center, size = Vector3.one;
-        public bool convex;
         internal override bool GetBox(out Vector3 c, out Vector3 s) { c = center; s = size; return true; }
     }
 
@@ -219,21 +215,18 @@ namespace UnityEngine
 
     public struct WheelHit
     {
-        public Vector3 point, normal, forwardDir, sidewaysDir;
-        public float force, forwardSlip, sidewaysSlip;
-        public Collider collider;
+        public Vector3 point;
     }
 
     /// <summary>Wheel state the scripts drive; the ground is found by a ray down from the wheel, and rpm follows the body's speed.</summary>
     public class WheelCollider : Collider
     {
         public Vector3 center;
-        public float radius = 0.5f, suspensionDistance = 0.3f, mass = 20f, wheelDampingRate = 0.25f, forceAppPointDistance;
+        public float radius = 0.5f, suspensionDistance = 0.3f;
         public float motorTorque, brakeTorque, steerAngle;
         internal override bool Queryable => false;
 
         Quaternion Steered => transform.rotation * Quaternion.Euler(0, steerAngle, 0);
-        public bool isGrounded => GetGroundHit(out _);
         public float rpm
         {
             get
@@ -249,49 +242,27 @@ namespace UnityEngine
             hit = default;
             var body = attachedRigidbody;
             var hits = Physics.Cast(transform.TransformPoint(center), -transform.up, suspensionDistance + radius, Physics.DefaultRaycastLayers,
-                QueryTriggerInteraction.Ignore, 0, c => body != null && c.attachedRigidbody == body);
+                QueryTriggerInteraction.Ignore, c => body != null && c.attachedRigidbody == body);
             if (hits.Count == 0) return false;
             var h = hits[0];
-            hit = new WheelHit { point = h.point, normal = h.normal, collider = h.collider, forwardDir = Steered * Vector3.forward, sidewaysDir = Steered * Vector3.right };
+            hit = new WheelHit { point = h.point };
             return true;
         }
-
-        public void GetWorldPose(out Vector3 pos, out Quaternion quat)
-        {
-            pos = transform.TransformPoint(center);
-            if (GetGroundHit(out var h)) pos = h.point + transform.up * radius;
-            else pos -= transform.up * suspensionDistance;
-            quat = Steered;
-        }
-    }
-
-    [Flags]
-    public enum RigidbodyConstraints
-    {
-        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32,
-        FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
     }
 
     /// <summary>Velocity moves the body each fixed step; forces change velocity by ForceMode. No gravity, no solver.</summary>
     public class Rigidbody : Component
     {
-        public float mass = 1f, drag, angularDrag = 0.05f, maxAngularVelocity = 7f;
-        public bool isKinematic, useGravity = true, detectCollisions = true;
+        public float mass = 1f, drag;
+        public bool isKinematic, useGravity = true;
         public Vector3 velocity, angularVelocity, centerOfMass;
-        public RigidbodyConstraints constraints;
+        const float angularDrag = 0.05f, maxAngularVelocity = 7f; // Unity's defaults
         Vector3 forceV, directV, forceW, directW;
         public Rigidbody() { Physics.Hook(); }
 
         public Vector3 position { get => transform.position; set => transform.position = value; }
         public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
-        public Vector3 worldCenterOfMass => transform.TransformPoint(centerOfMass);
-        public bool freezeRotation
-        {
-            get => (constraints & RigidbodyConstraints.FreezeRotation) == RigidbodyConstraints.FreezeRotation;
-            set => constraints = value ? constraints | RigidbodyConstraints.FreezeRotation : constraints & ~RigidbodyConstraints.FreezeRotation;
-        }
-        public void MovePosition(Vector3 p) => position = p;
-        public void MoveRotation(Quaternion q) => rotation = q;
+
 
         // Forces wait for the next fixed step. perMass is divided by the mass then; Force and Acceleration act over one step.
         void Push(ref Vector3 perMass, ref Vector3 direct, Vector3 f, ForceMode mode)
@@ -301,22 +272,12 @@ namespace UnityEngine
             else if (mode == ForceMode.Acceleration) direct += f * dt; else direct += f;
         }
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => Push(ref forceV, ref directV, force, mode);
-        public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddForce(new Vector3(x, y, z), mode);
-        public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) => AddForce(transform.TransformDirection(force), mode);
         // No inertia tensor: torque acts on angular velocity as force does on velocity (mass stands for inertia).
-        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) => Push(ref forceW, ref directW, torque, mode);
-        public void AddRelativeTorque(Vector3 torque, ForceMode mode = ForceMode.Force) => AddTorque(transform.TransformDirection(torque), mode);
+        public void AddRelativeTorque(Vector3 torque, ForceMode mode = ForceMode.Force) => Push(ref forceW, ref directW, transform.TransformDirection(torque), mode);
         public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode = ForceMode.Force)
         {
             AddForce(force, mode);
-            AddTorque(Vector3.Cross(position - worldCenterOfMass, force), mode);
-        }
-        public void AddExplosionForce(float force, Vector3 position, float radius, float upwardsModifier = 0, ForceMode mode = ForceMode.Force)
-        {
-            Vector3 d = worldCenterOfMass - (position - Vector3.up * upwardsModifier);
-            float dist = (worldCenterOfMass - position).magnitude;
-            if (radius > 0 && dist > radius) return;
-            AddForce(d.normalized * force * (radius > 0 ? 1 - dist / radius : 1), mode);
+            Push(ref forceW, ref directW, Vector3.Cross(position - transform.TransformPoint(centerOfMass), force), mode);
         }
 
         internal void Integrate(float dt)
@@ -327,36 +288,21 @@ namespace UnityEngine
             if (isKinematic) return;
             velocity = (velocity + dv) * Mathf.Clamp01(1 - drag * dt);
             angularVelocity = Vector3.ClampMagnitude((angularVelocity + dw) * Mathf.Clamp01(1 - angularDrag * dt), maxAngularVelocity);
-            for (int i = 0; i < 3; i++)
-            {
-                if (((int)constraints & (2 << i)) != 0) { var v = velocity; v[i] = 0; velocity = v; }
-                if (((int)constraints & (16 << i)) != 0) { var w = angularVelocity; w[i] = 0; angularVelocity = w; }
-            }
             if (velocity.sqrMagnitude > 0) transform.position += velocity * dt;
             float speed = angularVelocity.magnitude;
             if (speed > 1e-6f) transform.rotation = Quaternion.AngleAxis(speed * dt * Mathf.Rad2Deg, angularVelocity / speed) * transform.rotation;
         }
     }
 
-    public struct JointLimits { public float min, max, bounciness, bounceMinVelocity, contactDistance; }
-    public struct JointSpring { public float spring, damper, targetPosition; }
-    public struct JointMotor { public float targetVelocity, force; public bool freeSpin; }
+    public struct JointLimits { }
+    public struct JointSpring { public float damper; }
 
-    /// <summary>Joint settings the scripts read and write; nothing is simulated.</summary>
-    public class Joint : Component
+    /// <summary>Hinge settings the scripts write; nothing is simulated.</summary>
+    public class HingeJoint : Component
     {
         public Rigidbody connectedBody;
         public Vector3 anchor, axis = Vector3.right, connectedAnchor;
-        public bool autoConfigureConnectedAnchor = true, enableCollision;
-        public float breakForce = Mathf.Infinity, breakTorque = Mathf.Infinity;
-    }
-
-    public class HingeJoint : Joint
-    {
-        public JointLimits limits;
+        public bool useSpring;
         public JointSpring spring;
-        public JointMotor motor;
-        public bool useLimits, useSpring, useMotor;
-        public float angle, velocity;
     }
 }
