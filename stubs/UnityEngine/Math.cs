@@ -8,22 +8,12 @@ namespace UnityEngine
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 zero => new Vector2(0, 0);
-        public static Vector2 one => new Vector2(1, 1);
-        public float magnitude => (float)Math.Sqrt(x * x + y * y);
         public float sqrMagnitude => x * x + y * y;
-        public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
-        public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-        public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
-        public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-        public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
-        public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
         public static bool operator ==(Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 1e-10f;
         public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-        public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
-        public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
         public override bool Equals(object o) => o is Vector2 v && this == v;
         public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2);
         public override string ToString() => $"({x:F1}, {y:F1})";
@@ -33,7 +23,6 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
         public float this[int i]
         {
             get => i == 0 ? x : i == 1 ? y : i == 2 ? z : throw new IndexOutOfRangeException();
@@ -51,7 +40,6 @@ namespace UnityEngine
         public float sqrMagnitude => x * x + y * y + z * z;
         public Vector3 normalized => Normalize(this);
         public void Normalize() { this = Normalize(this); }
-        public void Set(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
         public static Vector3 Normalize(Vector3 v) { float m = v.magnitude; return m > 1e-5f ? v / m : zero; }
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -66,12 +54,6 @@ namespace UnityEngine
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-        public static Vector3 Slerp(Vector3 a, Vector3 b, float t) => Lerp(a, b, t);
-        public static Vector3 MoveTowards(Vector3 cur, Vector3 target, float maxDelta)
-        {
-            Vector3 d = target - cur; float m = d.magnitude;
-            return m <= maxDelta || m < 1e-6f ? target : cur + d / m * maxDelta;
-        }
         public static float Angle(Vector3 from, Vector3 to)
         {
             float den = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
@@ -218,7 +200,6 @@ namespace UnityEngine
         public static Color green => new Color(0, 1, 0);
         public static Color blue => new Color(0, 0, 1);
         public static Color yellow => new Color(1, 0.92f, 0.016f);
-        public static Color clear => new Color(0, 0, 0, 0);
         public static Color Lerp(Color x, Color y, float t) { t = Mathf.Clamp01(t); return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t); }
         public static bool operator ==(Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
         public static bool operator !=(Color x, Color y) => !(x == y);
@@ -252,49 +233,21 @@ namespace UnityEngine
     {
         public const float PI = (float)Math.PI;
         public const float Infinity = float.PositiveInfinity;
-        public const float NegativeInfinity = float.NegativeInfinity;
         public const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
-        public const float Epsilon = float.Epsilon;
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
-        public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
         public static float Clamp01(float v) => Clamp(v, 0, 1);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-        public static float LerpAngle(float a, float b, float t) { float d = Repeat(b - a, 360); if (d > 180) d -= 360; return a + d * Clamp01(t); }
         public static float MoveTowards(float cur, float target, float maxDelta) => Math.Abs(target - cur) <= maxDelta ? target : cur + Math.Sign(target - cur) * maxDelta;
         public static float Repeat(float t, float length) => Clamp(t - (float)Math.Floor(t / length) * length, 0, length);
-        public static float PingPong(float t, float length) { t = Repeat(t, length * 2); return length - Math.Abs(t - length); }
-        public static float InverseLerp(float a, float b, float v) => a != b ? Clamp01((v - a) / (b - a)) : 0;
         public static float Abs(float v) => Math.Abs(v);
-        public static int Abs(int v) => Math.Abs(v);
-        public static float Sign(float v) => v >= 0 ? 1 : -1;
         public static float Min(float a, float b) => Math.Min(a, b);
         public static float Max(float a, float b) => Math.Max(a, b);
-        public static int Min(int a, int b) => Math.Min(a, b);
-        public static int Max(int a, int b) => Math.Max(a, b);
-        public static float Sqrt(float v) => (float)Math.Sqrt(v);
-        public static float Pow(float a, float b) => (float)Math.Pow(a, b);
         public static float Sin(float v) => (float)Math.Sin(v);
         public static float Cos(float v) => (float)Math.Cos(v);
         public static float Tan(float v) => (float)Math.Tan(v);
-        public static float Atan(float v) => (float)Math.Atan(v);
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
-        public static float Acos(float v) => (float)Math.Acos(v);
-        public static float Asin(float v) => (float)Math.Asin(v);
-        public static float Floor(float v) => (float)Math.Floor(v);
-        public static float Ceil(float v) => (float)Math.Ceiling(v);
-        public static float Round(float v) => (float)Math.Round(v, MidpointRounding.ToEven);
         public static int RoundToInt(float v) => (int)Math.Round(v, MidpointRounding.ToEven);
-        public static int FloorToInt(float v) => (int)Math.Floor(v);
-        public static int CeilToInt(float v) => (int)Math.Ceiling(v);
-        public static bool Approximately(float a, float b) => Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), 1e-5f);
-        public static float SmoothDamp(float cur, float target, ref float vel, float smoothTime)
-        {
-            smoothTime = Math.Max(0.0001f, smoothTime); float omega = 2f / smoothTime, x = omega * Time.deltaTime;
-            float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x), change = cur - target;
-            float temp = (vel + omega * change) * Time.deltaTime; vel = (vel - omega * temp) * exp;
-            return target + (change + temp) * exp;
-        }
         public static float DeltaAngle(float a, float b) { float d = Repeat(b - a, 360); return d > 180 ? d - 360 : d; }
     }
 
@@ -302,11 +255,8 @@ namespace UnityEngine
     {
         static System.Random rng = new System.Random(1);
         public static void InitState(int seed) { rng = new System.Random(seed); }
-        public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-        public static float RandomRange(float min, float max) => Range(min, max);
         public static int RandomRange(int min, int max) => Range(min, max);
         public static float value => (float)rng.NextDouble();
-        public static Vector3 insideUnitSphere { get { Vector3 v; do v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1); return v; } }
     }
 }
