@@ -10,19 +10,7 @@ using UnityEngine.SceneManagement;
 namespace UnityEngine
 {
     public class YieldInstruction { }
-    public class CustomYieldInstruction : YieldInstruction, IEnumerator
-    {
-        public virtual bool keepWaiting => false;
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public void Reset() { }
-    }
     public class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float s) { seconds = s; } }
-    public class WaitForSecondsRealtime : YieldInstruction { internal float seconds; public WaitForSecondsRealtime(float s) { seconds = s; } }
-    public class WaitForEndOfFrame : YieldInstruction { }
-    public class WaitForFixedUpdate : YieldInstruction { }
-    public class WaitUntil : YieldInstruction { internal Func<bool> cond; public WaitUntil(Func<bool> c) { cond = c; } }
-    public class WaitWhile : YieldInstruction { internal Func<bool> cond; public WaitWhile(Func<bool> c) { cond = () => !c(); } }
 
     public class Coroutine : YieldInstruction
     {
@@ -37,7 +25,6 @@ namespace UnityEngine
         internal bool awakened, started, awakePending;
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
-        public bool useGUILayout;
         public static void print(object message) => Debug.Log(message);
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
@@ -48,7 +35,6 @@ namespace UnityEngine
             return m == null ? null : StartCoroutine((IEnumerator)m.Invoke(this, arg == null ? null : new[] { arg }));
         }
         public void StopCoroutine(Coroutine c) { if (c != null) { c.done = true; coroutines.Remove(c); } }
-        public void StopCoroutine(IEnumerator routine) { foreach (var c in coroutines.Where(c => c.stack.Contains(routine)).ToList()) StopCoroutine(c); }
         public void StopCoroutine(string method) { foreach (var c in coroutines.Where(c => c.stack.Any(e => e.GetType().Name.Contains("<" + method + ">"))).ToList()) StopCoroutine(c); }
         public void StopAllCoroutines() { foreach (var c in coroutines.ToList()) StopCoroutine(c); }
 
@@ -56,8 +42,6 @@ namespace UnityEngine
         public void InvokeRepeating(string method, float time, float rate) => Engine.AddInvoke(this, method, time, rate);
         public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
         public void CancelInvoke(string method) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == method);
-        public bool IsInvoking(string method) => Engine.invokes.Any(i => i.owner == this && i.method == method);
-        public bool IsInvoking() => Engine.invokes.Any(i => i.owner == this);
     }
 
     public static class Engine
@@ -76,10 +60,6 @@ namespace UnityEngine
 
         /// <summary>Called by the engine stand-in's own parts each fixed step (physics contacts).</summary>
         public static event Action AfterFixedStep;
-        /// <summary>Called after every frame; the example uses it to print scene changes.</summary>
-        public static event Action<string> SceneLoaded;
-
-        public static int FrameCount { get; private set; }
 
         /// <summary>Registers the builder that creates the objects of a scene when it is loaded.</summary>
         public static void RegisterScene(string name, Action builder) => builders[name] = builder;
@@ -90,8 +70,8 @@ namespace UnityEngine
             // As a scene unload does: what the last run left behind compares equal to null, so stale singletons are not reused.
             foreach (var g in objects) { foreach (var c in g.components) c.destroyed = true; g.destroyed = true; }
             objects.Clear(); invokes.Clear(); Exceptions.Clear(); pendingAwake.Clear(); destroyQueue.Clear(); keep.Clear(); builders.Clear();
-            scriptDepth = 0; fixedAccumulator = 0; sceneToLoad = null; FrameCount = 0;
-            AfterFixedStep = null; SceneLoaded = null;
+            scriptDepth = 0; fixedAccumulator = 0; sceneToLoad = null;
+            AfterFixedStep = null;
             Time.ResetState(); PlayerPrefs.DeleteAll(); Input.ResetState(); SceneManager.ResetState();
             Screen.width = 1280; Screen.height = 720; AudioListener.volume = 1;
             RenderSettings.skybox = null; Random.InitState(1); Camera.ResetState(); Physics.ResetState();
@@ -108,7 +88,6 @@ namespace UnityEngine
             if (sceneToLoad != null) LoadPendingScene();
             FlushAwake();
             Time.BeginFrame(dt);
-            FrameCount++;
             RunStarts();
             fixedAccumulator += Time.deltaTime;
             float fdt = Time.fixedDeltaTime;
@@ -305,7 +284,6 @@ namespace UnityEngine
             SceneManager.SetActive(name);
             Debug.Log("[scene] " + name);
             if (builders.TryGetValue(name, out var build)) build();
-            SceneLoaded?.Invoke(name);
         }
 
         // ---- invokes ----
@@ -358,13 +336,8 @@ namespace UnityEngine
                 switch (y)
                 {
                     case WaitForSeconds w: { float at = Time.time + w.seconds; c.waitUntil = () => Time.time >= at - 1e-5f; return; }
-                    case WaitForSecondsRealtime w: { float at = Time.realtimeSinceStartup + w.seconds; c.waitUntil = () => Time.realtimeSinceStartup >= at - 1e-5f; return; }
-                    case WaitUntil w: if (w.cond()) continue; c.waitUntil = w.cond; return;
-                    case WaitWhile w: if (w.cond()) continue; c.waitUntil = w.cond; return;
-                    case Coroutine inner: c.waitUntil = () => inner.done; return;
-                    case AsyncOperation op: c.waitUntil = () => op.isDone; return;
                     case IEnumerator nested: c.stack.Push(nested); continue;
-                    default: return; // null, WaitForEndOfFrame, WaitForFixedUpdate: next frame
+                    default: return; // null: next frame
                 }
             }
             c.done = true;

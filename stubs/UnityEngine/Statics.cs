@@ -16,7 +16,6 @@ namespace UnityEngine
         public static float deltaTime => inFixed ? fixedDeltaTime : _delta;
         public static float time => _time;
         public static float unscaledTime => _unscaledTime;
-        public static float realtimeSinceStartup => _unscaledTime;
         internal static void ResetState() { _delta = _time = _unscaledTime = 0; unscaledDeltaTime = 0; timeScale = 1; fixedDeltaTime = 0.02f; inFixed = false; }
         internal static void BeginFrame(float dt)
         {
@@ -114,11 +113,7 @@ namespace UnityEngine
         public static void Quit() { QuitRequested = true; Debug.Log("[quit]"); }
     }
 
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone => SceneManagement.SceneManager.GetActiveScene().name == target && Engine.sceneToLoad == null;
-        internal string target;
-    }
+    public class AsyncOperation : YieldInstruction { }
 }
 
 namespace UnityEngine.SceneManagement
@@ -133,7 +128,7 @@ namespace UnityEngine.SceneManagement
         static Scene active = new Scene { name = "" };
         public static Scene GetActiveScene() => active;
         public static void LoadScene(string name) { Engine.sceneToLoad = name; }
-        public static AsyncOperation LoadSceneAsync(string name) { LoadScene(name); return new AsyncOperation { target = name }; }
+        public static AsyncOperation LoadSceneAsync(string name) { LoadScene(name); return new AsyncOperation(); }
         internal static void SetActive(string name) => active = new Scene { name = name };
         internal static void ResetState() { active = new Scene { name = "" }; }
     }
