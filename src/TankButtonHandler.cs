@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The tank's aim button state. While Aim is set, the cannon's shell leaves from the aim camera's
-/// (CameraObj) pose, so it flies along the view.
+/// The tank HUD's buttons. FireButton asks the cannon (FireScript) for one shot unless it is cooling
+/// down; AimButton switches Aim, with the aim camera (CameraObj) on while aiming. While Aim is set, the
+/// cannon's shell leaves from the aim camera's pose, so it flies along the view.
 /// </summary>
 public class TankButtonHandler : MonoBehaviour
 {
@@ -19,5 +20,17 @@ public class TankButtonHandler : MonoBehaviour
     void Awake()
     {
         Instance = this;
+    }
+
+    public void FireButton()
+    {
+        if (!FireScript.Instance.coolingdown)
+            FireScript.Instance.Fire = true;
+    }
+
+    public void AimButton()
+    {
+        aimButtoninfo.Aim = !aimButtoninfo.Aim;
+        aimButtoninfo.CameraObj.SetActive(aimButtoninfo.Aim);
     }
 }

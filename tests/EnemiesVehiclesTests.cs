@@ -169,10 +169,11 @@ public class EnemiesVehiclesTests : Scene
     static Rigidbody[] Shells(string name) => Object.FindObjectsOfType<Rigidbody>().Where(r => r.name == name + "(Clone)").ToArray();
 
     [Fact]
-    public void TankCannonFiresRecoilsAndFiresAgainAfterItsCooldown()
+    public void TankFireButtonShootsRecoilsIgnoresPressesDuringTheCooldownAndAimShootsFromTheAimCamera()
     {
-        var aim = Make<TankButtonHandler>("AimButton");
-        aim.aimButtoninfo = new TankButtonHandler.AimButtonInfo();
+        var buttons = Make<TankButtonHandler>("TankHUD");
+        buttons.aimButtoninfo = new TankButtonHandler.AimButtonInfo { CameraObj = Obj("AimCamera", new Vector3(5, 3, 0)) };
+        buttons.aimButtoninfo.CameraObj.SetActive(false);
         var shell = Make<Rigidbody>("Shell");
         shell.transform.position = new Vector3(0, -50, 0);
         var tank = Obj("PlayerTank", Vector3.zero);
@@ -192,10 +193,11 @@ public class EnemiesVehiclesTests : Scene
         cannon.cooldownCounter = 1;
         Engine.Frames(1);
 
-        cannon.Fire = true;
+        buttons.FireButton();
         Engine.Frames(1);
         Assert.Single(Shells("Shell"));
         Assert.True(sounds.Shoot.isPlaying);
+        buttons.FireButton();
         Engine.Frames(8);
         Assert.Equal(200, Shells("Shell")[0].velocity.z, 1);
         float pitch = body.transform.localEulerAngles.x;
@@ -204,9 +206,16 @@ public class EnemiesVehiclesTests : Scene
         pitch = body.transform.localEulerAngles.x;
         Assert.True(pitch < 0.05f || pitch > 359.95f, "back from recoil " + pitch);
 
-        cannon.Fire = true;
+        Assert.Single(Shells("Shell"));
+
+        buttons.AimButton();
+        Assert.True(buttons.aimButtoninfo.CameraObj.activeSelf);
+        buttons.FireButton();
         Engine.Frames(1);
         Assert.Equal(2, Shells("Shell").Length);
+        Assert.Contains(Shells("Shell"), s => s.transform.position.x == 5);
+        buttons.AimButton();
+        Assert.False(buttons.aimButtoninfo.CameraObj.activeSelf);
         Assert.Empty(Engine.Exceptions);
     }
 
