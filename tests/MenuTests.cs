@@ -49,11 +49,16 @@ public class MenuTests : Scene
         Assert.Equal("OK", title.text);
         Assert.False(Localize.UpdateLanguage);
 
-        // A language change shows the text again; a language with no line of its own gets the English.
+        // A language change shows the text again in that language; a language with no line of its own gets the English.
         title.text = "";
         Localize.SetCurrentLanguage(SystemLanguage.French);
         Engine.Frames(1);
-        Assert.Equal("OK", title.text);
+        Assert.Equal("D'accord", title.text);
+        Localize.SetCurrentLanguage(SystemLanguage.Arabic);
+        Assert.Equal("الفصل الثاني", localize.LocalizeText("chaptertwo"));   // as typed, unshaped
+        Localize.SetCurrentLanguage(SystemLanguage.Dutch);
+        Engine.Frames(1);
+        Assert.Equal("Chapter Two", title.text);
         Assert.Empty(Engine.Exceptions);
     }
 
