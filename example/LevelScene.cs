@@ -13,7 +13,8 @@ using static Build;
 /// </summary>
 static class LevelScene
 {
-    const int PlayerLayer = 8, EnemyLayer = 9, IgnoreRaycast = 2;
+    // The layers the scripts test: the player's 11, the soldiers' 15.
+    const int PlayerLayer = 11, EnemyLayer = 15, IgnoreRaycast = 2;
     static readonly Vector3 EyeHeight = new Vector3(0, 1.5f, 0);
 
     /// <summary>"5" is the scene every stage pick loads; "Level" is the one weapon selection's select button loads.</summary>
@@ -29,6 +30,11 @@ static class LevelScene
         LayerMask.SetLayerName(EnemyLayer, "Enemy");
         Add<EventSystem>(Obj("EventSystem"));
         SoundEffectsHelper sounds = Shared.Sounds();
+        var slowMotion = Add<SlowMotionSoundEffect>(Obj("SlowMotionSound"));
+        slowMotion.In = Add<AudioSource>(Obj("In", slowMotion.transform)).gameObject;
+        slowMotion.Between = Add<AudioSource>(Obj("Between", slowMotion.transform)).gameObject;
+        slowMotion.Out = Add<AudioSource>(Obj("Out", slowMotion.transform)).gameObject;
+        Add<GettingAllTheAudioclips>(Obj("AudioPitch"));
         Add<EnemiesManager>(Obj("EnemiesManager"));
         Add<BoxCollider>(Obj("Ground", null, new Vector3(0, -0.5f, 0))).size = new Vector3(400, 1, 400);
 
@@ -97,16 +103,16 @@ static class LevelScene
         b.EarnHealthButtonObj = Obj("EarnHealthButton", controls, false);
         b.BombBlastButtonObj = Obj("BombBlastButton", controls, false);
         b.TimeButtonObj = Obj("TimeButton", controls);
-        Picture("Icon", b.TimeButtonObj.transform);
+        Label("Charges", b.TimeButtonObj.transform, "2");
         Picture("Fill", b.TimeButtonObj.transform, false);
         b.RunButtonObj = Picture("RunButton", controls).gameObject;
-        b.ZoomButtonObj = Obj("ZoomButton", controls);
+        b.ZoomButtonObj = Picture("ZoomButton", controls).gameObject;
         b.SniperZoomButton = Obj("SniperZoomButton", controls, false);
         b.SniperSlider = Add<Slider>(Obj("SniperSlider", controls, false)).gameObject;
         b.StealthKillObj = Obj("StealthKillButton", controls, false);
-        b.AutoTargetHandling = Obj("AutoTarget", controls, false);
-        b.SettingSliderButton = Obj("SettingButton", controls);
-        b.SettingPanel = Obj("SettingPanel", canvas, false);
+        b.SettingSliderButton = Picture("SettingButton", controls).gameObject;
+        b.SettingSliderButton.GetComponent<Image>().sprite = b.DefaultTexture;
+        b.SettingPanel = Clips(Obj("SettingPanel", canvas, false), "SettingOn", "SettingOf").gameObject;
         b.CameraZoomCollider = Obj("CameraZoomCollider", controls, false);
         b.BombBeemObj = Obj("BombBeam", controls, false);
         b.BombRemainingTime = Label("BombTime", controls, "", false);
@@ -138,8 +144,11 @@ static class LevelScene
         GameObject player = Obj("Player");
         player.tag = "Player";
         player.layer = PlayerLayer;
-        Animator anim = States(player, "Locomotion", "Empty", "ChangeWeapon", "Reload", "PistolReload", "Typing");
+        Animator anim = States(player, "Locomotion");
         anim.AddStateBehaviour("Locomotion", new CanMoveBehaviour());
+        // The upper-body layer 1 (resting in Empty) that weapon changes, reloads and typing play on.
+        foreach (string state in new[] { "Empty", "ChangeWeapon", "Reload", "PistolReload", "Typing" })
+            anim.AddState(state, 1, 1);
         var body = Add<Rigidbody>(player);
         body.drag = 4;
         var capsule = Add<CapsuleCollider>(player);
@@ -162,9 +171,9 @@ static class LevelScene
         GameObject sniperCamera = Obj("SniperCamera", pivot.transform);
         Add<Camera>(sniperCamera);
 
-        // The sight trigger the stealth kill and the dog use, and the auto-target sight.
+        // The sight trigger the stealth kill and the dog use, and the auto-target sight: parts of the player, on his layer.
         GameObject sight = Obj("PlayerSight", player.transform);
-        sight.layer = IgnoreRaycast;
+        sight.layer = PlayerLayer;
         var sphere = Add<SphereCollider>(sight);
         sphere.isTrigger = true;
         sphere.radius = 12;
@@ -175,18 +184,26 @@ static class LevelScene
         stealth.StealthCam = Obj("StealthCamera", player.transform, false);
         var dogSight = Add<DogSigth>(sight);
         dogSight.DogAttackButton = Obj("DogAttackButton", hud.Controls.transform, false);
+        dogSight.PlayerSight = 60;
         GameObject autoTarget = Obj("AutoTargetSight", player.transform);
-        autoTarget.layer = IgnoreRaycast;
+        autoTarget.layer = PlayerLayer;
+        var reach = Add<SphereCollider>(autoTarget);
+        reach.isTrigger = true;
+        reach.radius = 20;
         var autoSight = Add<PlayerAutoTargetSight>(autoTarget);
+        autoSight.excludeLayers = Physics.DefaultRaycastLayers & ~(1 << PlayerLayer);
         autoSight.TargetCursor = Obj("TargetCursor", hud.Controls.transform, false);
         autoSight.CursorObj = Obj("Crosshair", hud.Controls.transform);
         autoSight.charStats = player.GetComponent<CharacterStats>();
+        hud.Buttons.AutoTargetHandling = autoTarget;
 
         // The dog that follows the player.
         GameObject dog = Obj("Dog", player.transform, new Vector3(1, 0, -1));
-        Clips(dog, "Idled", "Run", "Walk", "Attack", "Die");
+        Clips(dog, "Idled", "Run", "Walk", "Attack", "Attack Jump", "Death01");
         Add<NavMeshAgent>(dog).speed = 3.5f;
+        Add<CapsuleCollider>(dog).radius = 0.3f;
         var dogScript = Add<DogScript>(dog);
+        dogScript.BloodEffect = Add<ParticleSystem>(Obj("Blood", dog.transform));
         dogScript.Player = player;
         dogScript.PlayerBack = Obj("PlayerBack", player.transform, new Vector3(0, 0, -1.5f));
         dogSight.Dog = dog;

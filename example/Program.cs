@@ -14,6 +14,7 @@ using UnityEngine.UI;
 ///   press OBJECT METHOD   a UI button: calls that public method on the object's component that has it
 ///   hold OBJECT           pointer down on the object (IPointerDownHandler), e.g. the fire button
 ///   release OBJECT        pointer up on the object (IPointerUpHandler)
+///   axis NAME VALUE       sets an input axis until it is set again (the joystick, the camera drag); NAME may hold a space
 ///   wait SECONDS          runs frames for that long
 ///   show                  active panels, texts on screen and stored preferences
 ///   quit
@@ -41,10 +42,11 @@ static class Program
                 case "press" when w.Length == 3: Press(w[1], w[2]); break;
                 case "hold" when w.Length == 2: Pointer(w[1], true); break;
                 case "release" when w.Length == 2: Pointer(w[1], false); break;
+                case "axis" when w.Length >= 3: Input.SetAxis(string.Join(" ", w, 1, w.Length - 2), float.Parse(w[^1], CultureInfo.InvariantCulture)); break;
                 case "wait" when w.Length == 2: Engine.Seconds(float.Parse(w[1], CultureInfo.InvariantCulture), FrameTime); break;
                 case "show": Show(); break;
                 case "quit": return;
-                default: Console.WriteLine("commands: press OBJECT METHOD | hold OBJECT | release OBJECT | wait SECONDS | show | quit"); break;
+                default: Console.WriteLine("commands: press OBJECT METHOD | hold OBJECT | release OBJECT | axis NAME VALUE | wait SECONDS | show | quit"); break;
             }
         }
     }
