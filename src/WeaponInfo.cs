@@ -26,13 +26,13 @@ public class WeaponInfo : MonoBehaviour
 
 	/// <summary>
 	/// Static, so every WeaponInfo instance and every bar shares it. Once it is true, no bar can
-	/// shrink until it is cleared.
+	/// shrink until the next weapon change (Button_Which_Show_Weapon_OneByOne) clears it.
 	/// </summary>
 	public static bool Up;
 	/// <summary>
-	/// Static and shared like Up. Once it is true, no bar can grow until it is cleared. Because
-	/// Bar1 is processed first, its direction wins when bars would move opposite ways in the same
-	/// frame.
+	/// Static and shared like Up. Once it is true, no bar can grow until the next weapon change
+	/// clears it. Because Bar1 is processed first, its direction wins when bars would move opposite
+	/// ways, and a bar that would move the other way stays put until that change.
 	/// </summary>
 	public static bool Down;
 	/// <summary>

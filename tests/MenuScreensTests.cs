@@ -187,9 +187,9 @@ public class MenuScreensTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    // Job 14
+    // Job 14, and issue 13: nothing changed the weapon, stored the loadout or cleared Up/Down (the bars froze).
     [Fact]
-    public void WeaponStatBarsSlideToTheShownWeaponsStatsAndSettleOnThem()
+    public void WeaponSelectionBrowsesAndStoresTheLoadoutWhileTheStatBarsSettleOnEachShownWeapon()
     {
         var panels = Make<CanvasPanelHandler>("Canvas");
         panels.LoadingPanel = new GameObject("Loading");
@@ -197,21 +197,48 @@ public class MenuScreensTests : Scene
         panels.WeaponSelection = new GameObject("WeaponSelection");
         panels.LevelSelection = new GameObject("LevelSelection");
         panels.PrimaryWeapon = new GameObject("PrimaryWeapon");
+        panels.SecondaryWeapon = Hidden("SecondaryWeapon");
         WeaponInfo.Up = WeaponInfo.Down = false;
-        Button_Which_Show_Weapon_OneByOne.CounterForWeapon = 2;
+        Button_Which_Show_Weapon_OneByOne.CounterForWeapon = 0;
+        var buttons = Make<Button_Which_Show_Weapon_OneByOne>("Buttons");
+        buttons.PrimaryWeapons = Enumerable.Range(1, 14).Select(i => new GameObject("Rifle" + i)).ToArray();
+        buttons.SecondaryWeapons = Enumerable.Range(1, 7).Select(i => Hidden("Pistol" + i)).ToArray();
         var info = Make<WeaponInfo>("Stats");
         info.Bar1 = Make<Image>("Damage");
         info.Bar2 = Make<Image>("FireRate");
         info.Bar3 = Make<Image>("Range");
         info.time = 0.5f;
-        info.Weapon3Range = new[] { 0.6f, 0.3f, 0.9f };
+        info.Weapon1Range = new[] { 0.8f, 0.5f, 0.4f };
+        info.Weapon2Range = new[] { 0.9f, 0.7f, 0.6f };
+        info.Weapon3Range = new[] { 0.6f, 0.3f, 0.4f };
+        void Settles(float[] stats)
+        {
+            Engine.Seconds(0.5f);
+            Assert.Equal(stats, new[] { info.Bar1.fillAmount, info.Bar2.fillAmount, info.Bar3.fillAmount });
+        }
 
         Engine.Frames(1);
-        Assert.Equal(1 - 2f / 30, info.Bar2.fillAmount, 4);
-        Engine.Seconds(0.5f);
-        Assert.Equal(0.6f, info.Bar1.fillAmount);
-        Assert.Equal(0.3f, info.Bar2.fillAmount);
-        Assert.Equal(0.9f, info.Bar3.fillAmount);
+        Assert.Equal(1 - 2f / 30, info.Bar1.fillAmount, 4);
+        Settles(info.Weapon1Range);
+        buttons.NextWeapon(); // up
+        Settles(info.Weapon2Range);
+        buttons.NextWeapon(); // down
+        Settles(info.Weapon3Range);
+        Assert.Equal(new[] { "Rifle3" }, buttons.PrimaryWeapons.Where(g => g.activeSelf).Select(g => g.name));
+        buttons.SelectWeapon();
+        Assert.Equal(3, PlayerPrefs.GetInt("WeaponSelectedIndex"));
+        Assert.True(panels.SecondaryWeapon.activeSelf);
+        Assert.False(panels.PrimaryWeapon.activeSelf);
+
+        buttons.PreviousWeapon(); // stays on the first
+        buttons.NextWeapon();
+        buttons.NextWeapon();
+        buttons.PreviousWeapon();
+        Settles(info.Weapon2Range);
+        Assert.Equal(new[] { "Pistol2" }, buttons.SecondaryWeapons.Where(g => g.activeSelf).Select(g => g.name));
+        buttons.SelectWeapon();
+        Assert.Equal(2, PlayerPrefs.GetInt("SWeaponSelectedIndex"));
+        Assert.Equal(3, PlayerPrefs.GetInt("WeaponSelectedIndex"));
         Assert.Empty(Engine.Exceptions);
     }
 
