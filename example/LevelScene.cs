@@ -84,7 +84,6 @@ static class LevelScene
         Add<FireButton>(Picture("FireButton", controls).gameObject);
         hud.WeaponText = Label("AmmoText", controls).gameObject;
         hud.WeaponImage = Obj("WeaponIcon", controls);
-        Picture("M4", hud.WeaponImage.transform);
         hud.HealthBar = Picture("HealthBar", controls);
         hud.EnemyLeft = Label("EnemiesLeft", Obj("EnemyCounter", controls, false).transform);
         hud.ShotText = Label("LastHit", controls);
@@ -216,7 +215,8 @@ static class LevelScene
         Add<InputHandler>(player).sniperValues.SniperCameraObj = sniperCamera;
         Add<StateManager>(player);
         var weapons = Add<WeaponManager>(player);
-        weapons.Weapons = new List<WeaponManager.WeaponReferenceBase> { weapon };
+        weapons.Weapons = Pool(weapon, hud.WeaponImage.transform);
+        weapons.WeaponIndex = 5; // the M4, kept by Init when no loadout is stored
         weapons.CanvasWeaponText = hud.WeaponText;
         weapons.CanvasWeaponImage = hud.WeaponImage;
         var shooting = Add<HandleShooting>(player);
@@ -242,6 +242,32 @@ static class LevelScene
         driver.DogScriptObj = dog;
         driver.DogSigthObj = sight;
         return player;
+    }
+
+    /// <summary>
+    /// The guns WeaponManager.Init takes the loadout from: pistols at 0-4 (SWeaponSelectedIndex 1-5), the M4 at 5,
+    /// rifles at 6-17 (WeaponSelectedIndex 1-12 in Init's order). The others share the M4's holders, spawners and
+    /// sound; each has its own model and a HUD icon, a label with its ID.
+    /// </summary>
+    static List<WeaponManager.WeaponReferenceBase> Pool(WeaponManager.WeaponReferenceBase m4, Transform icons)
+    {
+        var pool = new List<WeaponManager.WeaponReferenceBase>();
+        foreach (string id in new[] { "Colt", "Walther", "Mauser", "Makarov", "Luger", "M4", "Mp40", "Bar", "Fg42",
+            "M4Rifle", "Sniper(K98)", "Thomson", "M1Grand", "STG44", "Bozoka", "MG42", "Sniper", "BSMG" })
+        {
+            Label(id, icons, id);
+            int magazine = pool.Count < 5 ? 8 : 30;
+            pool.Add(id == "M4" ? m4 : new WeaponManager.WeaponReferenceBase
+            {
+                weaponID = id, Damage = 50, carryingAmmo = 3 * magazine, maxAmmo = 4 * magazine,
+                weaponModel = Obj(id, m4.weaponModel.transform.parent, false),
+                ikHolder = m4.ikHolder, IkHolderWithoutAim = m4.IkHolderWithoutAim, muzzleLight = m4.muzzleLight, muzzle = m4.muzzle,
+                bulletSpawner = m4.bulletSpawner, casingSpawner = m4.casingSpawner, casingPrefab = m4.casingPrefab,
+                weaponStats = new WeaponManager.WeaponStats { curBullets = magazine, maxBullets = magazine, fireRate = 0.1f, shootSound = m4.weaponStats.shootSound },
+                twoHandedWeapon = new WeaponManager.TwoHandedWeapon(),
+            });
+        }
+        return pool;
     }
 
     /// <summary>An IK holder with the right (child 0) and left (child 1) shoulder handlers.</summary>

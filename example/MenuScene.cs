@@ -82,6 +82,13 @@ static class MenuScene
         handler.NoAdsButton = Obj("NoAds", menu.transform);
         handler.PrimaryWeapon = Obj("PrimaryWeapon", weapons.transform);
         handler.SecondaryWeapon = Obj("SecondaryWeapon", weapons.transform, false);
+        // Weapon selection's buttons (next, previous, select) and each panel's weapons, named as the level's guns
+        // that WeaponManager.Init gives for each choice; the last two of each panel are past Init's mapping.
+        var picker = Add<Button_Which_Show_Weapon_OneByOne>(weapons.gameObject);
+        picker.PrimaryWeapons = WeaponPanel(handler.PrimaryWeapon.transform, "Thomson", "M1Grand", "STG44", "Mp40", "BSMG",
+            "Bar", "Fg42", "MG42", "M4Rifle", "Sniper", "Sniper(K98)", "Bozoka", "Primary13", "Primary14");
+        picker.SecondaryWeapons = WeaponPanel(handler.SecondaryWeapon.transform, "Colt", "Walther", "Mauser", "Makarov", "Luger",
+            "Secondary6", "Secondary7");
 
         // Settings panel (its toggles show the stored choices) and points.
         var settingsPanel = Obj("Settings", canvas, false);
@@ -107,6 +114,24 @@ static class MenuScene
         bar.loadingbar = Add<Image>(bar.gameObject);
         bar.speed = 0.5f;
         Add<RandomTextAtLoading>(Label("Hint", textPanel).gameObject);
+    }
+
+    /// <summary>A weapon panel's models (labels with the gun's name, one shown at a time) and stat bars with made-up
+    /// stats that rise from each weapon to the next.</summary>
+    static GameObject[] WeaponPanel(Transform panel, params string[] guns)
+    {
+        var info = Add<WeaponInfo>(Obj("Stats", panel));
+        info.Bar1 = Picture("Damage", info.transform);
+        info.Bar2 = Picture("FireRate", info.transform);
+        info.Bar3 = Picture("Range", info.transform);
+        info.time = 0.5f;
+        var models = new GameObject[guns.Length];
+        for (int i = 0; i < guns.Length; i++)
+        {
+            models[i] = Label(guns[i], panel, guns[i], i == 0).gameObject;
+            typeof(WeaponInfo).GetField("Weapon" + (i + 1) + "Range").SetValue(info, new[] { 0.3f + 0.05f * i, 0.2f + 0.05f * i, 0.1f + 0.06f * i });
+        }
+        return models;
     }
 
     /// <summary>A chapter card: picture, title (localised), number label, lock overlay; it slides by animation.</summary>
