@@ -254,6 +254,7 @@ public class EnemiesVehiclesTests : Scene
         cannon.Turret = rotator;
         cannon.hingeJointProperties = new HingeJointProperties();
         cannon.force = 300;
+        cannon.RecoilForce = 5;
         Engine.Seconds(1);
 
         Assert.Equal(1, path.currentPathObj);
@@ -277,6 +278,8 @@ public class EnemiesVehiclesTests : Scene
         Vector3 toPlayer = player.transform.position - elevator.transform.position;
         Assert.True(Vector3.Angle(elevator.transform.forward, toPlayer) < 5, "barrel off by " + Vector3.Angle(elevator.transform.forward, toPlayer));
         Assert.True(Shells("TankShell").Length >= 1);
+        Assert.True(rotator.GetComponent<HingeJoint>() && rotator.GetComponent<Rigidbody>().velocity.magnitude > 4, "no recoil");
+        Assert.True((rotator.transform.localPosition - new Vector3(0, 2, 0)).magnitude < 0.01f, "turret off the hull at " + rotator.transform.localPosition);
 
         player.transform.position = new Vector3(0, 0, 150);
         Engine.Frames(1);
@@ -545,7 +548,6 @@ public class EnemiesVehiclesTests : Scene
         eyes.AddComponent<Camera>();
         var detector = eyes.AddComponent<BodyPartDetector>();
         detector.mask = 1 << BodyPartLayer;
-        detector.visibleBodyParts = new System.Collections.Generic.List<BodyPartAlive>();
         eyes.AddComponent<CameraController>().cameraTarget = Obj("Gaze", new Vector3(0, 1.6f, 20)).transform;
         var ai = guard.AddComponent<ArtificialIntelligence>();
         ai.detector = detector;

@@ -234,7 +234,6 @@ public class PlayerActionsTests : Scene
         Add<AI.IKHandler>(g);
         var ai = Add<EnemyAI>(g);
         ai.excludeLayers = (1 << 0) | (1 << PlayerLayer);
-        ai.enemiesInstantiation = new EnemiesInstantiation();
 
         var sight = Go("Sight", g.transform);
         sight.layer = 2;

@@ -93,6 +93,7 @@ namespace UnityEngine
         public Component AddComponent(Type t)
         {
             var c = AddComponentInternal(t);
+            Engine.FillEmpty(c);
             Engine.ComponentAdded(c);
             return c;
         }

@@ -389,17 +389,37 @@ namespace UnityEngine
         static bool IsEngineField(FieldInfo f) => f.DeclaringType == typeof(Object) || f.DeclaringType == typeof(Component) ||
             f.DeclaringType == typeof(Behaviour) || f.DeclaringType == typeof(MonoBehaviour);
 
-        static void CopyFields(object from, object to, Dictionary<object, object> map)
+        // The fields the engine serialises: all of a stand-in type's; of a script's, the public and [SerializeField] ones.
+        static IEnumerable<FieldInfo> SerialisedFields(Type type)
         {
-            bool engineType = from.GetType().Namespace?.StartsWith("UnityEngine") == true;
-            for (var t = from.GetType(); t != null && t != typeof(object); t = t.BaseType)
+            bool engineType = type.Namespace?.StartsWith("UnityEngine") == true;
+            for (var t = type; t != null && t != typeof(object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (IsEngineField(f) || f.IsInitOnly) continue;
                     if (!engineType && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-                    if (f.IsNotSerialized) continue;
-                    f.SetValue(to, CloneValue(f.GetValue(from), map, 0));
+                    if (!f.IsNotSerialized) yield return f;
                 }
+        }
+
+        static void CopyFields(object from, object to, Dictionary<object, object> map)
+        {
+            foreach (var f in SerialisedFields(from.GetType())) f.SetValue(to, CloneValue(f.GetValue(from), map, 0));
+        }
+
+        /// <summary>As the serialiser does for a script: its serialised arrays, Lists and [Serializable] classes start empty, never null.</summary>
+        internal static void FillEmpty(object o)
+        {
+            if (o.GetType().Namespace?.StartsWith("UnityEngine") == true) return;
+            foreach (var f in SerialisedFields(o.GetType()))
+            {
+                Type t = f.FieldType; object v = f.GetValue(o);
+                if (t.IsArray) v ??= Array.CreateInstance(t.GetElementType(), 0);
+                else if (t.IsGenericType && typeof(IList).IsAssignableFrom(t)) v ??= Activator.CreateInstance(t);
+                else if (t.IsSerializable && !t.IsPrimitive && !t.IsEnum && t != typeof(string)) FillEmpty(v ??= Activator.CreateInstance(t, true));
+                else continue;
+                f.SetValue(o, v);
+            }
         }
 
         static object CloneValue(object v, Dictionary<object, object> map, int depth)

@@ -250,7 +250,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Velocity moves the body each fixed step; forces change velocity by ForceMode. No gravity, no solver.</summary>
+    /// <summary>Velocity moves the body each fixed step (not one a HingeJoint holds); forces change velocity by ForceMode. No gravity, no solver.</summary>
     public class Rigidbody : Component
     {
         public float mass = 1f, drag;
@@ -288,7 +288,7 @@ namespace UnityEngine
             if (isKinematic) return;
             velocity = (velocity + dv) * Mathf.Clamp01(1 - drag * dt);
             angularVelocity = Vector3.ClampMagnitude((angularVelocity + dw) * Mathf.Clamp01(1 - angularDrag * dt), maxAngularVelocity);
-            if (velocity.sqrMagnitude > 0) transform.position += velocity * dt;
+            if (velocity.sqrMagnitude > 0 && go.GetComponent<HingeJoint>() == null) transform.position += velocity * dt;
             float speed = angularVelocity.magnitude;
             if (speed > 1e-6f) transform.rotation = Quaternion.AngleAxis(speed * dt * Mathf.Rad2Deg, angularVelocity / speed) * transform.rotation;
         }
@@ -297,7 +297,7 @@ namespace UnityEngine
     public struct JointLimits { }
     public struct JointSpring { public float damper; }
 
-    /// <summary>Hinge settings the scripts write; nothing is simulated.</summary>
+    /// <summary>Hinge settings the scripts write; it holds its body's position (the body may still turn), nothing more is simulated.</summary>
     public class HingeJoint : Component
     {
         public Rigidbody connectedBody;
