@@ -106,6 +106,8 @@ public class CharacterStats : MonoBehaviour
     {
         killed = true;
         dead = true;
+        // Off the enemy layer, as the player's death does, so blasts no longer find and count the body.
+        gameObject.layer = 0;
         if (health > 0)
             health = 0;
         run = false;

@@ -547,6 +547,10 @@ public class PlayerWeaponsTests : Scene
         Assert.True(near.dead);
         Assert.Equal(1, counter.Counter);
         Assert.Equal("1", left.text);
+        // Issue 14 item 4: a second rocket counted the body again.
+        Object.Instantiate(rocket, new Vector3(0, 1.4f, 8), Quaternion.identity);
+        Engine.Seconds(0.5f);
+        Assert.Equal(1, counter.Counter);
         Assert.Empty(Engine.Exceptions);
     }
 
