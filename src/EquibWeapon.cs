@@ -15,8 +15,7 @@ public class EquibWeapon : MonoBehaviour {
 
             SoundEffectsHelper.Instance.AmmoPickupSoundEffect();
             WeaponManager.Instance.AvailableWeapons.Add(WeaponManager.Instance.Weapons[WeaponIndex]);
-            WeaponManager.Instance.SwitchWeapon(WeaponIndex);
-            ButtonController.NextWeapon = true;
+            WeaponManager.Instance.SwitchWeapon(WeaponManager.Instance.AvailableWeapons.Count - 1);
             GetComponent<MinimapItem>().DestroyItem();
 
            // Destroying the pickup keeps this trigger from granting the weapon twice.

@@ -342,11 +342,7 @@ public class PlayerWeaponsTests : Scene
         Assert.True(pickup == null);
         Assert.Contains(rig.Weapon("M4"), rig.Weapons.AvailableWeapons);
         Assert.Equal(3, rig.Weapons.AvailableWeapons.Count);
-        for (int i = 0; i < 3 && rig.Weapons.ReturnCurrentWeapon().weaponID != "M4"; i++)
-        {
-            rig.Buttons.NextButton();
-            Engine.Frames(1);
-        }
+        // Issue 14 item 5: the pickup is taken in hand (it used to leave another gun there).
         Assert.Equal("M4", rig.Weapons.ReturnCurrentWeapon().weaponID);
         Assert.Equal("25/20", rig.Ammo.text);
         Assert.Empty(Engine.Exceptions);
