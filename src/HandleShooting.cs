@@ -796,28 +796,28 @@ public class HandleShooting : MonoBehaviour
 
             if (Physics.Raycast(bulletSpawnPoint2.position, direction, out leftHit, Mathf.Infinity, (int)layerMask))
             {
-                if (hit.transform.gameObject.layer != 11)
+                if (leftHit.transform.gameObject.layer != 11)
                 {
 
-                    if (hit.transform.GetComponent<CharacterStats>())
+                    if (leftHit.transform.GetComponent<CharacterStats>())
                     {
-                        hit.transform.GetComponent<CharacterStats>().health -= 50;
+                        leftHit.transform.GetComponent<CharacterStats>().health -= 50;
 
-                        if (hit.transform.GetComponent<CharacterStats>().health <= 0)
+                        if (leftHit.transform.GetComponent<CharacterStats>().health <= 0)
                         {
                             PlayerAutoTargetSight.Instance.DisableAutoTarget();
-                            if(hit.transform.GetComponent<CharacterStats>().MainObjective)
+                            if(leftHit.transform.GetComponent<CharacterStats>().MainObjective)
                             {
-                                hit.transform.GetComponentInChildren<PointCollision>().BulletHitObjective();
+                                leftHit.transform.GetComponentInChildren<PointCollision>().BulletHitObjective();
                             }
                             if (EnemyAI.PlayerSoldr)
                             {
                                 EnemyAI.PlayerSoldr.GetComponentInChildren<EnemySightSphere>().RemoveFromPlayerSoldier(leftHit.transform.gameObject);
                             }
 
-                            if (EnemyCount.Instance != null && hit.transform.GetComponent<CharacterStats>().EnemyNotDied && EnemyCount.Instance.KillAllEnemies)
+                            if (EnemyCount.Instance != null && leftHit.transform.GetComponent<CharacterStats>().EnemyNotDied && EnemyCount.Instance.KillAllEnemies)
                             {
-                                hit.transform.GetComponent<CharacterStats>().EnemyNotDied = false;
+                                leftHit.transform.GetComponent<CharacterStats>().EnemyNotDied = false;
                                 EnemyCount.Instance.Counter -= 1;
                                 if (EnemyCount.Instance.EnemyLeft)
                                 {
@@ -829,29 +829,29 @@ public class HandleShooting : MonoBehaviour
 
                                 }
                             }
-                            if (hit.transform.GetComponent<MinimapRadar.MinimapItem>())
+                            if (leftHit.transform.GetComponent<MinimapRadar.MinimapItem>())
                             {
-                                hit.transform.GetComponent<MinimapRadar.MinimapItem>().DestroyItem();
+                                leftHit.transform.GetComponent<MinimapRadar.MinimapItem>().DestroyItem();
                             }
-                            if (hit.transform.GetComponent<EnemyAI>().enManager.overrideUpdateOrder != null)
+                            if (leftHit.transform.GetComponent<EnemyAI>().enManager.overrideUpdateOrder != null)
                             {
-                                if (hit.transform.GetComponent<EnemyAI>().enManager.overrideUpdateOrder.Contains(hit.transform.GetComponent<EnemyAI>()))
+                                if (leftHit.transform.GetComponent<EnemyAI>().enManager.overrideUpdateOrder.Contains(leftHit.transform.GetComponent<EnemyAI>()))
                                 {
-                                    hit.transform.GetComponent<EnemyAI>().enManager.overrideUpdateOrder.Remove(hit.transform.GetComponent<EnemyAI>());
+                                    leftHit.transform.GetComponent<EnemyAI>().enManager.overrideUpdateOrder.Remove(leftHit.transform.GetComponent<EnemyAI>());
                                 }
                             }
-                            if (hit.transform.GetComponent<EnemyAI>().enManager.toTick != null)
+                            if (leftHit.transform.GetComponent<EnemyAI>().enManager.toTick != null)
                             {
-                                if (hit.transform.GetComponent<EnemyAI>().enManager.toTick.Contains(hit.transform.GetComponent<EnemyAI>()))
+                                if (leftHit.transform.GetComponent<EnemyAI>().enManager.toTick.Contains(leftHit.transform.GetComponent<EnemyAI>()))
                                 {
-                                    hit.transform.GetComponent<EnemyAI>().enManager.toTick.Remove(hit.transform.GetComponent<EnemyAI>());
+                                    leftHit.transform.GetComponent<EnemyAI>().enManager.toTick.Remove(leftHit.transform.GetComponent<EnemyAI>());
                                 }
                             }
 
-                            hit.transform.GetComponent<EnemyAI>().enManager.AllEnemies.Remove(hit.transform.GetComponent<EnemyAI>());
+                            leftHit.transform.GetComponent<EnemyAI>().enManager.AllEnemies.Remove(leftHit.transform.GetComponent<EnemyAI>());
 
-                            hit.transform.GetComponent<CharacterStats>().KillCharacter();
-                            RemoveFromDogSigth(hit.transform.gameObject);
+                            leftHit.transform.GetComponent<CharacterStats>().KillCharacter();
+                            RemoveFromDogSigth(leftHit.transform.gameObject);
                         }
                     }
                 }

@@ -500,10 +500,15 @@ public class PlayerWeaponsTests : Scene
         return rocket;
     }
 
+    /// <summary>
+    /// Then, issue 14 item 6: with a picked-up pistol in each hand, the left gun's hit was read from the right
+    /// gun's ray. The left gun casts along the last rocket's line (HandleShooting.direction, written only by
+    /// ShootRocket), which runs from the sights back to the launcher, so it hits behind the player.
+    /// </summary>
     [Fact]
     public void BazookaLaunchesARocketThatKillsTheSoldierItHits()
     {
-        var rig = BuildPlayer("Bozoka");
+        var rig = BuildPlayer("Bozoka", "Colt");
         rig.Weapon("Bozoka").weaponStats.curBullets = 1;
         rig.Weapon("Bozoka").carryingAmmo = 1;
         RocketPrefab(rig);
@@ -519,6 +524,18 @@ public class PlayerWeaponsTests : Scene
         Assert.True(enemy.health < 0);
         Assert.False(enemy.transform.GetChild(2).gameObject.activeSelf);
         Assert.Null(GameObject.Find("Rocket(Clone)"));
+
+        var left = Child("Colt2", rig.Player.transform, new Vector3(-0.3f, 1.4f, 0.3f));
+        rig.Weapon("Colt").twoHandedWeapon = new WeaponManager.TwoHandedWeapon { weaponModel = left, bulletSpawner = left.transform, muzzle = new ParticleSystem[0] };
+        var pickup = Make<EquibWeapon>("ColtPickup");
+        pickup.WeaponIndex = 1;
+        pickup.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        pickup.gameObject.AddComponent<MinimapRadar.MinimapItem>();
+        var behind = Enemy(new Vector3(0, 0, -15));
+        Engine.Frames(2);
+        rig.Buttons.SecondGunButton();
+        PressFire(rig);
+        Assert.Equal(50f, behind.health);
         Assert.Empty(Engine.Exceptions);
     }
 
