@@ -342,11 +342,7 @@ public class PlayerWeaponsTests : Scene
         Assert.True(pickup == null);
         Assert.Contains(rig.Weapon("M4"), rig.Weapons.AvailableWeapons);
         Assert.Equal(3, rig.Weapons.AvailableWeapons.Count);
-        for (int i = 0; i < 3 && rig.Weapons.ReturnCurrentWeapon().weaponID != "M4"; i++)
-        {
-            rig.Buttons.NextButton();
-            Engine.Frames(1);
-        }
+        // Issue 14 item 5: the pickup is taken in hand (it used to leave another gun there).
         Assert.Equal("M4", rig.Weapons.ReturnCurrentWeapon().weaponID);
         Assert.Equal("25/20", rig.Ammo.text);
         Assert.Empty(Engine.Exceptions);
@@ -504,10 +500,15 @@ public class PlayerWeaponsTests : Scene
         return rocket;
     }
 
+    /// <summary>
+    /// Then, issue 14 item 6: with a picked-up pistol in each hand, the left gun's hit was read from the right
+    /// gun's ray. The left gun casts along the last rocket's line (HandleShooting.direction, written only by
+    /// ShootRocket), which runs from the sights back to the launcher, so it hits behind the player.
+    /// </summary>
     [Fact]
     public void BazookaLaunchesARocketThatKillsTheSoldierItHits()
     {
-        var rig = BuildPlayer("Bozoka");
+        var rig = BuildPlayer("Bozoka", "Colt");
         rig.Weapon("Bozoka").weaponStats.curBullets = 1;
         rig.Weapon("Bozoka").carryingAmmo = 1;
         RocketPrefab(rig);
@@ -523,6 +524,18 @@ public class PlayerWeaponsTests : Scene
         Assert.True(enemy.health < 0);
         Assert.False(enemy.transform.GetChild(2).gameObject.activeSelf);
         Assert.Null(GameObject.Find("Rocket(Clone)"));
+
+        var left = Child("Colt2", rig.Player.transform, new Vector3(-0.3f, 1.4f, 0.3f));
+        rig.Weapon("Colt").twoHandedWeapon = new WeaponManager.TwoHandedWeapon { weaponModel = left, bulletSpawner = left.transform, muzzle = new ParticleSystem[0] };
+        var pickup = Make<EquibWeapon>("ColtPickup");
+        pickup.WeaponIndex = 1;
+        pickup.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        pickup.gameObject.AddComponent<MinimapRadar.MinimapItem>();
+        var behind = Enemy(new Vector3(0, 0, -15));
+        Engine.Frames(2);
+        rig.Buttons.SecondGunButton();
+        PressFire(rig);
+        Assert.Equal(50f, behind.health);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -547,6 +560,10 @@ public class PlayerWeaponsTests : Scene
         Assert.True(near.dead);
         Assert.Equal(1, counter.Counter);
         Assert.Equal("1", left.text);
+        // Issue 14 item 4: a second rocket counted the body again.
+        Object.Instantiate(rocket, new Vector3(0, 1.4f, 8), Quaternion.identity);
+        Engine.Seconds(0.5f);
+        Assert.Equal(1, counter.Counter);
         Assert.Empty(Engine.Exceptions);
     }
 
