@@ -4,7 +4,7 @@ using UnityEngine;
 /// The third-person camera rig. Dragging ("Mouse X"/"Mouse Y", which the touch look zone feeds)
 /// turns it around the player: yaw freely, pitch within limits, scaled by the "Aim" sensitivity
 /// saved by SensitivityScript. The rotation is kept in world space, so the rig can sit under the
-/// player without turning with it.
+/// player without turning with it. A drag ends the tutorial's drag step.
 /// </summary>
 public class FreeCameraLook : MonoBehaviour
 {
@@ -46,6 +46,15 @@ public class FreeCameraLook : MonoBehaviour
         tiltAngle = Mathf.Clamp(tiltAngle - Input.GetAxis("Mouse Y") * turn, TiltMin, TiltMax);
 
         transform.rotation = Quaternion.Euler(tiltAngle, lookAngle, 0);
+
+        // Dragging ends the tutorial's drag step, as the HUD ends the later ones.
+        TutorialHandling tutorial = TutorialHandling.Instance;
+        if (tutorial != null && tutorial.DragTheFinger && (Input.GetAxis("Mouse X") != 0 || Input.GetAxis("Mouse Y") != 0))
+        {
+            tutorial.DragTheFinger = false;
+            tutorial.MoveTheJoystickAndDragTheFinger = true;
+            tutorial.OnlyOnceTrue();
+        }
     }
 
     /// <summary>

@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Where input reaches the player, ticked first each frame by OptimizeCode. It reads the joystick
 /// axes, turns the fire button into StateManager.Shoot, carries out the weapon switch buttons, keeps
-/// the sniper scope on while zoomed with a sniper rifle, and takes the player into and out of cover
-/// and over low obstacles found straight ahead.
+/// the sniper scope on while zoomed with a sniper rifle, takes the player into and out of cover
+/// and over low obstacles found straight ahead, and ends the tutorial's joystick steps.
 /// </summary>
 public class InputHandler : MonoBehaviour
 {
@@ -104,6 +104,25 @@ public class InputHandler : MonoBehaviour
         }
         Horizontal = Input.GetAxis("Horizontal");
         Vertical = Input.GetAxis("Vertical");
+
+        // The tutorial's joystick steps end here, as the HUD ends the later ones: moving the
+        // joystick ends the first, moving it while dragging (FreeCameraLook) ends the third.
+        TutorialHandling tutorial = TutorialHandling.Instance;
+        if (tutorial != null && (Horizontal != 0 || Vertical != 0))
+        {
+            if (tutorial.MoveTheJoystick)
+            {
+                tutorial.MoveTheJoystick = false;
+                tutorial.DragTheFinger = true;
+                tutorial.OnlyOnceTrue();
+            }
+            else if (tutorial.MoveTheJoystickAndDragTheFinger && (Input.GetAxis("Mouse X") != 0 || Input.GetAxis("Mouse Y") != 0))
+            {
+                tutorial.MoveTheJoystickAndDragTheFinger = false;
+                tutorial.ShootTheTarget = true;
+                tutorial.OnlyOnceTrue();
+            }
+        }
     }
 
     /// <summary>

@@ -264,7 +264,7 @@ public class LevelFlowTests : Scene
     public void TutorialShowsTheStepHintsAndTheCoverStepCompletesTheLevelOnce()
     {
         PlayerPrefs.SetInt("LevelSelected", 1);
-        var player = Make<PlayerControl>("Player");
+        var player = PlayerActionsTests.Player(Vector3.zero).Player;
         var end = BuildLevelEnd();
         var t = BuildTutorial();
         t.MoveTheJoystick = true;
@@ -279,8 +279,22 @@ public class LevelFlowTests : Scene
         Engine.Seconds(3);
         Assert.Equal("Move the joystick to walk.", hint.text);
 
+        // The joystick, then the drag, then both at once hand over to the shooting step.
+        Input.SetAxis("Vertical", 1);
+        Engine.Seconds(1.1f);
+        Assert.True(t.TutorialObjs[1].activeSelf);
+        Input.SetAxis("Vertical", 0);
+        Input.SetAxis("Mouse X", 1);
+        Engine.Seconds(1.1f);
+        Assert.True(t.MoveTheJoystickAndDragTheFinger);
+        Input.SetAxis("Vertical", 1);
+        Engine.Seconds(1.1f);
+        Assert.True(t.TutorialObjs[2].GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("FireButtonScalling"));
+        Input.SetAxis("Mouse X", 0);
+        Input.SetAxis("Vertical", 0);
+
         // The last step: the melee kill hands over to cover (as MeleeAttack does).
-        t.MoveTheJoystick = false;
+        t.ShootTheTarget = false;
         t.GoToCover = true;
         t.OnlyOnceTrue();
         Engine.Seconds(0.9f);

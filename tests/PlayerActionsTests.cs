@@ -13,7 +13,7 @@ public class PlayerActionsTests : Scene
     const int PlayerLayer = 11, EnemyLayer = 15;
 
     /// <summary>The parts of the player and HUD the tests read.</summary>
-    sealed class Rig
+    internal sealed class Rig
     {
         public GameObject Player, Camera, Dog, FireButton;
         public ButtonController Buttons;
@@ -60,7 +60,7 @@ public class PlayerActionsTests : Scene
 
     /// <summary>A minimal player as the level prefab joins it: OptimizeCode drives the parts, a pistol in
     /// both slots, the camera pivot as child 0, the dog, the stealth and auto-target children, and the HUD.</summary>
-    static Rig Player(Vector3 position, string gunId = "Colt")
+    internal static Rig Player(Vector3 position, string gunId = "Colt")
     {
         DogSigth.trackingTargets.Clear();
         Sounds();
