@@ -4,7 +4,8 @@ using UnityEngine;
 /// The third-person camera rig. Dragging ("Mouse X"/"Mouse Y", which the touch look zone feeds)
 /// turns it around the player: yaw freely, pitch within limits, scaled by the "Aim" sensitivity
 /// saved by SensitivityScript. The rotation is kept in world space, so the rig can sit under the
-/// player without turning with it. A drag ends the tutorial's drag step.
+/// player without turning with it; it keeps its place from the player as he moves, also once
+/// TempGameManager has detached it. A drag ends the tutorial's drag step.
 /// </summary>
 public class FreeCameraLook : MonoBehaviour
 {
@@ -20,10 +21,16 @@ public class FreeCameraLook : MonoBehaviour
     float lookAngle;
     float tiltAngle;
     bool takeAnglesFromTransform;
+    /// <summary>
+    /// The rig's place from the player, as it sits under him in the scene before TempGameManager
+    /// detaches it.
+    /// </summary>
+    Vector3 offset;
 
     void Awake()
     {
         Instance = this;
+        offset = transform.localPosition;
         TakeAngles();
     }
 
@@ -46,6 +53,10 @@ public class FreeCameraLook : MonoBehaviour
         tiltAngle = Mathf.Clamp(tiltAngle - Input.GetAxis("Mouse Y") * turn, TiltMin, TiltMax);
 
         transform.rotation = Quaternion.Euler(tiltAngle, lookAngle, 0);
+        if (PlayerControl.Instance != null)
+        {
+            transform.position = PlayerControl.Instance.transform.position + offset;
+        }
 
         // Dragging ends the tutorial's drag step, as the HUD ends the later ones.
         TutorialHandling tutorial = TutorialHandling.Instance;

@@ -140,7 +140,7 @@ public class TempGameManager : MonoBehaviour {
             // Only code that reads it in Start or later sees this level's value.
             ActivateLevel();
             // Makes the camera a root object. Unity keeps its world position and rotation when the
-            // parent is cleared, so it stops following its former parent from here on.
+            // parent is cleared; FreeCameraLook then keeps it at its place from the player.
             cameraObj.transform.parent = null;
             
             // Must come before the position assignment. With no parent, localPosition is the same

@@ -100,7 +100,7 @@ public class PlayerActionsTests : Scene
         cam.transform.localPosition = new Vector3(0, 1.6f, -3);
         Add<Camera>(cam);
         Add<CameraFilterPack_Blur_Bloom>(cam).enabled = false;
-        Make<FreeCameraLook>("CameraRig").transform.position = position + new Vector3(0, 1.6f, -3);
+        Make<FreeCameraLook>("CameraRig", p.transform).transform.localPosition = new Vector3(0, 1.6f, -3);
 
         // HUD
         var hud = Go("HUD");
@@ -487,6 +487,8 @@ public class PlayerActionsTests : Scene
         Go("B", curve.transform).transform.position = new Vector3(3, 0, 0.5f);
 
         var r = Player(Vector3.zero);
+        Engine.Frames(1);
+        FreeCameraLook.Instance.transform.parent = null; // as TempGameManager does at level start
         Input.SetAxis("Vertical", 1);
         Engine.Seconds(1f);
         Assert.True(r.State.inCover);
@@ -500,6 +502,7 @@ public class PlayerActionsTests : Scene
         float x = r.Player.transform.position.x;
         Engine.Seconds(0.5f);
         Assert.True(r.Player.transform.position.x > x + 0.5f);
+        Assert.Equal(r.Player.transform.position + new Vector3(0, 1.6f, -3), FreeCameraLook.Instance.transform.position);
         Assert.Equal(0.5f, r.Player.transform.position.z, 1);
 
         Input.SetAxis("Horizontal", 0);
