@@ -87,7 +87,7 @@ public class InstantiateEnemies : MonoBehaviour {
     {
         enemy.transform.GetComponent<CharacterStats>().alert = true;
         enemy.transform.GetComponent<CharacterStats>().alertLevel = 100;
-        enemy.transform.GetComponent<EnemyAI>().AI_State_Chase();
+        enemy.transform.GetComponent<EnemyAI>().AI_State_Search();
     }
 
     void InstantiateOtherEnemy()

@@ -346,7 +346,7 @@ public class EnemiesVehiclesTests : Scene
         Assert.True(stats.alert);
         Assert.Equal(100, stats.alertLevel);
         Assert.Equal(EnemyAI.AIstates.chase, enemy.aiStates);
-        if (player != null) Assert.Equal(player.GetComponent<CharacterStats>(), enemy.target);
+        Assert.Equal(player.GetComponent<CharacterStats>(), enemy.target);
     }
 
     [Fact]
@@ -371,7 +371,7 @@ public class EnemiesVehiclesTests : Scene
         Engine.Seconds(0.6f);
         Assert.Equal(2, Spawned().Length);
         Engine.Seconds(1.1f);
-        AssertSentAfter(Spawned().Last(), null);
+        AssertSentAfter(Spawned().Last(), player);
         Assert.Equal(2, spawner.HowManyEnemiesToInstantiate);
         foreach (var e in Spawned()) Object.Destroy(e.gameObject);
         Engine.Frames(1);
