@@ -13,7 +13,7 @@ public class PlayerActionsTests : Scene
     const int PlayerLayer = 11, EnemyLayer = 15;
 
     /// <summary>The parts of the player and HUD the tests read.</summary>
-    sealed class Rig
+    internal sealed class Rig
     {
         public GameObject Player, Camera, Dog, FireButton;
         public ButtonController Buttons;
@@ -60,7 +60,7 @@ public class PlayerActionsTests : Scene
 
     /// <summary>A minimal player as the level prefab joins it: OptimizeCode drives the parts, a pistol in
     /// both slots, the camera pivot as child 0, the dog, the stealth and auto-target children, and the HUD.</summary>
-    static Rig Player(Vector3 position, string gunId = "Colt")
+    internal static Rig Player(Vector3 position, string gunId = "Colt")
     {
         DogSigth.trackingTargets.Clear();
         Sounds();
@@ -100,7 +100,7 @@ public class PlayerActionsTests : Scene
         cam.transform.localPosition = new Vector3(0, 1.6f, -3);
         Add<Camera>(cam);
         Add<CameraFilterPack_Blur_Bloom>(cam).enabled = false;
-        Make<FreeCameraLook>("CameraRig").transform.position = position + new Vector3(0, 1.6f, -3);
+        Make<FreeCameraLook>("CameraRig", p.transform).transform.localPosition = new Vector3(0, 1.6f, -3);
 
         // HUD
         var hud = Go("HUD");
@@ -486,6 +486,8 @@ public class PlayerActionsTests : Scene
         Go("B", curve.transform).transform.position = new Vector3(3, 0, 0.5f);
 
         var r = Player(Vector3.zero);
+        Engine.Frames(1);
+        FreeCameraLook.Instance.transform.parent = null; // as TempGameManager does at level start
         Input.SetAxis("Vertical", 1);
         Engine.Seconds(1f);
         Assert.True(r.State.inCover);
@@ -499,6 +501,7 @@ public class PlayerActionsTests : Scene
         float x = r.Player.transform.position.x;
         Engine.Seconds(0.5f);
         Assert.True(r.Player.transform.position.x > x + 0.5f);
+        Assert.Equal(r.Player.transform.position + new Vector3(0, 1.6f, -3), FreeCameraLook.Instance.transform.position);
         Assert.Equal(0.5f, r.Player.transform.position.z, 1);
 
         Input.SetAxis("Horizontal", 0);
