@@ -171,11 +171,7 @@ static class LevelScene
         Add<Camera>(sniperCamera);
 
         // The sight trigger the stealth kill and the dog use, and the auto-target sight: parts of the player, on his layer.
-        GameObject sight = Obj("PlayerSight", player.transform);
-        sight.layer = PlayerLayer;
-        var sphere = Add<SphereCollider>(sight);
-        sphere.isTrigger = true;
-        sphere.radius = 12;
+        GameObject sight = Trigger(Obj("PlayerSight", player.transform), PlayerLayer, 12);
         var stealth = Add<Stealth>(sight);
         stealth.DisableButtonsDuringStealthKill = new GameObject[0];
         stealth.EnableWireGrip = new GameObject[0];
@@ -184,11 +180,7 @@ static class LevelScene
         var dogSight = Add<DogSigth>(sight);
         dogSight.DogAttackButton = Obj("DogAttackButton", hud.Controls.transform, false);
         dogSight.PlayerSight = 60;
-        GameObject autoTarget = Obj("AutoTargetSight", player.transform);
-        autoTarget.layer = PlayerLayer;
-        var reach = Add<SphereCollider>(autoTarget);
-        reach.isTrigger = true;
-        reach.radius = 20;
+        GameObject autoTarget = Trigger(Obj("AutoTargetSight", player.transform), PlayerLayer, 20);
         var autoSight = Add<PlayerAutoTargetSight>(autoTarget);
         autoSight.excludeLayers = Physics.DefaultRaycastLayers & ~(1 << PlayerLayer);
         autoSight.TargetCursor = Obj("TargetCursor", hud.Controls.transform, false);
@@ -311,17 +303,23 @@ static class LevelScene
         Soldier("Soldier", count.transform, new Vector3(0, 0, 15));
 
         var points = Add<PointsCollection>(Obj("Objectives", level));
-        GameObject point = Obj("Point", Obj("Points", points.transform).transform, EyeHeight + new Vector3(0, 0, 30));
-        point.layer = IgnoreRaycast;
-        var trigger = Add<SphereCollider>(point);
-        trigger.isTrigger = true;
-        trigger.radius = 2;
+        GameObject point = Trigger(Obj("Point", Obj("Points", points.transform).transform, EyeHeight + new Vector3(0, 0, 30)), IgnoreRaycast, 2);
         Add<ParticleSystem>(point);
         Add<ParticleSystem>(Obj("Glow", point.transform));
         var goal = Add<PointCollision>(point);
         goal.Objective_Which_Is_Completed = objectives.GetChild(1).gameObject;
         goal.Hostage = new GameObject[0];
         points.Points = new[] { point };
+    }
+
+    /// <summary>Puts g on the layer with a trigger sphere of the radius: a sight or a point to reach.</summary>
+    static GameObject Trigger(GameObject g, int layer, float radius)
+    {
+        g.layer = layer;
+        var sphere = Add<SphereCollider>(g);
+        sphere.isTrigger = true;
+        sphere.radius = radius;
+        return g;
     }
 
     /// <summary>An enemy soldier with its AI, behaviours, rifle and sight sphere.</summary>
@@ -356,11 +354,7 @@ static class LevelScene
         ai.Weaponmanager = gun;
         ai.AfterDeadCollider = new GameObject[0];
         ai.excludeLayers = ~(1 << IgnoreRaycast);
-        GameObject sight = Obj("Sight", s.transform);
-        sight.layer = IgnoreRaycast;
-        var sphere = Add<SphereCollider>(sight);
-        sphere.isTrigger = true;
-        sphere.radius = 10;
+        GameObject sight = Trigger(Obj("Sight", s.transform), IgnoreRaycast, 10);
         Add<EnemySightSphere>(sight);
     }
 
