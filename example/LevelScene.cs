@@ -28,6 +28,7 @@ static class LevelScene
     {
         LayerMask.SetLayerName(PlayerLayer, "Player");
         LayerMask.SetLayerName(EnemyLayer, "Enemy");
+        Physics.queriesHitTriggers = false; // the game's physics settings: rays and overlaps pass through triggers
         Add<EventSystem>(Obj("EventSystem"));
         SoundEffectsHelper sounds = Shared.Sounds();
         var slowMotion = Add<SlowMotionSoundEffect>(Obj("SlowMotionSound"));
@@ -170,8 +171,8 @@ static class LevelScene
         GameObject sniperCamera = Obj("SniperCamera", pivot.transform);
         Add<Camera>(sniperCamera);
 
-        // The sight trigger the stealth kill and the dog use, and the auto-target sight: parts of the player, on his layer.
-        GameObject sight = Trigger(Obj("PlayerSight", player.transform), PlayerLayer, 12);
+        // The sight trigger the stealth kill and the dog use, and the auto-target sight: parts of the player, on the Default layer.
+        GameObject sight = Trigger(Obj("PlayerSight", player.transform), 0, 12);
         var stealth = Add<Stealth>(sight);
         stealth.DisableButtonsDuringStealthKill = new GameObject[0];
         stealth.EnableWireGrip = new GameObject[0];
@@ -180,7 +181,7 @@ static class LevelScene
         var dogSight = Add<DogSigth>(sight);
         dogSight.DogAttackButton = Obj("DogAttackButton", hud.Controls.transform, false);
         dogSight.PlayerSight = 60;
-        GameObject autoTarget = Trigger(Obj("AutoTargetSight", player.transform), PlayerLayer, 20);
+        GameObject autoTarget = Trigger(Obj("AutoTargetSight", player.transform), 0, 20);
         var autoSight = Add<PlayerAutoTargetSight>(autoTarget);
         autoSight.excludeLayers = Physics.DefaultRaycastLayers & ~(1 << PlayerLayer);
         autoSight.TargetCursor = Obj("TargetCursor", hud.Controls.transform, false);
@@ -229,6 +230,13 @@ static class LevelScene
         weapons.CanvasWeaponText = hud.WeaponText;
         weapons.CanvasWeaponImage = hud.WeaponImage;
         var shooting = Add<HandleShooting>(player);
+        // The Bozoka's rocket: the one shown on the launcher, and the one it fires (a body, a collider, a sound, RocketLauncher).
+        shooting.RPGModel = Obj("RPGModel", weapons.Weapons[14].weaponModel.transform);
+        shooting.RPGPrefab = Obj("Rocket", Obj("Prefabs", null, false).transform);
+        Add<Rigidbody>(shooting.RPGPrefab).useGravity = false;
+        Add<SphereCollider>(shooting.RPGPrefab).radius = 0.2f;
+        Add<AudioSource>(shooting.RPGPrefab);
+        Add<RocketLauncher>(shooting.RPGPrefab);
         shooting.camPivot = pivot;
         shooting.CanvasWeaponText = hud.WeaponText;
         shooting.CanvasWeaponImage = hud.WeaponImage;
@@ -356,6 +364,7 @@ static class LevelScene
         ai.excludeLayers = ~(1 << IgnoreRaycast);
         GameObject sight = Trigger(Obj("Sight", s.transform), IgnoreRaycast, 10);
         Add<EnemySightSphere>(sight);
+        Obj("Model", s.transform); // child 2, hidden when a rocket's blast kills him
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (not Unity itself): Animator with parameters, states and state machine behaviours,
-// IK targets stored, legacy Animation with clips by name. No skinning or clip sampling.
+// IK targets stored, legacy Animation with clips by name. No skinning or clip sampling, no transitions
+// between states and no clip events: a state changes only by Play/CrossFade.
 using System;
 using System.Collections.Generic;
 using System.Linq;

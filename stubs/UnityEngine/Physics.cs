@@ -54,9 +54,12 @@ namespace UnityEngine
         // Pairs overlapping after the last fixed step; the value says whether the pair is a trigger pair.
         static readonly Dictionary<(Collider, Collider), bool> contacts = new Dictionary<(Collider, Collider), bool>();
 
+        /// <summary>The project's physics setting: whether queries that pass no QueryTriggerInteraction of their own hit triggers.</summary>
+        public static bool queriesHitTriggers = true;
+
         internal static void ResetState()
         {
-            contacts.Clear();
+            contacts.Clear(); queriesHitTriggers = true;
             LayerMask.ResetNames(); Hook();
         }
         // Engine.Reset clears AfterFixedStep and then calls ResetState; colliders and rigidbodies call this when created.
@@ -67,7 +70,7 @@ namespace UnityEngine
             .SelectMany(g => g.components.OfType<Collider>()).Where(c => c.Live && c.Queryable).ToList();
 
         static bool Accept(Collider c, int mask, QueryTriggerInteraction q) => (mask & (1 << c.gameObject.layer)) != 0 &&
-            (!c.isTrigger || q != QueryTriggerInteraction.Ignore); // queries hit triggers unless told not to
+            (!c.isTrigger || q == QueryTriggerInteraction.Collide || (q == QueryTriggerInteraction.UseGlobal && queriesHitTriggers));
 
         internal static List<RaycastHit> Cast(Vector3 origin, Vector3 dir, float max, int mask, QueryTriggerInteraction q, Func<Collider, bool> skip = null)
         {
