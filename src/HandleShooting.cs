@@ -386,7 +386,7 @@ public class HandleShooting : MonoBehaviour
         }
     }
     /// <summary>
-    /// Written in ShootRocket and also read by the second-hand raycast in RaycastShoot.
+    /// Written and read in ShootRocket.
     /// </summary>
     Vector3 direction;
 
@@ -794,7 +794,7 @@ public class HandleShooting : MonoBehaviour
         {
             RaycastHit leftHit;
 
-            if (Physics.Raycast(bulletSpawnPoint2.position, direction, out leftHit, Mathf.Infinity, (int)layerMask))
+            if (Physics.Raycast(bulletSpawnPoint2.position, IK_Handler_Player.Instance.targetLookPos - bulletSpawnPoint2.position, out leftHit, Mathf.Infinity, (int)layerMask))
             {
                 if (leftHit.transform.gameObject.layer != 11)
                 {

@@ -532,10 +532,13 @@ public class PlayerWeaponsTests : Scene
         pickup.gameObject.AddComponent<BoxCollider>().isTrigger = true;
         pickup.gameObject.AddComponent<MinimapRadar.MinimapItem>();
         var behind = Enemy(new Vector3(0, 0, -15));
+        var front = Enemy(new Vector3(0, 0, 5));
         Engine.Frames(2);
         rig.Buttons.SecondGunButton();
         PressFire(rig);
-        Assert.Equal(50f, behind.health);
+        // Issue 20 item 1: the left gun's ray ran along the rocket's backward direction.
+        Assert.Equal(100f - 40 - 50, front.health);
+        Assert.Equal(100f, behind.health);
         Assert.Empty(Engine.Exceptions);
     }
 
