@@ -617,8 +617,7 @@ public class ButtonController :MonoBehaviour{
                 TutorialHandling.Instance.OnlyOnceTrue();
             }
         }
-        // When lying down, no animation is played and the flag is set directly. When standing, the
-        // flag is only cleared here on unequip.
+        // When lying down, no equip or unequip clip is played.
         if(IK_Handler_Player.TwoHandedWeapon){
             IK_Handler_Player.TwoHandedWeapon = false;
             if(WeaponManager.Instance.newWeapon.twoHandedWeapon.weaponModel != null){
@@ -643,6 +642,7 @@ public class ButtonController :MonoBehaviour{
             {
                 AnimationControl.Instance.anim.SetLayerWeight(3, 1f);
                 AnimationControl.Instance.anim.Play("Pistol_Equip");
+                IK_Handler_Player.TwoHandedWeapon = true;
             }
             else
             {

@@ -457,11 +457,9 @@ public class PlayerActionsTests : Scene
         Assert.Equal(1f, r.Anim.GetLayerWeight(3));
         Assert.True(r.Anim.GetCurrentAnimatorStateInfo(3).IsName("Pistol_Equip"));
 
-        // Lying down, the flag is set at once, and a second tap puts the pistol away.
-        r.State.layingdown = true;
+        // Issue 20 item 2: standing, the second tap puts the pistol away.
         r.Buttons.SecondGunButton();
-        Assert.True(IK_Handler_Player.TwoHandedWeapon);
-        r.Buttons.SecondGunButton();
+        Assert.True(r.Anim.GetCurrentAnimatorStateInfo(3).IsName("Pistol_UnEquip"));
         Assert.False(IK_Handler_Player.TwoHandedWeapon);
         Assert.False(second.activeSelf);
         Assert.False(r.Gun.WeaponLeftHand);
