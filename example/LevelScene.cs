@@ -148,6 +148,9 @@ static class LevelScene
         // The upper-body layer 1 (resting in Empty) that weapon changes, reloads and typing play on.
         foreach (string state in new[] { "Empty", "ChangeWeapon", "Reload", "PistolReload", "Typing" })
             anim.AddState(state, 1, 1);
+        // Layer 3 (resting in Empty) where the second gun button draws and puts away the left pistol.
+        foreach (string state in new[] { "Empty", "Pistol_Equip", "Pistol_UnEquip" })
+            anim.AddState(state, 1, 3);
         var body = Add<Rigidbody>(player);
         body.drag = 4;
         var capsule = Add<CapsuleCollider>(player);
@@ -256,7 +259,7 @@ static class LevelScene
     /// <summary>
     /// The guns WeaponManager.Init takes the loadout from: pistols at 0-4 (SWeaponSelectedIndex 1-5), the M4 at 5,
     /// rifles at 6-17 (WeaponSelectedIndex 1-12 in Init's order). The others share the M4's holders, spawners and
-    /// sound; each has its own model and a HUD icon, a label with its ID.
+    /// sound; each has its own model and a HUD icon, a label with its ID. The pistols also have a left-hand twin.
     /// </summary>
     static List<WeaponManager.WeaponReferenceBase> Pool(WeaponManager.WeaponReferenceBase m4, Transform icons)
     {
@@ -273,10 +276,22 @@ static class LevelScene
                 ikHolder = m4.ikHolder, IkHolderWithoutAim = m4.IkHolderWithoutAim, muzzleLight = m4.muzzleLight, muzzle = m4.muzzle,
                 bulletSpawner = m4.bulletSpawner, casingSpawner = m4.casingSpawner, casingPrefab = m4.casingPrefab,
                 weaponStats = new WeaponManager.WeaponStats { curBullets = magazine, maxBullets = magazine, fireRate = 0.1f, shootSound = m4.weaponStats.shootSound },
-                twoHandedWeapon = new WeaponManager.TwoHandedWeapon(),
+                twoHandedWeapon = pool.Count < 5 ? LeftTwin(id, m4) : new WeaponManager.TwoHandedWeapon(),
             });
         }
         return pool;
+    }
+
+    /// <summary>A pistol's twin for the left hand, hidden until SecondGunButton draws it: its model, muzzle, light and spawners.</summary>
+    static WeaponManager.TwoHandedWeapon LeftTwin(string id, WeaponManager.WeaponReferenceBase m4)
+    {
+        GameObject model = Obj(id + "2", m4.weaponModel.transform.parent, false);
+        return new WeaponManager.TwoHandedWeapon
+        {
+            weaponModel = model, muzzle = new[] { Add<ParticleSystem>(Obj("Muzzle", model.transform)) }, muzzleLight = Obj("MuzzleLight", model.transform, false),
+            bulletSpawner = Obj("BulletSpawner", model.transform, EyeHeight + new Vector3(-0.3f, 0, 0.5f)).transform,
+            casingSpawner = Obj("CasingSpawner", model.transform, EyeHeight + new Vector3(-0.4f, 0, 0.2f)).transform, casingPrefab = m4.casingPrefab,
+        };
     }
 
     /// <summary>An IK holder with the right (child 0) and left (child 1) shoulder handlers.</summary>
