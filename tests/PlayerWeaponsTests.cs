@@ -502,8 +502,8 @@ public class PlayerWeaponsTests : Scene
 
     /// <summary>
     /// Then, issue 14 item 6: with a picked-up pistol in each hand, the left gun's hit was read from the right
-    /// gun's ray. The left gun casts along the last rocket's line (HandleShooting.direction, written only by
-    /// ShootRocket), which runs from the sights back to the launcher, so it hits behind the player.
+    /// gun's ray; issue 20 item 1: the left gun aimed along the last rocket's line, back behind the player. It
+    /// aims from its own muzzle at the point the right gun aims at.
     /// </summary>
     [Fact]
     public void BazookaLaunchesARocketThatKillsTheSoldierItHits()
