@@ -502,8 +502,8 @@ public class PlayerWeaponsTests : Scene
 
     /// <summary>
     /// Then, issue 14 item 6: with a picked-up pistol in each hand, the left gun's hit was read from the right
-    /// gun's ray. The left gun casts along the last rocket's line (HandleShooting.direction, written only by
-    /// ShootRocket), which runs from the sights back to the launcher, so it hits behind the player.
+    /// gun's ray; issue 20 item 1: the left gun aimed along the last rocket's line, back behind the player. It
+    /// aims from its own muzzle at the point the right gun aims at.
     /// </summary>
     [Fact]
     public void BazookaLaunchesARocketThatKillsTheSoldierItHits()
@@ -532,10 +532,13 @@ public class PlayerWeaponsTests : Scene
         pickup.gameObject.AddComponent<BoxCollider>().isTrigger = true;
         pickup.gameObject.AddComponent<MinimapRadar.MinimapItem>();
         var behind = Enemy(new Vector3(0, 0, -15));
+        var front = Enemy(new Vector3(0, 0, 5));
         Engine.Frames(2);
         rig.Buttons.SecondGunButton();
         PressFire(rig);
-        Assert.Equal(50f, behind.health);
+        // Issue 20 item 1: the left gun's ray ran along the rocket's backward direction.
+        Assert.Equal(100f - 40 - 50, front.health);
+        Assert.Equal(100f, behind.health);
         Assert.Empty(Engine.Exceptions);
     }
 
