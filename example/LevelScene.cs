@@ -266,7 +266,7 @@ static class LevelScene
 
     /// <summary>
     /// The guns WeaponManager.Init takes the loadout from: pistols at 0-4 (SWeaponSelectedIndex 1-5), the M4 at 5,
-    /// rifles at 6-17 (WeaponSelectedIndex 1-12 in Init's order). The others share the M4's holders, spawners and
+    /// rifles at 6-17 (WeaponSelectedIndex 1-12 in Init's order); the Bozoka at 14 holds one rocket. The others share the M4's holders, spawners and
     /// sound; each has its own model and a HUD icon, a label with its ID. The pistols also have a left-hand twin.
     /// </summary>
     static List<WeaponManager.WeaponReferenceBase> Pool(WeaponManager.WeaponReferenceBase m4, Transform icons)
@@ -287,6 +287,10 @@ static class LevelScene
                 twoHandedWeapon = pool.Count < 5 ? LeftTwin(id, m4) : new WeaponManager.TwoHandedWeapon(),
             });
         }
+        // The Bozoka holds one rocket, as ButtonController.AmmoPickup refills it, and fires once a second (its launch waits 0.25 s).
+        var bozoka = pool[14].weaponStats;
+        bozoka.curBullets = bozoka.maxBullets = pool[14].carryingAmmo = 1;
+        bozoka.fireRate = 1;
         return pool;
     }
 
