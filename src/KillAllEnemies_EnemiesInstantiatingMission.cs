@@ -44,8 +44,9 @@ public class KillAllEnemies_EnemiesInstantiatingMission : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// Index > 0 keeps Update idle until the first wave has finished spawning.
-		if (EnemiesManager.instance.AllEnemies.Count < 1 && Index > 0) {
+		// Index > 0 keeps Update idle until the first wave has finished spawning, and
+		// InstantiateEnemies while a later wave is still spawning.
+		if (EnemiesManager.instance.AllEnemies.Count < 1 && Index > 0 && !InstantiateEnemies) {
 			if (Index < enemiesInstantiation.Length) {
 				InstantiateEnemies = true;
 				KillAllEnemiesInstantiateFunc ();
@@ -94,9 +95,10 @@ public class KillAllEnemies_EnemiesInstantiatingMission : MonoBehaviour {
 			EnemyObj = null;
 
 		}
-		// Index advances only after the wave's last enemy spawns and its delay passes, so Update
-		// won't start another wave meanwhile.
+		// Index advances only after the wave's last enemy spawns and its delay passes; then Update
+		// may start the next wave.
 		Index++;
+		InstantiateEnemies = false;
 	}
 	bool OnlyOnce = true;
 }

@@ -572,13 +572,16 @@ public class ObjectivesTests : Scene
         Engine.Seconds(1f);
         Assert.Single(EnemiesManager.instance.AllEnemies);
         Object.Destroy(first[1].gameObject);
-        Engine.Seconds(0.6f);
+        Engine.Seconds(0.2f);
         var second = EnemiesManager.instance.AllEnemies.ToArray();
         Assert.Single(second);
         Assert.InRange(second[0].transform.position.x, -10f, -9f);
 
+        // The last wave is killed within its delay: it is not spawned again.
         Object.Destroy(second[0].gameObject);
-        Engine.Seconds(1.5f);
+        Engine.Seconds(0.5f);
+        Assert.Empty(EnemiesManager.instance.AllEnemies);
+        Engine.Seconds(1.4f);
         Assert.Equal(0, PlayerPrefs.GetInt("Level25Completed"));
         Engine.Seconds(1f);
         Assert.Equal(1, PlayerPrefs.GetInt("Level25Completed"));
