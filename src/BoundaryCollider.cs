@@ -9,7 +9,8 @@ public class BoundaryCollider : MonoBehaviour
         if (col.gameObject.tag == "BoundaryCollider" && gameObject.tag == "Player")
         {
             textObj.gameObject.SetActive(true);
-            // Each contact schedules its own hide 1.5 s later.
+            // Each contact puts the hide off to 1.5 s after it.
+            CancelInvoke("DisableText");
             Invoke("DisableText", 1.5f);
         }
     }
@@ -19,6 +20,7 @@ public class BoundaryCollider : MonoBehaviour
         {
             print("INS");
             textObj.gameObject.SetActive(true);
+            CancelInvoke("DisableText");
             Invoke("DisableText", 1.5f);
         }        
     }
