@@ -151,7 +151,9 @@ public class DialogueHandling : MonoBehaviour
 
 						TempGameManager.CutsceneOver=true;
 
-						ControlFreakCanvas.GetComponentInChildren<CanvasGroup>().alpha = 1;
+						if(ControlFreakCanvas){
+							ControlFreakCanvas.GetComponentInChildren<CanvasGroup>().alpha = 1;
+						}
 						MainCameraObj.GetComponent<Camera>().farClipPlane=150;
 						
 						
@@ -295,7 +297,9 @@ public class DialogueHandling : MonoBehaviour
 						
 						TempGameManager.CutsceneOver=true;
 
-						ControlFreakCanvas.GetComponentInChildren<CanvasGroup>().alpha = 1;
+						if(ControlFreakCanvas){
+							ControlFreakCanvas.GetComponentInChildren<CanvasGroup>().alpha = 1;
+						}
 						if(MainCameraObj){
 							// Finishing here uses a far clip of 110 and puts the camera at its
 							// parent's origin. The local position is assigned last, so it decides
@@ -317,8 +321,10 @@ public class DialogueHandling : MonoBehaviour
 		}
 		// Turning the ControlFreak canvas off and on again happens on every press, not only at the
 		// end.
-		ControlFreakCanvas.gameObject.SetActive(false);
-            ControlFreakCanvas.gameObject.SetActive(true);
+		if(ControlFreakCanvas){
+			ControlFreakCanvas.gameObject.SetActive(false);
+			ControlFreakCanvas.gameObject.SetActive(true);
+		}
 			if(FreeCameraLook.Instance!=null){
 		FreeCameraLook.Instance.TutorialLevelTarget();
 	}

@@ -31,8 +31,8 @@ public class PointCollision : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Completion by shot. Index is raised before Points[Index] is read, so that entry is the next
-	/// objective.
+	/// Completion by shot. Index is raised before Points[Index] is read, so that entry, if the list
+	/// holds one, is the next objective.
 	/// </summary>
 	public void BulletHitObjective()
 	{
@@ -56,7 +56,7 @@ public class PointCollision : MonoBehaviour {
 					PlayerAutoTargetSight.Instance.DisableAutoTarget();
 				}
 			}
-			if(ForKillingMajor_RefofParent.transform.GetComponent<PointsCollection>().Points[PointsCollection.Index]!=null)
+			if(PointsCollection.Index<ForKillingMajor_RefofParent.transform.GetComponent<PointsCollection>().Points.Length && ForKillingMajor_RefofParent.transform.GetComponent<PointsCollection>().Points[PointsCollection.Index]!=null)
 			{
 				ForKillingMajor_RefofParent.transform.GetComponent<PointsCollection>().Points[PointsCollection.Index].gameObject.SetActive(true);
 				PointsCollection.Object = ForKillingMajor_RefofParent.transform.GetComponent<PointsCollection>().Points[PointsCollection.Index];
@@ -162,7 +162,10 @@ public class PointCollision : MonoBehaviour {
 			}
 			 else if(Hostage.Length!=0&&Hostage[0].gameObject!=null)
 			{
-				MapIcon.transform.GetComponentInChildren<MinimapRadar.MinimapItem>().DestroyItem();
+				if((MapIcon)&&(MapIcon.transform.GetComponentInChildren<MinimapRadar.MinimapItem>()))
+				{
+					MapIcon.transform.GetComponentInChildren<MinimapRadar.MinimapItem>().DestroyItem();
+				}
 				Invoke ("Disable_Obj_Panel", 2f);
 				Objective_Which_Is_Completed.transform.parent.parent.gameObject.SetActive(true);//Enable Obj_Update_Text
 				Objective_Which_Is_Completed.transform.GetChild(1).gameObject.SetActive(true);//Enable the destroyling text....

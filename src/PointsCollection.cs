@@ -13,7 +13,7 @@ public class PointsCollection : MonoBehaviour {
 	}
 	void Start ()
 	{
-		if(Points!=null)
+		if(Points!=null && Points.Length>0)
 		{
 			Object = Points [0];
 		}

@@ -473,8 +473,8 @@ public class TutorialHandling : MonoBehaviour
                 Text[12] = GetComponent<Localize>().LocalizeText("pressmeelebutton");
                 TextObj.GetComponent<TypeWriterEffect>().ShowText(Text[12], TextObj.GetComponent<Text>());
 
-                TutorialObjs[11].gameObject.transform.GetComponent<RectTransform>().sizeDelta = new Vector2(65f, 65f);
-                TutorialObjs[11].GetComponent<Animator>().enabled = false;
+                TutorialObjs[13].gameObject.transform.GetComponent<RectTransform>().sizeDelta = new Vector2(65f, 65f);
+                TutorialObjs[13].GetComponent<Animator>().enabled = false;
                 TutorialObjs[14].GetComponent<Animator>().enabled = true;
                 OnlyOnce = false;
             }
@@ -504,13 +504,10 @@ public class TutorialHandling : MonoBehaviour
                 Text[13] = GetComponent<Localize>().LocalizeText("pressgotocover");
                 TextObj.GetComponent<TypeWriterEffect>().ShowText(Text[13], TextObj.GetComponent<Text>());
 
-
+                // Scheduled once, with the step's setup: GameCompleteFunc ends the step 6 s later.
+                Invoke("GameCompleteFunc", 6);
                 OnlyOnce = false;
             }
-
-            // This call is outside the OnlyOnce check, so it runs on every frame while GoToCover
-            // is true. Each call schedules GameCompleteFunc 6 s later.
-            Invoke("GameCompleteFunc", 6);
         }
         else if (GameComplete)
         {

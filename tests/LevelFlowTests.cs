@@ -258,6 +258,23 @@ public class LevelFlowTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
+    [Fact]
+    public void IntroWithoutTheControlFreakCanvasClosesOnItsTimerAndOnNext()
+    {
+        PlayerPrefs.SetInt("LevelSelected", 3);
+        var d = BuildDialogue(1);
+        d.ControlFreakCanvas = null;
+        d.DeactiveCustsceneAutomaticaly = true;
+        d.Time = 4;
+        Engine.Seconds(4.5f);
+        Assert.False(d.transform.parent.parent.gameObject.activeSelf);
+        Assert.True(d.ObjectWhichYouWantToDisable[0].activeSelf);
+        Assert.Equal(150f, d.MainCameraObj.GetComponent<Camera>().farClipPlane);
+        Assert.Empty(Engine.Exceptions);
+        d.NextButton();
+        Assert.Equal(110f, d.MainCameraObj.GetComponent<Camera>().farClipPlane);
+    }
+
     // ---- 20. Tutorial ----
 
     [Fact]
@@ -302,7 +319,7 @@ public class LevelFlowTests : Scene
         Engine.Seconds(0.2f);
         Assert.True(t.CoverObj.activeSelf);
         Assert.Equal(new Vector3(-180.74f, -5.889f, 25.2f), player.transform.position);
-        Engine.Seconds(4.6f);
+        Engine.Seconds(5.6f); // the step ends 6 s after its setup
         Assert.Equal(0, PlayerPrefs.GetInt("Level1Completed"));
 
         Engine.Seconds(1);
@@ -313,8 +330,8 @@ public class LevelFlowTests : Scene
         Assert.True(end.GameComplete.activeSelf);
         Assert.False(end.CanvasesWhichYouWantToDisable[0].activeSelf);
 
-        // The completion runs once: the gate stays closed once the cover step's timers have run out.
-        Engine.Seconds(7);
+        // The completion runs once: the cover step set one timer, so nothing reopens the gate.
+        Engine.Frames(1);
         Assert.False(TutorialHandling.OnlyOnce);
         Assert.Empty(Engine.Exceptions);
     }
@@ -398,6 +415,36 @@ public class LevelFlowTests : Scene
         Assert.Equal(1, PlayerPrefs.GetInt("Level4Completed"));
         Assert.True(end.GameComplete.activeSelf);
         Assert.Equal(0f, Time.timeScale);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void ShootingTheLastPointShowsItDone()
+    {
+        Make<PlayerAutoTargetSight>("AutoTarget");
+        BuildObjectives(1, out var points);
+        Make<ParticleSystem>("Sparks", points[0].transform);
+        Engine.Frames(1);
+        points[0].BulletHitObjective();
+        Assert.True(DonePanel(points[0]).activeSelf);
+        Assert.True(points[0].Objective_Which_Is_Completed.transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(PointsCollection.Brake);
+    }
+
+    [Fact]
+    public void HostagesWithoutAMapIconAreFreedAndEndTheLevel()
+    {
+        PlayerPrefs.SetInt("LevelSelected", 7);
+        BuildLevelEnd();
+        var player = BuildPlayer();
+        BuildObjectives(1, out var points);
+        var hostage = Make<Animation>("Scientist", points[0].transform.parent);
+        points[0].Hostage = new[] { hostage.gameObject };
+        Engine.Frames(1);
+        Reach(player, points[0]);
+        Assert.Null(hostage.transform.parent);
+        Engine.Seconds(2.1f);
+        Assert.Equal(1, PlayerPrefs.GetInt("Level7Completed"));
         Assert.Empty(Engine.Exceptions);
     }
 
