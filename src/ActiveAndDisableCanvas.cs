@@ -9,9 +9,6 @@ public class ActiveAndDisableCanvas : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		PlayerPrefs.SetInt("Snow",0);
-		PlayerPrefs.SetInt("Hill",0);
-
 		if(PlayerPrefs.GetInt ("Snow") == 1) {
 						CanvasObj.SetActive (false);
 						SnowObj.transform.root.gameObject.SetActive (true);

@@ -40,35 +40,45 @@ public class ScorePoints : MonoBehaviour
     }
     public void EarnPoints()
     {
-        // Tries the "rewardedVideo" placement first and falls back to the default placement.
+        // Tries the "rewardedVideo" placement first and falls back to the default placement. The
+        // points come in AdResult, once the ad has been watched to the end.
         if (Advertisement.IsReady("rewardedVideo") || Advertisement.IsReady())
         {
             if (Advertisement.IsReady("rewardedVideo"))
             {
-                Advertisement.Show("rewardedVideo");
+                Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = AdResult });
             }
 
             else if (Advertisement.IsReady())
             {
-                Advertisement.Show();
+                Advertisement.Show(new ShowOptions { resultCallback = AdResult });
             }
             if (ScorePanel.activeInHierarchy)
             {
                 ScorePanel.gameObject.SetActive(false);
             }
-            // Adds 200 to the saved balance, so 350 becomes 550.
-            PlayerPrefs.SetFloat("Points", PlayerPrefs.GetFloat("Points") + 200);
-            PointsText.text = PlayerPrefs.GetFloat("Points").ToString();
-            RewardedPointsPanel.gameObject.SetActive(true);
-            // The name string must match DeactiveRewardedPoints; it hides the panel after one
-            // second.
-            Invoke("DeactiveRewardedPoints", 1f);
         }
         else
         {
             AdsNotAvailablePanel.gameObject.SetActive(true);
             EarnPointsObj.gameObject.SetActive(false);
         }
+    }
+
+    void AdResult(ShowResult result)
+    {
+        // A skipped or failed ad earns nothing.
+        if (result != ShowResult.Finished)
+        {
+            return;
+        }
+        // Adds 200 to the saved balance, so 350 becomes 550.
+        PlayerPrefs.SetFloat("Points", PlayerPrefs.GetFloat("Points") + 200);
+        PointsText.text = PlayerPrefs.GetFloat("Points").ToString();
+        RewardedPointsPanel.gameObject.SetActive(true);
+        // The name string must match DeactiveRewardedPoints; it hides the panel after one
+        // second.
+        Invoke("DeactiveRewardedPoints", 1f);
     }
 
     void DeactiveRewardedPoints()

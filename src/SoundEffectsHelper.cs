@@ -434,8 +434,8 @@ public class SoundEffectsHelper : MonoBehaviour {
 
 		float Volume = 0;
 
-		// Volume by distance band: under 20 gives 1, 20 to 25 gives 0.65, 26 to 30 gives 0.45, 31
-		// to 35 gives 0.4, and anything else gives 0.3. For example, a distance of 28 gives 0.45.
+		// Volume by distance band: under 20 gives 1, 20 to 25 gives 0.65, over 25 to 30 gives 0.45,
+		// over 30 to 35 gives 0.4, and anything else gives 0.3. For example, a distance of 28 gives 0.45.
 		if(EnemyAI.distance<20f)
 		{
 			Volume = 1f;
@@ -444,11 +444,11 @@ public class SoundEffectsHelper : MonoBehaviour {
 		{
 			Volume = 0.65f;
 		}
-		else if(EnemyAI.distance>=26f && EnemyAI.distance<=30f)
+		else if(EnemyAI.distance>25f && EnemyAI.distance<=30f)
 		{
 			Volume = 0.45f;
 		}
-		else if(EnemyAI.distance>=31f && EnemyAI.distance<=35f)
+		else if(EnemyAI.distance>30f && EnemyAI.distance<=35f)
 		{
 			Volume = 0.4f;
 		}
@@ -475,13 +475,13 @@ public class SoundEffectsHelper : MonoBehaviour {
 		{
 			Volume = 0.15f;
 		}
-		else if(EnemyAI.distance>=26f && EnemyAI.distance<=30f)
+		else if(EnemyAI.distance>25f && EnemyAI.distance<=30f)
 		{
 			Volume = 0.1f;
 		}
-		else if(EnemyAI.distance>=31f && EnemyAI.distance<=35f)
+		else if(EnemyAI.distance>30f && EnemyAI.distance<=35f)
 		{
-			Volume = 0.5f;
+			Volume = 0.05f;
 		}
 		else
 		{
@@ -513,11 +513,11 @@ public class SoundEffectsHelper : MonoBehaviour {
 		{
 			Volume = 0.65f;
 		}
-		else if(EnemyAI.distance>=26f && EnemyAI.distance<=30f)
+		else if(EnemyAI.distance>25f && EnemyAI.distance<=30f)
 		{
 			Volume = 0.45f;
 		}
-		else if(EnemyAI.distance>=31f && EnemyAI.distance<=35f)
+		else if(EnemyAI.distance>30f && EnemyAI.distance<=35f)
 		{
 			Volume = 0.4f;
 		}
@@ -532,7 +532,9 @@ public class SoundEffectsHelper : MonoBehaviour {
 
 	public void HandlingEnemySounds()
 	{
-		// Started by name so StopEnemySounds can stop it by the same name.
+		// Started by name so StopEnemySounds can stop it by the same name. A running chain is
+		// stopped first, so one chain of callouts runs at a time.
+		StopCoroutine("EnableEnemySounds");
 		StartCoroutine("EnableEnemySounds");
 	}
 

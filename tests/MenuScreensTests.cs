@@ -30,6 +30,8 @@ public class MenuScreensTests : Scene
         MenuButtons.NextButtonIsPressed = true;
         var main = Make<ActiveAndDisableCanvas>("MainCanvas");
         main.CanvasObj = main.gameObject;
+        main.SnowObj = Hidden("SnowStages");
+        main.HillObj = new GameObject("HillStages");
         var selection = Hidden("LevelSelection");
         var swap = Make<NextButtonIsPressed>("Menu");
         swap.MainCanvas = main.gameObject;
@@ -54,6 +56,8 @@ public class MenuScreensTests : Scene
 
         Engine.Frames(2);
         Assert.False(main.gameObject.activeSelf);
+        Assert.True(main.SnowObj.activeSelf); // the stored snow choice
+        Assert.False(main.HillObj.activeSelf);
         Assert.True(selection.activeSelf);
         Assert.False(MenuButtons.NextButtonIsPressed);
         Assert.False(grid.Enable.activeSelf);
@@ -73,12 +77,12 @@ public class MenuScreensTests : Scene
         Assert.False(PlayerPrefs.HasKey("LevelSelected"));
         Assert.True(grid.StagesObjects[3].gameObject.activeSelf);
 
-        // The second stage is open; the Snow flag was cleared on start, so it stores 2 + 6.
+        // The second stage is open; the Snow flag is kept, so it stores 2.
         Input.mousePosition = new Vector3(60 + 25, 25, 0);
         Input.SetKey(KeyCode.Mouse0, true);
         Engine.Frames(1);
         Input.SetKey(KeyCode.Mouse0, false);
-        Assert.Equal(8, PlayerPrefs.GetInt("LevelSelected"));
+        Assert.Equal(2, PlayerPrefs.GetInt("LevelSelected"));
         Assert.Equal(0.4f, grid.StagesObjects[1].GetComponent<GUITexture>().color.a);
         Assert.All(grid.StagesObjects, s => Assert.False(s.gameObject.activeSelf));
         Assert.True(grid.Enable.activeSelf);
@@ -175,9 +179,14 @@ public class MenuScreensTests : Scene
         Assert.False(sp.EarnPointsObj.activeSelf);
         Assert.False(sp.RewardedPointsPanel.activeSelf);
 
+        Advertisement.MakeReadyForTest("rewardedVideo", skip: true); // skipped at once: no points
+        sp.EarnPoints();
+        Assert.Equal(200f, PlayerPrefs.GetFloat("Points"));
+        Assert.False(sp.RewardedPointsPanel.activeSelf);
+
         Advertisement.MakeReadyForTest("rewardedVideo");
         sp.EarnPoints();
-        Assert.Equal("rewardedVideo", Assert.Single(Advertisement.Shown));
+        Assert.Equal(2, Advertisement.Shown.Count);
         Assert.Equal(400f, PlayerPrefs.GetFloat("Points"));
         Assert.Equal("400", sp.PointsText.text);
         Assert.False(sp.ScorePanel.activeSelf);
@@ -308,6 +317,22 @@ public class MenuScreensTests : Scene
         Assert.False(slow.Between.GetComponent<AudioSource>().isPlaying);
         Assert.True(slow.Out.GetComponent<AudioSource>().isPlaying);
         Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void EnemyCalloutsRunAsOneChainHoweverOftenTheyAreStarted()
+    {
+        var fx = Make<SoundEffectsHelper>("Sounds");
+        fx.audioSource = fx.gameObject.AddComponent<AudioSource>();
+        fx.GetDown = fx.GoThere = fx.CircleParameter = fx.OpenFire = fx.no_c_nos = fx.cc_de_ya = fx.EnemyFire = AudioClip.Create("Callout", 44100, 1, 44100, false);
+        Engine.Frames(1);
+        fx.EnemyFireEffect();
+        Engine.Seconds(4);
+        fx.EnemyFireEffect(); // the next callout comes 8 s after this one, not 8 s after the first
+        Engine.Seconds(4.5f);
+        Assert.False(fx.audioSource.isPlaying);
+        Engine.Seconds(4);
+        Assert.True(fx.audioSource.isPlaying);
     }
 
     // Job 17
