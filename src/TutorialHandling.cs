@@ -504,9 +504,15 @@ public class TutorialHandling : MonoBehaviour
                 Text[13] = GetComponent<Localize>().LocalizeText("pressgotocover");
                 TextObj.GetComponent<TypeWriterEffect>().ShowText(Text[13], TextObj.GetComponent<Text>());
 
-                // Scheduled once, with the step's setup: GameCompleteFunc ends the step 6 s later.
-                Invoke("GameCompleteFunc", 6);
+
                 OnlyOnce = false;
+            }
+
+            // Runs on every frame while GoToCover is true, but schedules GameCompleteFunc only
+            // once, 6 s after the step began.
+            if (!IsInvoking("GameCompleteFunc"))
+            {
+                Invoke("GameCompleteFunc", 6);
             }
         }
         else if (GameComplete)

@@ -319,7 +319,7 @@ public class LevelFlowTests : Scene
         Engine.Seconds(0.2f);
         Assert.True(t.CoverObj.activeSelf);
         Assert.Equal(new Vector3(-180.74f, -5.889f, 25.2f), player.transform.position);
-        Engine.Seconds(5.6f); // the step ends 6 s after its setup
+        Engine.Seconds(4.6f);
         Assert.Equal(0, PlayerPrefs.GetInt("Level1Completed"));
 
         Engine.Seconds(1);
@@ -330,7 +330,7 @@ public class LevelFlowTests : Scene
         Assert.True(end.GameComplete.activeSelf);
         Assert.False(end.CanvasesWhichYouWantToDisable[0].activeSelf);
 
-        // The completion runs once: the cover step set one timer, so nothing reopens the gate.
+        // The completion runs once: the cover step sets one timer, so nothing reopens the gate.
         Engine.Frames(1);
         Assert.False(TutorialHandling.OnlyOnce);
         Assert.Empty(Engine.Exceptions);

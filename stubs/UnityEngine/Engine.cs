@@ -42,6 +42,7 @@ namespace UnityEngine
         public void InvokeRepeating(string method, float time, float rate) => Engine.AddInvoke(this, method, time, rate);
         public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
         public void CancelInvoke(string method) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == method);
+        public bool IsInvoking(string method) => Engine.invokes.Exists(i => i.owner == this && i.method == method);
     }
 
     public static class Engine
