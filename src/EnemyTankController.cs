@@ -197,6 +197,7 @@ public class EnemyTankController : MonoBehaviour
 
                 Once = true;
                 Brake = false;
+                CancelInvoke("ZeroTorque");
                 OffBrakeSound();
                 // torque eases toward maxAccel. With torque 0, maxAccel 25, deltaTime 0.02 and
                 // AccelerationSpeed 5 it reaches 2.5 in the first frame. torque stays positive,
@@ -226,6 +227,7 @@ public class EnemyTankController : MonoBehaviour
                 OffBrakeSound();
                 Once = true;
                 Brake = false;
+                CancelInvoke("ZeroTorque");
                 torque = Mathf.Lerp(torque, maxAccel, Time.deltaTime * AccelerationSpeed);
             }
 

@@ -297,6 +297,34 @@ public class EnemiesVehiclesTests : Scene
     }
 
     [Fact]
+    public void EnemyTankThatStopsAndDrivesOnWithinASecondKeepsItsTorque()
+    {
+        var tank = Obj("EnemyTank", Vector3.zero);
+        tank.AddComponent<Rigidbody>();
+        tank.AddComponent<AudioHandlingScript>();
+        var wheel = Obj("Wheel", new Vector3(-1, 0.5f, 0), tank.transform).AddComponent<WheelCollider>();
+        var drive = tank.AddComponent<EnemyTankController>();
+        drive.COM = tank.transform;
+        drive.LeftChainCollider = new[] { wheel };
+        drive.LeftChainWheel = drive.leftTrackBones = new[] { Obj("WheelMesh", wheel.transform.position, tank.transform).transform };
+        drive.rightChainCollider = new WheelCollider[0];
+        drive.RightChainWheel = drive.rightTrackBones = drive.DummyWheels = new Transform[0];
+        drive.leftTrack = drive.rightTrack = Make<MeshRenderer>("Track", tank.transform).gameObject;
+        drive.AccelerationSpeed = 5;
+        drive.MaxSpeed = 40;
+        tank.AddComponent<EnemyTankTurret>().rotator = tank.transform;
+        tank.AddComponent<EnemyFireScript>().Turret = tank;
+        drive.accel = 1;
+        Engine.Seconds(1);
+        drive.accel = 0;
+        Engine.Seconds(0.2f);
+        drive.accel = 1;
+        Engine.Seconds(0.9f);
+        Assert.True(wheel.motorTorque > 20, "motor torque " + wheel.motorTorque);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void SecurityCameraSpotsThePlayerSoundsTheAlarmAndSendsSpawnersSoldiersAndGunsAfterHim()
     {
         var player = Player(new Vector3(0, 0, 15));
