@@ -18,7 +18,7 @@ public class Wing : MonoBehaviour {
         }
     }
 
-    void Update () {
+    void FixedUpdate () {
         if (body != null) {
             var lift = liftCoefficient * body.velocity.sqrMagnitude;
             body.AddForceAtPosition (lift * transform.up, transform.position);

@@ -89,6 +89,16 @@ public class EnemiesVehiclesTests : Scene
     }
 
     [Fact]
+    public void WingLiftsOncePerPhysicsStepAtAnyFrameRate()
+    {
+        var plane = Make<Rigidbody>("Plane");
+        plane.velocity = new Vector3(0, 0, 20);
+        Make<Wing>("Wing", plane.transform).liftCoefficient = 0.01f;
+        Engine.Seconds(1, 1f / 60);
+        Assert.True(Mathf.Abs(plane.velocity.y - 4) < 0.2f, "lift " + plane.velocity.y);
+    }
+
+    [Fact]
     public void TyreModelTurnsWithItsWheel()
     {
         var wheel = Obj("Wheel", Vector3.zero);
