@@ -287,7 +287,10 @@ public class EnemyAI : MonoBehaviour
                         {
                             // Re-arms the spot sound each time an enemy acquires a target.
                             AttackingSound = true;
-                            distance = Vector3.Distance(this.transform.position, PlayerControl.Instance.transform.position);
+                            // Falls back to the machine gunner as chase does.
+                            distance = Vector3.Distance(this.transform.position, PlayerControl.Instance != null
+                                ? PlayerControl.Instance.transform.position
+                                : KillAllEnemies_EnemiesInstantiatingMission.Instance.ifMachineGunner.transform.position);
                         }
                     }
 

@@ -388,6 +388,22 @@ public class EnemiesVehiclesTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
+    [Fact]
+    public void SoldierWithTheMachineGunnerInSightAndNoPlayerControlTakesHisDistance()
+    {
+        Make<EnemiesManager>("EnemiesManager");
+        var mission = Make<KillAllEnemies_EnemiesInstantiatingMission>("Waves");
+        mission.DisablingGameObjects = mission.EnablingGameObjects = new GameObject[0];
+        mission.ifMachineGunner = Obj("MachineGunner", new Vector3(0, 0, 10));
+        mission.ifMachineGunner.layer = PlayerLayer;
+        mission.ifMachineGunner.AddComponent<CapsuleCollider>();
+        mission.ifMachineGunner.AddComponent<CharacterStats>().team = Team.Team2;
+        Soldier("Soldier", Vector3.zero).excludeLayers = 1 << PlayerLayer;
+        Engine.Frames(3);
+        Assert.Equal(10, EnemyAI.distance, 1);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     static EnemyAI[] Spawned() => Object.FindObjectsOfType<EnemyAI>().Where(e => e.name == "Soldier(Clone)").ToArray();
 
     static void AssertSentAfter(EnemyAI enemy, PlayerControl player)
