@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Spawns a batch of random enemies, one at a time, whenever InstantiateEnemy is set.
@@ -17,6 +18,7 @@ public class InstantiateEnemies : MonoBehaviour {
     public float WaitToInstantiateOtherEnemy;
 
     GameObject enemy;
+    Queue<GameObject> toAlert = new Queue<GameObject>();
 
     void Start()
     {
@@ -50,8 +52,8 @@ public class InstantiateEnemies : MonoBehaviour {
         {
             enemy= Instantiate(Enemy1, InstantiatePoint.transform.position, Quaternion.identity);
             enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
-            // Alerts after one second. The enemy field holds the latest spawn, and AlertEnemy acts
-            // on that one.
+            // Alerts after one second. Each spawn waits in toAlert, and AlertEnemy takes the
+            // oldest, the one its call was queued with.
             Invoke("AlertEnemy", 1f);
         }
         else if(rand == 1)
@@ -73,6 +75,7 @@ public class InstantiateEnemies : MonoBehaviour {
             Invoke("AlertEnemy", 1f);
 		}
 
+        toAlert.Enqueue(enemy);
         HowManyEnemiesToInstantiate -= 1;
         // Each spawn clears the trigger. The next spawn is re-armed after
         // WaitToInstantiateOtherEnemy seconds while the count stays above zero.
@@ -85,6 +88,7 @@ public class InstantiateEnemies : MonoBehaviour {
     }
     void AlertEnemy()
     {
+        GameObject enemy = toAlert.Dequeue();
         enemy.transform.GetComponent<CharacterStats>().alert = true;
         enemy.transform.GetComponent<CharacterStats>().alertLevel = 100;
         enemy.transform.GetComponent<EnemyAI>().AI_State_Search();

@@ -437,6 +437,7 @@ public class EnemiesVehiclesTests : Scene
         Engine.Seconds(0.6f);
         Assert.Equal(2, Spawned().Length);
         Engine.Seconds(1.1f);
+        AssertSentAfter(Spawned().First(), player);
         AssertSentAfter(Spawned().Last(), player);
         Assert.Equal(2, spawner.HowManyEnemiesToInstantiate);
         foreach (var e in Spawned()) Object.Destroy(e.gameObject);
