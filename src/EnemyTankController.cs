@@ -263,7 +263,7 @@ public class EnemyTankController : MonoBehaviour
 
     void UpdateWheels()
     {
-        float delta = Time.fixedDeltaTime;
+        float delta = Time.deltaTime;
 
         foreach (WheelData w in wheels)
         {
@@ -353,7 +353,7 @@ public class EnemyTankController : MonoBehaviour
                     w.rotation + delta * w.col.rpm * 360.0f / 60.0f, 360.0f
                 );
                 // w.rotation now holds the spin angle in [0, 360), advancing rpm × 360 / 60
-                // degrees per second. For example, 60 rpm over a 0.02 s step adds 7.2°.
+                // degrees per second. For example, 60 rpm over a 0.02 s frame adds 7.2°.
                 w.wheelTransform.localRotation = Quaternion.Euler(
                      w.rotation,
                      w.col.steerAngle,
@@ -365,30 +365,32 @@ public class EnemyTankController : MonoBehaviour
                     DummyWheels[i].transform.localRotation = (w.wheelTransform.localRotation);
 
 
+                // Each wheel scrolls only its own side's track, by its share of that side's rpm,
+                // so over the loop a track advances once by its wheels' mean rpm.
+                bool leftWheel = System.Array.IndexOf(LeftChainCollider, w.col) >= 0;
+                rpm = w.col.rpm / (leftWheel ? LeftChainCollider.Length : rightChainCollider.Length);
+
                 // These two models scroll the track texture along U (x). The others scroll along V
                 // (y).
                 if (gameObject.tag == "EnemyRussianTank" || gameObject.tag == "EnemyAmericanTank")
                 {
-                    // rpm still holds the previous wheel's value because it is updated at the end
-                    // of this block. The offsets advance once per wheel entry and wrap into [0,
-                    // 1).
-                    leftTrackTextureOffset = Mathf.Repeat(leftTrackTextureOffset + delta * rpm * trackTextureSpeed / 60.0f, 1.0f);
+                    // The offsets wrap into [0, 1).
+                    leftTrackTextureOffset = Mathf.Repeat(leftTrackTextureOffset + delta * (leftWheel ? rpm : 0) * trackTextureSpeed / 60.0f, 1.0f);
                     leftTrack.GetComponent<Renderer>().material.SetTextureOffset("_MainTex", new Vector2(-leftTrackTextureOffset, 0.0f));
 
 
-                    rightTrackTextureOffset = Mathf.Repeat(rightTrackTextureOffset + delta * rpm * trackTextureSpeed / 60.0f, 1.0f);
+                    rightTrackTextureOffset = Mathf.Repeat(rightTrackTextureOffset + delta * (leftWheel ? 0 : rpm) * trackTextureSpeed / 60.0f, 1.0f);
                     rightTrack.GetComponent<Renderer>().material.SetTextureOffset("_MainTex", new Vector2(-rightTrackTextureOffset, 0.0f));
                 }
                 else
                 {
-                    leftTrackTextureOffset = Mathf.Repeat(leftTrackTextureOffset + delta * rpm * trackTextureSpeed / 60.0f, 1.0f);
+                    leftTrackTextureOffset = Mathf.Repeat(leftTrackTextureOffset + delta * (leftWheel ? rpm : 0) * trackTextureSpeed / 60.0f, 1.0f);
                     leftTrack.GetComponent<Renderer>().material.SetTextureOffset("_MainTex", new Vector2(0.0f, -leftTrackTextureOffset));
 
 
-                    rightTrackTextureOffset = Mathf.Repeat(rightTrackTextureOffset + delta * rpm * trackTextureSpeed / 60.0f, 1.0f);
+                    rightTrackTextureOffset = Mathf.Repeat(rightTrackTextureOffset + delta * (leftWheel ? 0 : rpm) * trackTextureSpeed / 60.0f, 1.0f);
                     rightTrack.GetComponent<Renderer>().material.SetTextureOffset("_MainTex", new Vector2(0.0f, -rightTrackTextureOffset));
                 }
-                rpm = w.col.rpm;
 
             }
 
@@ -498,10 +500,10 @@ public class EnemyTankController : MonoBehaviour
         Brake = true;
 
         for (int i = 0; i < LeftChainCollider.Length; i++)
-            LeftChainCollider[i].brakeTorque = maxAccel;
+            LeftChainCollider[i].brakeTorque = maxBrake;
 
         for (int i = 0; i < rightChainCollider.Length; i++)
-            rightChainCollider[i].brakeTorque = maxAccel;
+            rightChainCollider[i].brakeTorque = maxBrake;
 
 
     }
@@ -516,10 +518,10 @@ public class EnemyTankController : MonoBehaviour
         Brake = true;
 
         for (int i = 0; i < LeftChainCollider.Length; i++)
-            LeftChainCollider[i].brakeTorque = maxAccel;
+            LeftChainCollider[i].brakeTorque = maxBrake;
 
         for (int i = 0; i < rightChainCollider.Length; i++)
-            rightChainCollider[i].brakeTorque = maxAccel;
+            rightChainCollider[i].brakeTorque = maxBrake;
 
     }
 

@@ -145,7 +145,7 @@ public class EnemyTankTurret : MonoBehaviour {
         // therefore [-maxElevation, -minElevation].
         direction = Mathf.Clamp(-direction, -1, 1);
 
-        float angle = elevator.localEulerAngles.x + direction * turnSpeed * Time.fixedDeltaTime;
+        float angle = elevator.localEulerAngles.x + direction * turnSpeed * Time.deltaTime;
 
         // Euler angles come back as [0, 360), so 350 becomes -10 here before clamping.
         if (angle > 180)
@@ -163,8 +163,8 @@ public class EnemyTankTurret : MonoBehaviour {
     public virtual void Rotate(float direction) {
         direction = Mathf.Clamp(direction, -1, 1);
 
-        // turnSpeed is in degrees per second and is scaled by the physics step length.
-        float angle = rotator.localEulerAngles.y + direction * turnSpeed * Time.fixedDeltaTime;
+        // turnSpeed is in degrees per second and is scaled by the frame length.
+        float angle = rotator.localEulerAngles.y + direction * turnSpeed * Time.deltaTime;
 
         if (angle > 180)
             angle -= 360;

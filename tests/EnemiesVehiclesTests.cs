@@ -286,7 +286,7 @@ public class EnemiesVehiclesTests : Scene
         float heading = tank.transform.eulerAngles.y;
         Assert.False(path.enabled);
         Assert.Equal(0, drive.accel);
-        Assert.Equal(drive.maxAccel, wheel.brakeTorque);
+        Assert.Equal(drive.maxBrake, wheel.brakeTorque);
         for (int i = 0; i < 60; i++)
         {
             Engine.Frames(1);
