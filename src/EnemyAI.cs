@@ -124,8 +124,9 @@ public class EnemyAI : MonoBehaviour
     public bool OnlyOnce = true;
     public static bool AttackingSound = true;
     /// <summary>
-    /// Static and never set back to true here, so the spot sound plays once across all enemies, not
-    /// once per enemy.
+    /// Static, so the spot sound plays once across all enemies, not once per enemy. The first enemy
+    /// to register with the scene's manager (in a new level, or once every enemy is gone) sets it
+    /// back to true.
     /// </summary>
     private static bool OnlyOnce2 = true;
 
@@ -159,6 +160,8 @@ public class EnemyAI : MonoBehaviour
         if (!PlayerSoldier)
         {
             enManager = EnemiesManager.GetInstance();
+            if (enManager.AllEnemies.Count == 0)
+                OnlyOnce2 = true;
             enManager.AllEnemies.Add(this);
 
             EnemiesManager.RunUpdate = true;
@@ -200,7 +203,7 @@ public class EnemyAI : MonoBehaviour
         // An allied soldier whose target has died or left its sight is pushed back into hastarget.
         if (PlayerSoldier && target)
         {
-            if (target.GetComponent<CharacterStats>().health <= 0 || target == PlayerControl.Instance.gameObject || !sightRaycasts())
+            if (target.GetComponent<CharacterStats>().health <= 0 || target.gameObject == PlayerControl.Instance.gameObject || !sightRaycasts())
             {
                 if (target)
                 {
