@@ -89,6 +89,16 @@ public class EnemiesVehiclesTests : Scene
     }
 
     [Fact]
+    public void WingLiftsOncePerPhysicsStepAtAnyFrameRate()
+    {
+        var plane = Make<Rigidbody>("Plane");
+        plane.velocity = new Vector3(0, 0, 20);
+        Make<Wing>("Wing", plane.transform).liftCoefficient = 0.01f;
+        Engine.Seconds(1, 1f / 60);
+        Assert.True(Mathf.Abs(plane.velocity.y - 4) < 0.2f, "lift " + plane.velocity.y);
+    }
+
+    [Fact]
     public void TyreModelTurnsWithItsWheel()
     {
         var wheel = Obj("Wheel", Vector3.zero);
@@ -276,7 +286,7 @@ public class EnemiesVehiclesTests : Scene
         float heading = tank.transform.eulerAngles.y;
         Assert.False(path.enabled);
         Assert.Equal(0, drive.accel);
-        Assert.Equal(drive.maxAccel, wheel.brakeTorque);
+        Assert.Equal(drive.maxBrake, wheel.brakeTorque);
         for (int i = 0; i < 60; i++)
         {
             Engine.Frames(1);
@@ -293,6 +303,34 @@ public class EnemiesVehiclesTests : Scene
         player.transform.position = new Vector3(0, 0, 150);
         Engine.Frames(1);
         Assert.True(path.enabled);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void EnemyTankThatStopsAndDrivesOnWithinASecondKeepsItsTorque()
+    {
+        var tank = Obj("EnemyTank", Vector3.zero);
+        tank.AddComponent<Rigidbody>();
+        tank.AddComponent<AudioHandlingScript>();
+        var wheel = Obj("Wheel", new Vector3(-1, 0.5f, 0), tank.transform).AddComponent<WheelCollider>();
+        var drive = tank.AddComponent<EnemyTankController>();
+        drive.COM = tank.transform;
+        drive.LeftChainCollider = new[] { wheel };
+        drive.LeftChainWheel = drive.leftTrackBones = new[] { Obj("WheelMesh", wheel.transform.position, tank.transform).transform };
+        drive.rightChainCollider = new WheelCollider[0];
+        drive.RightChainWheel = drive.rightTrackBones = drive.DummyWheels = new Transform[0];
+        drive.leftTrack = drive.rightTrack = Make<MeshRenderer>("Track", tank.transform).gameObject;
+        drive.AccelerationSpeed = 5;
+        drive.MaxSpeed = 40;
+        tank.AddComponent<EnemyTankTurret>().rotator = tank.transform;
+        tank.AddComponent<EnemyFireScript>().Turret = tank;
+        drive.accel = 1;
+        Engine.Seconds(1);
+        drive.accel = 0;
+        Engine.Seconds(0.2f);
+        drive.accel = 1;
+        Engine.Seconds(0.9f);
+        Assert.True(wheel.motorTorque > 20, "motor torque " + wheel.motorTorque);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -350,6 +388,22 @@ public class EnemiesVehiclesTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
+    [Fact]
+    public void SoldierWithTheMachineGunnerInSightAndNoPlayerControlTakesHisDistance()
+    {
+        Make<EnemiesManager>("EnemiesManager");
+        var mission = Make<KillAllEnemies_EnemiesInstantiatingMission>("Waves");
+        mission.DisablingGameObjects = mission.EnablingGameObjects = new GameObject[0];
+        mission.ifMachineGunner = Obj("MachineGunner", new Vector3(0, 0, 10));
+        mission.ifMachineGunner.layer = PlayerLayer;
+        mission.ifMachineGunner.AddComponent<CapsuleCollider>();
+        mission.ifMachineGunner.AddComponent<CharacterStats>().team = Team.Team2;
+        Soldier("Soldier", Vector3.zero).excludeLayers = 1 << PlayerLayer;
+        Engine.Frames(3);
+        Assert.Equal(10, EnemyAI.distance, 1);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     static EnemyAI[] Spawned() => Object.FindObjectsOfType<EnemyAI>().Where(e => e.name == "Soldier(Clone)").ToArray();
 
     static void AssertSentAfter(EnemyAI enemy, PlayerControl player)
@@ -383,6 +437,7 @@ public class EnemiesVehiclesTests : Scene
         Engine.Seconds(0.6f);
         Assert.Equal(2, Spawned().Length);
         Engine.Seconds(1.1f);
+        AssertSentAfter(Spawned().First(), player);
         AssertSentAfter(Spawned().Last(), player);
         Assert.Equal(2, spawner.HowManyEnemiesToInstantiate);
         foreach (var e in Spawned()) Object.Destroy(e.gameObject);
