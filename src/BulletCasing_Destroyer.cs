@@ -29,7 +29,7 @@ public class BulletCasing_Destroyer : MonoBehaviour
         {
             // The integer Random.Range excludes its upper bound, so the index stays valid.
             AudioSource.PlayClipAtPoint(shellSounds[Random.Range(0, shellSounds.Length)], 
-                collision.transform.position);
+                transform.position);
         }
     }
 

@@ -51,6 +51,11 @@ public class DogSigth : MonoBehaviour
         {
             DogAttackButton.gameObject.SetActive(false);
         }
+        else
+        {
+            // A target still held when a stealth kill ends gets its button back.
+            DogAttackButton.gameObject.SetActive(true);
+        }
     }
     public void DogAttack()
     {

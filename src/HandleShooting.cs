@@ -91,6 +91,7 @@ public class HandleShooting : MonoBehaviour
         State = GetComponent<StateManager>();
         shakeCam = camPivot.GetComponentInParent<ShakeCamera>();
         targetFov = normalFov;
+        curFov = normalFov;
     }
 
     public void Tick()
@@ -410,11 +411,11 @@ public class HandleShooting : MonoBehaviour
 
             Collider[] hitColliders;
             // Runs from a point 100 units in front of the screen centre back toward the rocket
-            // model.
+            // model, so the rocket faces along its reverse.
             direction = RPGModel.transform.position -
                UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 100.0f));
             GameObject f = Instantiate(RPGPrefab, weaponManager.ReturnCurrentWeapon().bulletSpawner.transform.position,
-                new Quaternion(direction.x, direction.y, direction.z, 0)) as GameObject;
+                Quaternion.LookRotation(-direction)) as GameObject;
 
             emptyGun = false;
 
@@ -659,6 +660,12 @@ public class HandleShooting : MonoBehaviour
     /// </summary>
     void Fire()
     {
+        // A shot queued while the magazine still held a round finds it empty when an earlier one
+        // has used it.
+        if (curBullets <= 0)
+        {
+            return;
+        }
 
         // Turns on the shake and zoom processing in HandleShake. Shooting clears it when the
         // magazine is empty or firing is disabled.
@@ -866,9 +873,9 @@ public class HandleShooting : MonoBehaviour
     }
 
     /// <summary>
-    /// obj must carry both CharacterStats and EnemyAI, because both are read below without null
-    /// checks. Clears the dead character from the dog's targets, from the tracking list and from
-    /// the player soldier's sight.
+    /// obj must carry CharacterStats, because it is read below without a null check; its EnemyAI,
+    /// if it has one, gives the head collider. Clears the dead character from the dog's targets,
+    /// from the tracking list and from the player soldier's sight.
     /// </summary>
     public void RemoveFromDogSigth(GameObject obj)
     {
@@ -887,7 +894,7 @@ public class HandleShooting : MonoBehaviour
         }
         // Turning off the head capsule stops later shots from triggering a head kill again on the
         // body.
-        if (obj.GetComponent<EnemyAI>().Head)
+        if (obj.GetComponent<EnemyAI>() && obj.GetComponent<EnemyAI>().Head)
         {
             if (obj.GetComponent<EnemyAI>().Head.GetComponent<CapsuleCollider>())
             {
@@ -1046,9 +1053,9 @@ public class HandleShooting : MonoBehaviour
                 {
                     hit.transform.GetComponentInChildren<PointCollision>().BulletHitObjective();
                 }
-                // Enemies with AlarmEnemies set do not count toward the kill-all counter.
-                // EnemyNotDied keeps each enemy from being counted more than once.
-                if (EnemyCount.Instance != null && !hit.transform.GetComponent<EnemyAI>().AlarmEnemies && hit.transform.GetComponent<CharacterStats>().EnemyNotDied && EnemyCount.Instance.KillAllEnemies)
+                // Enemies with AlarmEnemies set, and characters with no EnemyAI, do not count toward
+                // the kill-all counter. EnemyNotDied keeps each enemy from being counted more than once.
+                if (EnemyCount.Instance != null && hit.transform.GetComponent<EnemyAI>() && !hit.transform.GetComponent<EnemyAI>().AlarmEnemies && hit.transform.GetComponent<CharacterStats>().EnemyNotDied && EnemyCount.Instance.KillAllEnemies)
                 {
                     hit.transform.GetComponent<CharacterStats>().EnemyNotDied = false;
                     EnemyCount.Instance.Counter -= 1;
@@ -1065,14 +1072,14 @@ public class HandleShooting : MonoBehaviour
                 // The manager's update flag is off while the dead enemy is taken out of its lists
                 // and set again afterwards.
                 EnemiesManager.RunUpdate = false;
-                if (hit.transform.GetComponent<EnemyAI>().enManager.overrideUpdateOrder != null)
+                if (hit.transform.GetComponent<EnemyAI>() && hit.transform.GetComponent<EnemyAI>().enManager.overrideUpdateOrder != null)
                 {
                     if (hit.transform.GetComponent<EnemyAI>().enManager.overrideUpdateOrder.Contains(hit.transform.GetComponent<EnemyAI>()))
                     {
                         hit.transform.GetComponent<EnemyAI>().enManager.overrideUpdateOrder.Remove(hit.transform.GetComponent<EnemyAI>());
                     }
                 }
-                if (hit.transform.GetComponent<EnemyAI>().enManager.toTick != null)
+                if (hit.transform.GetComponent<EnemyAI>() && hit.transform.GetComponent<EnemyAI>().enManager.toTick != null)
                 {
                     if (hit.transform.GetComponent<EnemyAI>().enManager.toTick.Contains(hit.transform.GetComponent<EnemyAI>()))
                     {
@@ -1080,7 +1087,10 @@ public class HandleShooting : MonoBehaviour
                     }
                 }
 
-                hit.transform.GetComponent<EnemyAI>().enManager.AllEnemies.Remove(hit.transform.GetComponent<EnemyAI>());
+                if (hit.transform.GetComponent<EnemyAI>())
+                {
+                    hit.transform.GetComponent<EnemyAI>().enManager.AllEnemies.Remove(hit.transform.GetComponent<EnemyAI>());
+                }
                 EnemiesManager.RunUpdate = true;
                 // The animator is turned back on before KillCharacter runs.
                 if (hit.transform.GetComponent<Animator>())
@@ -1094,8 +1104,11 @@ public class HandleShooting : MonoBehaviour
 
 
             // A target that was hit but survives becomes fully alert and chases the player.
-            hit.transform.GetComponent<CharacterStats>().alert = true;
-            hit.transform.GetComponent<CharacterStats>().alertLevel = 100;
+            if (hit.transform.GetComponent<CharacterStats>().health > 0)
+            {
+                hit.transform.GetComponent<CharacterStats>().alert = true;
+                hit.transform.GetComponent<CharacterStats>().alertLevel = 100;
+            }
 
 
 
@@ -1119,15 +1132,18 @@ public class HandleShooting : MonoBehaviour
                 }
             }
 
-            if (hit.transform.GetComponent<EnemyAI>())
+            if (hit.transform.GetComponent<EnemyAI>() && hit.transform.GetComponent<CharacterStats>().health > 0)
             {
                 hit.transform.GetComponent<EnemyAI>().target = transform.GetComponent<CharacterStats>();
 
                 hit.transform.GetComponent<EnemyAI>().AI_State_Chase();
             }
-            for (int i = 0; i < hit.transform.GetComponent<EnemyAI>().AfterDeadCollider.Length; i++)
+            if (hit.transform.GetComponent<EnemyAI>())
             {
-                hit.transform.GetComponent<EnemyAI>().AfterDeadCollider[i].GetComponent<CapsuleCollider>().enabled = true;
+                for (int i = 0; i < hit.transform.GetComponent<EnemyAI>().AfterDeadCollider.Length; i++)
+                {
+                    hit.transform.GetComponent<EnemyAI>().AfterDeadCollider[i].GetComponent<CapsuleCollider>().enabled = true;
+                }
             }
 
 
@@ -1215,8 +1231,9 @@ public class HandleShooting : MonoBehaviour
             hit.transform.root.GetComponent<MinimapRadar.MinimapItem>().DestroyItem();
             SoundEffectsHelper.Instance.HeadShootEffect();
             Invoke("DisableHeadShoot", 2f);
-            if (EnemyCount.Instance != null && EnemyCount.Instance.KillAllEnemies)
+            if (EnemyCount.Instance != null && hit.transform.root.GetComponent<CharacterStats>().EnemyNotDied && EnemyCount.Instance.KillAllEnemies)
             {
+                hit.transform.root.GetComponent<CharacterStats>().EnemyNotDied = false;
                 EnemyCount.Instance.Counter -= 1;
                 if (EnemyCount.Instance.EnemyLeft)
                 {
@@ -1358,8 +1375,9 @@ public class HandleShooting : MonoBehaviour
             if (hit.transform.root.gameObject.GetComponent<CharacterStats>().health <= 0)
             {
                 PlayerAutoTargetSight.Instance.DisableAutoTarget();
-                if (EnemyCount.Instance != null && EnemyCount.Instance.KillAllEnemies)
+                if (EnemyCount.Instance != null && hit.transform.root.gameObject.GetComponent<CharacterStats>().EnemyNotDied && EnemyCount.Instance.KillAllEnemies)
                 {
+                    hit.transform.root.gameObject.GetComponent<CharacterStats>().EnemyNotDied = false;
                     EnemyCount.Instance.Counter -= 1;
                     if (EnemyCount.Instance.EnemyLeft)
                     {
@@ -1404,8 +1422,11 @@ public class HandleShooting : MonoBehaviour
                 hit.transform.root.gameObject.GetComponent<EnemyAI>().target = transform.GetComponent<CharacterStats>();
                 hit.transform.root.gameObject.GetComponent<EnemyAI>().AI_State_Chase();
             }
-            hit.transform.root.GetComponent<MinimapRadar.MinimapItem>().DestroyItem();
-            RemoveFromDogSigth(hit.transform.root.gameObject);
+            if (hit.transform.root.gameObject.GetComponent<CharacterStats>().health <= 0)
+            {
+                hit.transform.root.GetComponent<MinimapRadar.MinimapItem>().DestroyItem();
+                RemoveFromDogSigth(hit.transform.root.gameObject);
+            }
         }
         else if (hit.transform.gameObject.layer == 24)
         {
@@ -1554,10 +1575,15 @@ public class HandleShooting : MonoBehaviour
                 else
                 {
                     // Otherwise the magazine is filled to maxBullets, since cur + (max - cur) =
-                    // max. With 10 loaded, 20 carried and max 30, the total is 30, so it loads 30
-                    // and leaves 0 carried.
+                    // max, or to the total when that is less. With 10 loaded, 20 carried and max
+                    // 30, the total is 30, so it loads 30 and leaves 0 carried; with 5 carried it
+                    // loads 15.
                     int extras = weaponManager.ReturnCurrentWeapon().weaponStats.maxBullets - weaponManager.ReturnCurrentWeapon().weaponStats.curBullets;
                     reloadAmount = weaponManager.ReturnCurrentWeapon().weaponStats.curBullets + extras;
+                    if (reloadAmount > TotalBullets)
+                    {
+                        reloadAmount = TotalBullets;
+                    }
                 }
                 carryingAmmo = TotalBullets - reloadAmount;
                 weaponManager.ReturnCurrentWeapon().weaponStats.curBullets = reloadAmount;

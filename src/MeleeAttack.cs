@@ -292,6 +292,9 @@ public class MeleeAttack : MonoBehaviour
         StealthAnimationEnd();
         AnimationControl.Instance.anim.SetBool("Melee", false);
         CancelInvoke("EnemyMeeleAnimation");
+        // The calls DisableEnemy scheduled are dropped, so they cannot end a later takedown.
+        CancelInvoke("ActiveWeapon");
+        CancelInvoke("DeactiveMeeleAttack");
         for (int i = 0; i < Stealth.Instance.DisableButtonsDuringStealthKill.Length; i++)
         {
             Stealth.Instance.DisableButtonsDuringStealthKill[i].gameObject.SetActive(true);

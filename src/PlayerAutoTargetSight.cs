@@ -76,6 +76,9 @@ public class PlayerAutoTargetSight : MonoBehaviour
             }
             else
             {
+                // An occluded target stays tracked, but the cursor goes back to the crosshair.
+                TargetCursor.transform.parent = null ;
+                EnableCursor();
                 target = null;
                 AutoTargetObj = null;
             }
@@ -103,9 +106,10 @@ public class PlayerAutoTargetSight : MonoBehaviour
                 float next = Vector3.Distance(trackingTargets[i].transform.position,PlayerControl.Instance.transform.position);
                 if(distanceMin > next)
                 {
-                    CharacterStats tmp = trackingTargets[i -1];
-                    trackingTargets[i-1] = trackingTargets[i];
+                    CharacterStats tmp = trackingTargets[0];
+                    trackingTargets[0] = trackingTargets[i];
                     trackingTargets[i] = tmp ;
+                    distanceMin = next;
                 }
             }
         }
