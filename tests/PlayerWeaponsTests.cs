@@ -486,6 +486,84 @@ public class PlayerWeaponsTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
+    /// <summary>Issue 27 find 24: the reload button filled the magazine with rounds it did not carry.</summary>
+    [Fact]
+    public void ReloadButtonLoadsOnlyTheRoundsCarried()
+    {
+        var rig = BuildPlayer();
+        rig.Weapon("M4").weaponStats.maxBullets = 30;
+        rig.Weapon("M4").carryingAmmo = 5;
+        Engine.Frames(2);
+        rig.Shooting.ReloadButton();
+        Assert.Equal("15/0", rig.Ammo.text);
+        Assert.Equal(15, rig.Shooting.curBullets);
+    }
+
+    /// <summary>Issue 27 find 26: a wounding hit on a flesh collider took the living soldier off the map.</summary>
+    [Fact]
+    public void WoundingHitOnAFleshColliderKeepsTheSoldiersMapIcon()
+    {
+        var rig = BuildPlayer();
+        var enemy = Enemy(new Vector3(0, 0, 10));
+        var icon = enemy.GetComponent<MinimapRadar.MinimapItem>().icon = new GameObject("Icon");
+        var flesh = Child("Arm", enemy.transform, new Vector3(0, 1, -0.6f));
+        flesh.tag = "Flesh";
+        flesh.AddComponent<BoxCollider>().size = new Vector3(1, 2, 0.1f);
+        Engine.Frames(2);
+        PressFire(rig);
+        Assert.Equal(60f, enemy.health);
+        Assert.True(icon != null);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    /// <summary>Issue 27 find 27: shooting a character with no EnemyAI threw.</summary>
+    [Fact]
+    public void ShotsAtACharacterWithNoEnemyAIWoundAndKillIt()
+    {
+        var rig = BuildPlayer();
+        var target = new GameObject("Civilian");
+        target.transform.position = new Vector3(0, 0, 10);
+        target.AddComponent<CapsuleCollider>().center = new Vector3(0, 1, 0);
+        var stats = target.AddComponent<CharacterStats>();
+        target.AddComponent<MinimapRadar.MinimapItem>();
+        Engine.Frames(2);
+        PressFire(rig);
+        Assert.Equal(60f, stats.health);
+        Assert.Empty(Engine.Exceptions);
+        PressFire(rig);
+        PressFire(rig);
+        Assert.True(stats.dead);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    /// <summary>
+    /// Issue 27 find 29: a soldier killed by a headshot was counted again by a hit on his back. The headshot
+    /// reads the soldier at the scene's root, as spawned soldiers stand; one other soldier is left to kill.
+    /// </summary>
+    [Fact]
+    public void HeadshotKillIsCountedOnceWhenTheBackIsHitAfter()
+    {
+        var rig = BuildPlayer();
+        var counter = KillAllCounter(out var left);
+        Enemy(new Vector3(0, 0, 80), counter.transform);
+        var soldier = Enemy(new Vector3(0, 0, 10));
+        Child("mixamorig:Head", soldier.transform, new Vector3(0, 1.4f, -0.6f)).AddComponent<BoxCollider>().size = new Vector3(1, 0.6f, 0.1f);
+        var back = Child("EnemyBack", soldier.transform, new Vector3(0, 0.5f, -0.6f));
+        back.AddComponent<BoxCollider>().size = new Vector3(1, 0.6f, 0.1f);
+        Engine.Frames(2);
+        SoundEffectsHelper.Instance.HeadShoot = Clip("HeadShot");
+        SoundEffectsHelper.Instance.HeadShootObj = Child("HeadShotText", rig.HeadShot.transform.parent);
+        rig.Camera.transform.LookAt(soldier.transform.position + new Vector3(0, 1.4f, -0.6f));
+        PressFire(rig);
+        Assert.Equal(0f, soldier.health);
+        Assert.Equal(0, counter.Counter);
+        rig.Camera.transform.LookAt(back.transform.position);
+        PressFire(rig);
+        Assert.Equal("EnemyBack", rig.Shooting.ShootTextObj.text);
+        Assert.Equal(0, counter.Counter);
+        Assert.Equal("0", left.text);
+    }
+
     // ---- 35 ----
 
     /// <summary>The rocket prefab: a small solid ball with a body, a sound source and RocketLauncher.</summary>
@@ -540,6 +618,20 @@ public class PlayerWeaponsTests : Scene
         Assert.Equal(100f - 40 - 50, front.health);
         Assert.Equal(100f, behind.health);
         Assert.Empty(Engine.Exceptions);
+    }
+
+    /// <summary>Issue 27 find 28: the rocket was spawned with its direction read as a quaternion.</summary>
+    [Fact]
+    public void RocketLeavesTheLauncherFacingTheScreenCentre()
+    {
+        var rig = BuildPlayer("Bozoka");
+        RocketPrefab(rig);
+        Engine.Frames(2);
+        rig.Fire.OnPointerDown(null);
+        GameObject rocket = null;
+        for (int i = 0; i < 15 && rocket == null; i++) { Engine.Frames(1); rocket = GameObject.Find("Rocket(Clone)"); }
+        var aim = Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 100));
+        Assert.True(Vector3.Angle(rocket.transform.forward, aim - rocket.transform.position) < 2);
     }
 
     /// <summary>Issue 8 item 4: one contact ran the blast twice, so each soldier in range was counted twice.</summary>
