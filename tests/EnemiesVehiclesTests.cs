@@ -134,6 +134,22 @@ public class EnemiesVehiclesTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
+    /// <summary>Issue 27 find 2: the shell's sound played at the origin of the object it landed on.</summary>
+    [Fact]
+    public void BulletCasingSoundsWhereItLands()
+    {
+        var ground = Make<BoxCollider>("Ground");
+        ground.size = new Vector3(400, 1, 400);
+        ground.transform.position = new Vector3(0, -0.5f, 0);
+        var casing = Make<BulletCasing_Destroyer>("Casing");
+        casing.shellSounds = new[] { new AudioClip { name = "Shell", length = 1 } };
+        casing.gameObject.AddComponent<BoxCollider>().size = Vector3.one * 0.05f;
+        casing.gameObject.AddComponent<Rigidbody>().velocity = new Vector3(0, -3, 0);
+        casing.transform.position = new Vector3(50, 0.3f, 40);
+        Engine.Seconds(0.5f);
+        Assert.True(Vector3.Distance(new Vector3(50, 0, 40), GameObject.Find("One shot audio").transform.position) < 0.5f);
+    }
+
     [Fact]
     public void BuildingsShowOnlyWhileTheCameraSeesThemAndBackLightsTakeTheirColour()
     {

@@ -327,6 +327,55 @@ public class PlayerActionsTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
+    /// <summary>Issue 27 find 10: a locked soldier hidden behind a wall kept the cursor on him and the crosshair off.</summary>
+    [Fact]
+    public void AutoTargetCursorGoesBackToTheCrosshairWhenTheTargetIsHidden()
+    {
+        Ground();
+        var enemy = Soldier(new Vector3(0, 0, 10));
+        var r = Player(Vector3.zero);
+        Engine.Frames(2);
+        r.Buttons.ActiveAutoTarget();
+        Engine.Frames(3);
+        Assert.Same(enemy.gameObject, r.Sight.AutoTargetObj);
+
+        var wall = Add<BoxCollider>(Go("Wall"));
+        wall.gameObject.layer = EnemyLayer;
+        wall.size = new Vector3(4, 4, 0.5f);
+        wall.transform.position = new Vector3(0, 1.5f, 6);
+        Engine.Frames(2);
+        Assert.Null(r.Sight.AutoTargetObj);
+        Assert.False(r.Sight.TargetCursor.activeSelf);
+        Assert.Null(r.Sight.TargetCursor.transform.parent);
+        Assert.True(r.Sight.CursorObj.activeSelf);
+    }
+
+    /// <summary>Issue 27 find 5: the dog's attack button, hidden during a stealth kill, never came back for the target it held.</summary>
+    [Fact]
+    public void DogAttackButtonComesBackAfterAStealthKill()
+    {
+        Ground();
+        var guard = Soldier(new Vector3(3, 0, 14));
+        var victim = Soldier(new Vector3(0, 0, 5));
+        var r = Player(new Vector3(0, 0, 3.8f));
+        var dogSight = r.Player.GetComponentInChildren<DogSigth>();
+        dogSight.PlayerSight = 60;
+        var reach = Add<SphereCollider>(dogSight.gameObject);
+        reach.isTrigger = true;
+        reach.radius = 20;
+        Engine.Frames(3);
+        Assert.Same(guard.gameObject, dogSight.DogTarget);
+        Assert.True(dogSight.DogAttackButton.activeSelf);
+
+        r.Buttons.StealthKillButton();
+        Engine.Frames(2);
+        Assert.False(dogSight.DogAttackButton.activeSelf);
+        Engine.Seconds(5.2f);
+        Assert.False(r.Stealth.Stealthkill);
+        Assert.Same(guard.gameObject, dogSight.DogTarget);
+        Assert.True(dogSight.DogAttackButton.activeSelf);
+    }
+
     [Fact]
     public void JumpPreparesSlowsTimeInTheAirAndLandingGetsThePlayerUpAtNormalSpeed()
     {
