@@ -840,14 +840,14 @@ public class HandleShooting : MonoBehaviour
                             {
                                 leftHit.transform.GetComponent<MinimapRadar.MinimapItem>().DestroyItem();
                             }
-                            if (leftHit.transform.GetComponent<EnemyAI>().enManager.overrideUpdateOrder != null)
+                            if (leftHit.transform.GetComponent<EnemyAI>() && leftHit.transform.GetComponent<EnemyAI>().enManager.overrideUpdateOrder != null)
                             {
                                 if (leftHit.transform.GetComponent<EnemyAI>().enManager.overrideUpdateOrder.Contains(leftHit.transform.GetComponent<EnemyAI>()))
                                 {
                                     leftHit.transform.GetComponent<EnemyAI>().enManager.overrideUpdateOrder.Remove(leftHit.transform.GetComponent<EnemyAI>());
                                 }
                             }
-                            if (leftHit.transform.GetComponent<EnemyAI>().enManager.toTick != null)
+                            if (leftHit.transform.GetComponent<EnemyAI>() && leftHit.transform.GetComponent<EnemyAI>().enManager.toTick != null)
                             {
                                 if (leftHit.transform.GetComponent<EnemyAI>().enManager.toTick.Contains(leftHit.transform.GetComponent<EnemyAI>()))
                                 {
@@ -855,7 +855,10 @@ public class HandleShooting : MonoBehaviour
                                 }
                             }
 
-                            leftHit.transform.GetComponent<EnemyAI>().enManager.AllEnemies.Remove(leftHit.transform.GetComponent<EnemyAI>());
+                            if (leftHit.transform.GetComponent<EnemyAI>())
+                            {
+                                leftHit.transform.GetComponent<EnemyAI>().enManager.AllEnemies.Remove(leftHit.transform.GetComponent<EnemyAI>());
+                            }
 
                             leftHit.transform.GetComponent<CharacterStats>().KillCharacter();
                             RemoveFromDogSigth(leftHit.transform.gameObject);
