@@ -1050,7 +1050,10 @@ public class HandleShooting : MonoBehaviour
             //Target Dead
             if (hit.transform.GetComponent<CharacterStats>().health <= 0f)
             {
-                hit.transform.GetComponentInChildren<MinimapRadar.MinimapItem>().DestroyItem();
+                if (hit.transform.GetComponentInChildren<MinimapRadar.MinimapItem>())
+                {
+                    hit.transform.GetComponentInChildren<MinimapRadar.MinimapItem>().DestroyItem();
+                }
                 PlayerAutoTargetSight.Instance.DisableAutoTarget();
                 if (hit.transform.GetComponent<CharacterStats>().MainObjective)
                 {
@@ -1194,8 +1197,10 @@ public class HandleShooting : MonoBehaviour
                     // path.
                     hitColliders[i].GetComponent<CharacterStats>().health = -1;
                     hitColliders[i].GetComponent<MinimapRadar.MinimapItem>().DestroyItem();
-                    if (EnemyCount.Instance != null && EnemyCount.Instance.KillAllEnemies)
+                    // EnemyNotDied keeps a body that is already counted from being counted again.
+                    if (EnemyCount.Instance != null && hitColliders[i].GetComponent<CharacterStats>().EnemyNotDied && EnemyCount.Instance.KillAllEnemies)
                     {
+                        hitColliders[i].GetComponent<CharacterStats>().EnemyNotDied = false;
                         EnemyCount.Instance.Counter -= 1;
                         if (EnemyCount.Instance.EnemyLeft)
                         {

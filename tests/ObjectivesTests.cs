@@ -483,6 +483,15 @@ public class ObjectivesTests : Scene
         var fuel = new GameObject("FuelTank") { layer = 26 };
         fuel.transform.SetParent(tanker.transform, false);
         fuel.AddComponent<BoxCollider>();
+        Make<PlayerAutoTargetSight>("AutoTarget");
+        var enemies = Make<EnemyCount>("Enemies");
+        enemies.KillAllEnemies = true;
+        new GameObject("Soldier").transform.SetParent(enemies.transform, false);
+        var body = new GameObject("ShotSoldier") { layer = 15 };   // killed and counted before the blast
+        body.transform.position = new Vector3(0, 0, 25);
+        body.AddComponent<CapsuleCollider>();
+        body.AddComponent<MinimapRadar.MinimapItem>();
+        body.AddComponent<CharacterStats>().EnemyNotDied = false;
         Engine.Frames(1);
         Assert.True(old == null);
         Assert.True(swap.EnableObjs[0].activeSelf);
@@ -495,6 +504,7 @@ public class ObjectivesTests : Scene
         Assert.True(panel.activeSelf);
         Assert.True(entry.transform.GetChild(0).gameObject.activeSelf);
         Assert.Equal(0, TankerCount.Count);
+        Assert.Equal(1, enemies.Counter);   // the body in the blast is not counted again
         Engine.Seconds(0.4f);
         Assert.True(PointCollision.NextObj.activeSelf);
         Engine.Seconds(1.7f);

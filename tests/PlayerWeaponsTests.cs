@@ -516,7 +516,7 @@ public class PlayerWeaponsTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>Issue 27 find 27: shooting a character with no EnemyAI threw.</summary>
+    /// <summary>Issue 27 find 27: shooting a character with no EnemyAI threw; so did killing one with no map icon.</summary>
     [Fact]
     public void ShotsAtACharacterWithNoEnemyAIWoundAndKillIt()
     {
@@ -525,7 +525,6 @@ public class PlayerWeaponsTests : Scene
         target.transform.position = new Vector3(0, 0, 10);
         target.AddComponent<CapsuleCollider>().center = new Vector3(0, 1, 0);
         var stats = target.AddComponent<CharacterStats>();
-        target.AddComponent<MinimapRadar.MinimapItem>();
         Engine.Frames(2);
         PressFire(rig);
         Assert.Equal(60f, stats.health);
