@@ -126,16 +126,16 @@ public class HandleShooting : MonoBehaviour
             // frame going in and about 2.5% going out.
             if (ButtonController.Instance.JumpButtonObj.activeInHierarchy && !WeaponManager.Instance.ReturnCurrentWeapon().LightWeightWeapon && !StateManager.Instance.Reloading && StateManager.Instance.Aim && !StateManager.Instance.Moving && !State.vaulting)
             {
-                float lay = AnimationControl.Instance.anim.GetLayerWeight(2);
-                lay = Mathf.Lerp(lay, 1.0f, 5.5f * Time.deltaTime);
-                AnimationControl.Instance.anim.SetLayerWeight(2, lay);
+                float layerWeight = AnimationControl.Instance.anim.GetLayerWeight(2);
+                layerWeight = Mathf.Lerp(layerWeight, 1.0f, 5.5f * Time.deltaTime);
+                AnimationControl.Instance.anim.SetLayerWeight(2, layerWeight);
                 AnimationControl.Instance.anim.SetBool("StandingRifleFire", true);
             }
             else
             {
-                float lay = AnimationControl.Instance.anim.GetLayerWeight(2);
-                lay = Mathf.Lerp(lay, 0.0f, 1.5f * Time.deltaTime);
-                AnimationControl.Instance.anim.SetLayerWeight(2, lay);
+                float layerWeight = AnimationControl.Instance.anim.GetLayerWeight(2);
+                layerWeight = Mathf.Lerp(layerWeight, 0.0f, 1.5f * Time.deltaTime);
+                AnimationControl.Instance.anim.SetLayerWeight(2, layerWeight);
                 AnimationControl.Instance.anim.SetBool("StandingRifleFire", false);
             }
 
@@ -188,8 +188,8 @@ public class HandleShooting : MonoBehaviour
                             }
 
                             // Ejects a casing with one of the push and spin presets chosen below.
-                            GameObject c = Instantiate(weaponManager.ReturnCurrentWeapon().casingPrefab.gameObject, caseSpawn.position, caseSpawn.rotation) as GameObject;
-                            Rigidbody casingRigidbody = c.GetComponent<Rigidbody>();
+                            GameObject casing = Instantiate(weaponManager.ReturnCurrentWeapon().casingPrefab.gameObject, caseSpawn.position, caseSpawn.rotation);
+                            Rigidbody casingRigidbody = casing.GetComponent<Rigidbody>();
                             int random = Random.Range(0, 3);
 
                             if (random == 0)
@@ -414,8 +414,8 @@ public class HandleShooting : MonoBehaviour
             // model, so the rocket faces along its reverse.
             direction = RPGModel.transform.position -
                UnityEngine.Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 100.0f));
-            GameObject f = Instantiate(RPGPrefab, weaponManager.ReturnCurrentWeapon().bulletSpawner.transform.position,
-                Quaternion.LookRotation(-direction)) as GameObject;
+            Instantiate(RPGPrefab, weaponManager.ReturnCurrentWeapon().bulletSpawner.transform.position,
+                Quaternion.LookRotation(-direction));
 
             emptyGun = false;
 
@@ -729,11 +729,11 @@ public class HandleShooting : MonoBehaviour
             Invoke("SniperShootEffect", 0.6f);
 
             // The InputHandler must sit on the same GameObject as this component.
-            Ray rayOrigin = GetComponent<InputHandler>().sniperValues.SniperCameraObj.GetComponent<Camera>().ViewportPointToRay(new Vector3(0.5f, 0.5f, 0f));
+            Ray centreRay = GetComponent<InputHandler>().sniperValues.SniperCameraObj.GetComponent<Camera>().ViewportPointToRay(new Vector3(0.5f, 0.5f, 0f));
 
             // Range is unlimited and only layers in layerMask can be hit. When nothing is hit, no
             // damage is done and no impact effect plays.
-            if (Physics.Raycast(rayOrigin, out hit, Mathf.Infinity, (int)layerMask))
+            if (Physics.Raycast(centreRay, out hit, Mathf.Infinity, layerMask))
             {
 
 
@@ -745,8 +745,8 @@ public class HandleShooting : MonoBehaviour
         else
         {
             // Unscoped shots go from the muzzle toward the IK look position.
-            Vector3 target = IK_Handler_Player.Instance.targetLookPos - bulletSpawnPoint.position;
-            if (Physics.Raycast(bulletSpawnPoint.position, target, out hit, Mathf.Infinity, (int)layerMask))
+            Vector3 aimDirection = IK_Handler_Player.Instance.targetLookPos - bulletSpawnPoint.position;
+            if (Physics.Raycast(bulletSpawnPoint.position, aimDirection, out hit, Mathf.Infinity, layerMask))
             {
 
                 ShootingBehaviour(hit);
@@ -801,7 +801,7 @@ public class HandleShooting : MonoBehaviour
         {
             RaycastHit leftHit;
 
-            if (Physics.Raycast(bulletSpawnPoint2.position, IK_Handler_Player.Instance.targetLookPos - bulletSpawnPoint2.position, out leftHit, Mathf.Infinity, (int)layerMask))
+            if (Physics.Raycast(bulletSpawnPoint2.position, IK_Handler_Player.Instance.targetLookPos - bulletSpawnPoint2.position, out leftHit, Mathf.Infinity, layerMask))
             {
                 if (leftHit.transform.gameObject.layer != 11)
                 {
