@@ -484,9 +484,7 @@ public class WeaponManager : MonoBehaviour
 	/// </summary>
 	public void UpdateCanvasBullets()
 	{
-        WeaponReferenceBase newWeapon1 = ReturnWeaponWithID(AvailableWeapons[WeaponIndex].weaponID);
-
-        SwitchWeaponWithTargetWeapon(newWeapon1);
+        SwitchWeaponWithTargetWeapon(ReturnWeaponWithID(AvailableWeapons[WeaponIndex].weaponID));
         CanvasWeaponText.GetComponent<Text>().text = ReturnCurrentWeapon().weaponStats.curBullets + "/" + ReturnCurrentWeapon().carryingAmmo;
     }
 
