@@ -248,11 +248,11 @@ public class RocketLauncher : MonoBehaviour
     /// Blast handler. The parameter is the rocket's own object and sets the centre of the 20-unit
     /// kill sphere. Alerting within 50 units happens before any deaths.
     /// </summary>
-    private void KillAtRange(GameObject col)
+    private void KillAtRange(GameObject rocket)
     {
         SoundForAlertingOtherEnemies();
         WeaponEffects.Instance.ExplosionEffect(transform.position);
-        Collider[] cols = Physics.OverlapSphere(col.transform.position, 20f);
+        Collider[] cols = Physics.OverlapSphere(rocket.transform.position, 20f);
         for (int i = 0; i < cols.Length; i++)
         {
             if (cols[i].GetComponent<CharacterStats>())
@@ -355,18 +355,18 @@ public class RocketLauncher : MonoBehaviour
     /// </summary>
     public void RemoveFromDogSigth(GameObject obj)
     {
-        GameObject Tar = obj.transform.GetComponent<CharacterStats>().gameObject;
-        if (Tar.gameObject == DogScript.Instance.Target)
+        GameObject character = obj.transform.GetComponent<CharacterStats>().gameObject;
+        if (character.gameObject == DogScript.Instance.Target)
         {
             DogScript.Instance.Target = null;
         }
-        if (Tar.gameObject == DogSigth.Instance.DogTarget)
+        if (character.gameObject == DogSigth.Instance.DogTarget)
         {
             DogSigth.Instance.DogTarget = null;
         }
-        if (DogSigth.trackingTargets.Contains(Tar.GetComponent<CharacterStats>()) == true)
+        if (DogSigth.trackingTargets.Contains(character.GetComponent<CharacterStats>()))
         {
-            DogSigth.trackingTargets.Remove(Tar.GetComponent<CharacterStats>());
+            DogSigth.trackingTargets.Remove(character.GetComponent<CharacterStats>());
         }
     }
     private void BoolTrue()
