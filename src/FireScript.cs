@@ -94,31 +94,31 @@ public class FireScript : MonoBehaviour
             {
                 // The request is consumed at once, so one Fire request produces one shot.
                 Fire = false;
-                GameObject tempSA;
+                GameObject shell;
 
                 // When aiming, the shell starts at the aim camera's pose so it flies along the
                 // view.
                 if (!TankButtonHandler.Instance.aimButtoninfo.Aim)
                 {
                     print("No Aim");
-                    tempSA = (GameObject)Instantiate(projectile, bulletSpawnPosition.transform.position, bulletSpawnPosition.transform.rotation);
+                    shell = Instantiate(projectile, bulletSpawnPosition.transform.position, bulletSpawnPosition.transform.rotation);
                     
                 }
                 else
                 {
                     print("Aim");
-                    tempSA = (GameObject)Instantiate(projectile, TankButtonHandler.Instance.aimButtoninfo.CameraObj.transform.position, TankButtonHandler.Instance.aimButtoninfo.CameraObj.transform.rotation);
+                    shell = Instantiate(projectile, TankButtonHandler.Instance.aimButtoninfo.CameraObj.transform.position, TankButtonHandler.Instance.aimButtoninfo.CameraObj.transform.rotation);
 
                 }
 
                 // An impulse changes velocity by force divided by the projectile's mass.
-                tempSA.GetComponent<Rigidbody>().AddForce(tempSA.transform.forward * force, ForceMode.Impulse);
+                shell.GetComponent<Rigidbody>().AddForce(shell.transform.forward * force, ForceMode.Impulse);
 
                 coolingdown = true;
                 recoil = true;
                 originalPos = false;
 
-                Instantiate(groundSmoke, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation);
+                Instantiate(groundSmoke, transform.position, transform.rotation);
 
                 if (fireSmoke)
                 {
