@@ -36,7 +36,7 @@ public class WeaponEffects : MonoBehaviour
     {
         if (Explosion)
         {
-            GameObject effect = (GameObject)Instantiate(Explosion, position, Quaternion.identity);
+            GameObject effect = Instantiate(Explosion, position, Quaternion.identity);
             Destroy(effect, EffectLifetime);
         }
     }
@@ -58,7 +58,7 @@ public class WeaponEffects : MonoBehaviour
             GameObject impact = flesh ? BloodImpact : SurfaceImpact;
             if (impact)
             {
-                GameObject effect = (GameObject)Instantiate(impact, point, facing);
+                GameObject effect = Instantiate(impact, point, facing);
                 Destroy(effect, EffectLifetime);
             }
         }
@@ -66,7 +66,7 @@ public class WeaponEffects : MonoBehaviour
         if (!noHole && !flesh && BulletHole)
         {
             // Lifted a little off the surface so it is not hidden inside it.
-            GameObject hole = (GameObject)Instantiate(BulletHole, point + normal * 0.01f, facing);
+            GameObject hole = Instantiate(BulletHole, point + normal * 0.01f, facing);
             hole.transform.parent = hitCollider.transform;
             Destroy(hole, EffectLifetime * 2);
         }
