@@ -70,7 +70,7 @@ public class PlayerAutoTargetSight : MonoBehaviour
                 TargetCursor.gameObject.SetActive(true);
                 // The cursor sits 1 unit above the target and is parented so it follows it; its
                 // facing is reset to the camera's every visible frame.
-                TargetCursor.transform.position = AutoTargetObj.transform.gameObject.transform.position + new Vector3(0,1f,0);
+                TargetCursor.transform.position = AutoTargetObj.transform.position + new Vector3(0,1f,0);
                 TargetCursor.transform.parent = AutoTargetObj.transform ;
                 TargetCursor.transform.rotation = FreeCameraLook.Instance.transform.rotation ;
             }
@@ -152,10 +152,10 @@ public class PlayerAutoTargetSight : MonoBehaviour
             target = null;
             if(AutoTargetObj.GetComponent<CharacterStats>())
             {
-                CharacterStats CS = AutoTargetObj.GetComponent<CharacterStats>();
-                if(trackingTargets.Contains(CS))
+                CharacterStats targetStats = AutoTargetObj.GetComponent<CharacterStats>();
+                if(trackingTargets.Contains(targetStats))
                 {
-                    trackingTargets.Remove(CS);
+                    trackingTargets.Remove(targetStats);
                 }
             }
             AutoTargetObj = null;
