@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using W = WeaponManager.WeaponReferenceBase;
 
-/// <summary>Jobs 30-37: the player driven by OptimizeCode, his weapons, the rocket, the bombs and the melee takedown.</summary>
+/// <summary>The player driven by OptimizeCode, his weapons, the rocket, the bombs and the melee takedown.</summary>
 public class PlayerWeaponsTests : Scene
 {
     const int PlayerLayer = 11, EnemyLayer = 15, WallLayer = 9;
@@ -241,7 +241,7 @@ public class PlayerWeaponsTests : Scene
         Engine.Frames(framesAfter);
     }
 
-    // ---- 30 ----
+    // ---- Frame driver and movement ----
 
     [Fact]
     public void PlayerStartsRunningAfterASecondMovesWithTheJoystickAndTheRunButtonSwitchesToWalk()
@@ -277,7 +277,7 @@ public class PlayerWeaponsTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    // ---- 31 ----
+    // ---- Loadout ----
 
     /// <summary>The weapon pool of the tests' levels: pistols first (picked by SWeaponSelectedIndex 1-5), then rifles.</summary>
     static readonly string[] Pool = { "Colt", "Walther", "Luger", "Mauser", "Makarov", "M4", "Thomson" };
@@ -304,7 +304,7 @@ public class PlayerWeaponsTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    // ---- 32 ----
+    // ---- Weapon switch and pickup ----
 
     [Fact]
     public void NextAndPreviousButtonsSwitchSlotsAndAPickedUpWeaponJoinsThem()
@@ -342,13 +342,13 @@ public class PlayerWeaponsTests : Scene
         Assert.True(pickup == null);
         Assert.Contains(rig.Weapon("M4"), rig.Weapons.AvailableWeapons);
         Assert.Equal(3, rig.Weapons.AvailableWeapons.Count);
-        // Issue 14 item 5: the pickup is taken in hand (it used to leave another gun there).
+        // The pickup is taken in hand.
         Assert.Equal("M4", rig.Weapons.ReturnCurrentWeapon().weaponID);
         Assert.Equal("25/20", rig.Ammo.text);
         Assert.Empty(Engine.Exceptions);
     }
 
-    // ---- 33 ----
+    // ---- Firing, ammo text, reload, empty gun ----
 
     [Fact]
     public void FireButtonShootsUpdatesTheAmmoTextAndKeepsFiringWhileHeld()
@@ -378,9 +378,8 @@ public class PlayerWeaponsTests : Scene
     }
 
     /// <summary>
-    /// Issue 7 rule: an empty magazine clicks on the first pull; the next pull reloads from the carried ammo,
-    /// or, with none carried, offers the ammo ad for 5 seconds. (StateManager.Reloading, set by the reload,
-    /// is cleared by nothing in src, so firing after a reload is not checked here.)
+    /// An empty magazine clicks on the first pull; the next pull reloads from the carried ammo, or, with none
+    /// carried, offers the ammo ad for 5 seconds.
     /// </summary>
     [Fact]
     public void EmptyMagazineClicksFirstThenReloadsFromCarriedAmmoOrOffersTheAd()
@@ -430,7 +429,7 @@ public class PlayerWeaponsTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    // ---- 34 ----
+    // ---- Hits ----
 
     [Fact]
     public void ShotAtAnEnemyInTheSightsDamagesItAndSetsItChasingThePlayer()
@@ -452,7 +451,7 @@ public class PlayerWeaponsTests : Scene
     }
 
     /// <summary>
-    /// Issue 7 rule: in a kill-all level a soldier killed by bullets lowers the counter once; shots into the
+    /// In a kill-all level a soldier killed by bullets lowers the counter once; shots into the
     /// body afterwards do not count again, and a soldier that raises the alarm (AlarmEnemies) is not counted.
     /// </summary>
     [Fact]
@@ -486,7 +485,7 @@ public class PlayerWeaponsTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>Issue 27 find 24: the reload button filled the magazine with rounds it did not carry.</summary>
+    /// <summary>The reload button fills the magazine only with the rounds carried.</summary>
     [Fact]
     public void ReloadButtonLoadsOnlyTheRoundsCarried()
     {
@@ -499,7 +498,7 @@ public class PlayerWeaponsTests : Scene
         Assert.Equal(15, rig.Shooting.curBullets);
     }
 
-    /// <summary>Issue 27 find 26: a wounding hit on a flesh collider took the living soldier off the map.</summary>
+    /// <summary>A wounding hit on a flesh collider leaves the living soldier on the map.</summary>
     [Fact]
     public void WoundingHitOnAFleshColliderKeepsTheSoldiersMapIcon()
     {
@@ -516,7 +515,7 @@ public class PlayerWeaponsTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>Issue 27 find 27: shooting a character with no EnemyAI threw; so did killing one with no map icon.</summary>
+    /// <summary>A character with no EnemyAI and no map icon is wounded and killed by shots without an error.</summary>
     [Fact]
     public void ShotsAtACharacterWithNoEnemyAIWoundAndKillIt()
     {
@@ -536,7 +535,7 @@ public class PlayerWeaponsTests : Scene
     }
 
     /// <summary>
-    /// Issue 27 find 29: a soldier killed by a headshot was counted again by a hit on his back. The headshot
+    /// A soldier killed by a headshot is not counted again by a hit on his back. The headshot
     /// reads the soldier at the scene's root, as spawned soldiers stand; one other soldier is left to kill.
     /// </summary>
     [Fact]
@@ -563,7 +562,7 @@ public class PlayerWeaponsTests : Scene
         Assert.Equal("0", left.text);
     }
 
-    // ---- 35 ----
+    // ---- Rocket ----
 
     /// <summary>The rocket prefab: a small solid ball with a body, a sound source and RocketLauncher.</summary>
     static GameObject RocketPrefab(Rig rig)
@@ -578,9 +577,9 @@ public class PlayerWeaponsTests : Scene
     }
 
     /// <summary>
-    /// Then, issue 14 item 6: with a picked-up pistol in each hand, the left gun's hit was read from the right
-    /// gun's ray; issue 20 item 1: the left gun aimed along the last rocket's line, back behind the player. It
-    /// aims from its own muzzle at the point the right gun aims at.
+    /// After the rocket kill, with a picked-up pistol in each hand, the left gun's hit is read from its own
+    /// ray, not the right gun's: it aims from its own muzzle at the point the right gun aims at, not along
+    /// the last rocket's line back behind the player.
     /// </summary>
     [Fact]
     public void BazookaLaunchesARocketThatKillsTheSoldierItHits()
@@ -613,13 +612,13 @@ public class PlayerWeaponsTests : Scene
         Engine.Frames(2);
         rig.Buttons.SecondGunButton();
         PressFire(rig);
-        // Issue 20 item 1: the left gun's ray ran along the rocket's backward direction.
+        // The left gun hits the soldier in front, not the one behind along the rocket's backward direction.
         Assert.Equal(100f - 40 - 50, front.health);
         Assert.Equal(100f, behind.health);
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>Issue 27 find 28: the rocket was spawned with its direction read as a quaternion.</summary>
+    /// <summary>The rocket is spawned facing along the line to the screen centre.</summary>
     [Fact]
     public void RocketLeavesTheLauncherFacingTheScreenCentre()
     {
@@ -633,7 +632,7 @@ public class PlayerWeaponsTests : Scene
         Assert.True(Vector3.Angle(rocket.transform.forward, aim - rocket.transform.position) < 2);
     }
 
-    /// <summary>Issue 8 item 4: one contact ran the blast twice, so each soldier in range was counted twice.</summary>
+    /// <summary>One contact runs the blast once, so each soldier in range is counted once.</summary>
     [Fact]
     public void RocketHittingAWallNearOneSoldierLowersTheKillAllCounterByOne()
     {
@@ -654,14 +653,14 @@ public class PlayerWeaponsTests : Scene
         Assert.True(near.dead);
         Assert.Equal(1, counter.Counter);
         Assert.Equal("1", left.text);
-        // Issue 14 item 4: a second rocket counted the body again.
+        // A second rocket does not count the body again.
         Object.Instantiate(rocket, new Vector3(0, 1.4f, 8), Quaternion.identity);
         Engine.Seconds(0.5f);
         Assert.Equal(1, counter.Counter);
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>Issue 8 item 5: the blast gave the soldiers the rocket's own CharacterStats (none) as target.</summary>
+    /// <summary>The blast gives the soldiers the player's CharacterStats as target.</summary>
     [Fact]
     public void RocketBlastTurnsTheSoldiersItHitsOnThePlayer()
     {
@@ -677,7 +676,7 @@ public class PlayerWeaponsTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    // ---- 36 ----
+    // ---- Timed bomb and remote bomb ----
 
     [Fact]
     public void TimedBombCountsDownAndBlastsAndTheRemoteBombBlastsOnTheButton()
@@ -714,7 +713,7 @@ public class PlayerWeaponsTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    // ---- 37 ----
+    // ---- Melee takedown ----
 
     [Fact]
     public void MeleeTakedownKillsTheSoldierInReachAndTheEndOfTheAnimationGivesControlBack()
