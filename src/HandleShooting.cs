@@ -1221,7 +1221,7 @@ public class HandleShooting : MonoBehaviour
                 Invoke("GameComplete", 3f);
             }
         }
-        else if (hit.transform.gameObject.gameObject.name == "mixamorig:Head"
+        else if (hit.transform.gameObject.name == "mixamorig:Head"
             && hit.transform.root.gameObject.GetComponent<CharacterStats>()
             && !hit.transform.root.
             gameObject.GetComponent<CharacterStats>().DogAttacking && hit.transform.root.GetComponent<CharacterStats>().health > 0)
@@ -1255,7 +1255,7 @@ public class HandleShooting : MonoBehaviour
             }
             RemoveFromDogSigth(hit.transform.root.gameObject);
         }
-        else if (hit.transform.gameObject.gameObject.layer == 28)
+        else if (hit.transform.gameObject.layer == 28)
         {
             PlayerAutoTargetSight.Instance.DisableAutoTarget();
             Destroy(hit.transform.parent.parent.GetComponent<Turret>());
@@ -1281,7 +1281,7 @@ public class HandleShooting : MonoBehaviour
             }
             Destroy(hit.transform.gameObject, 14);
         }
-        else if (hit.transform.gameObject.gameObject.layer == 29)
+        else if (hit.transform.gameObject.layer == 29)
         {
             if (PlayerAutoTargetSight.Instance.gameObject.activeInHierarchy && PlayerAutoTargetSight.Instance.AutoTargetObj == hit.transform.gameObject)
             {
@@ -1372,7 +1372,7 @@ public class HandleShooting : MonoBehaviour
             }
 
         }
-        else if (hit.transform.gameObject.gameObject.tag == "Flesh" && hit.transform.root.gameObject.GetComponent<CharacterStats>() && !hit.transform.root.gameObject.GetComponent<CharacterStats>().DogAttacking && hit.transform.root.GetComponent<CharacterStats>().health > 0)
+        else if (hit.transform.gameObject.tag == "Flesh" && hit.transform.root.gameObject.GetComponent<CharacterStats>() && !hit.transform.root.gameObject.GetComponent<CharacterStats>().DogAttacking && hit.transform.root.GetComponent<CharacterStats>().health > 0)
         {
             if (hit.transform.GetComponent<CharacterStats>() && hit.transform.GetComponent<CharacterStats>().MainObjective)
             {
@@ -1463,7 +1463,7 @@ public class HandleShooting : MonoBehaviour
                 }
             }
         }
-        else if (hit.transform.gameObject.gameObject.name == "EnemyBack")
+        else if (hit.transform.gameObject.name == "EnemyBack")
         {
             print("INSIDE ENEMY BACK");
             // The back collider does a fixed 50 damage to its parent and only while the parent is
