@@ -179,15 +179,15 @@ public class ButtonController :MonoBehaviour{
     {
         for (int i = 0; i < WeaponManager.Instance.GetComponent<WeaponManager>().AvailableWeapons.Count; i++)
         {
-            int bul = WeaponManager.Instance.GetComponent<WeaponManager>().AvailableWeapons[i].weaponStats.maxBullets;
-            int ca = WeaponManager.Instance.GetComponent<WeaponManager>().AvailableWeapons[i].maxAmmo;
+            int maxBullets = WeaponManager.Instance.GetComponent<WeaponManager>().AvailableWeapons[i].weaponStats.maxBullets;
+            int maxAmmo = WeaponManager.Instance.GetComponent<WeaponManager>().AvailableWeapons[i].maxAmmo;
 
             // Weapons with ID "Bozoka" get one loaded and one carried round, and the RPG model is
             // shown again. Every other weapon is filled to its own maximum.
             if (WeaponManager.Instance.GetComponent<WeaponManager>().AvailableWeapons[i].weaponID != "Bozoka")
             {
-                WeaponManager.Instance.GetComponent<WeaponManager>().AvailableWeapons[i].weaponStats.curBullets = bul;
-                WeaponManager.Instance.GetComponent<WeaponManager>().AvailableWeapons[i].carryingAmmo = ca;
+                WeaponManager.Instance.GetComponent<WeaponManager>().AvailableWeapons[i].weaponStats.curBullets = maxBullets;
+                WeaponManager.Instance.GetComponent<WeaponManager>().AvailableWeapons[i].carryingAmmo = maxAmmo;
             }
             else
             {
@@ -372,19 +372,19 @@ public class ButtonController :MonoBehaviour{
 
     public void RemoveFromDogSigth(GameObject obj)
     {
-        // go is obj itself whenever obj carries CharacterStats. obj must also carry EnemyAI.
-        GameObject go = obj.transform.GetComponent<CharacterStats>().gameObject;
-        if (go.gameObject == DogScript.Instance.Target)
+        // deadEnemy is obj itself whenever obj carries CharacterStats. obj must also carry EnemyAI.
+        GameObject deadEnemy = obj.transform.GetComponent<CharacterStats>().gameObject;
+        if (deadEnemy.gameObject == DogScript.Instance.Target)
         {
             DogScript.Instance.Target = null;
         }
-        if(go.gameObject == DogSigth.Instance.DogTarget)
+        if(deadEnemy.gameObject == DogSigth.Instance.DogTarget)
         {
             DogSigth.Instance.DogTarget = null;
         }
-        if (DogSigth.trackingTargets.Contains(go.GetComponent<CharacterStats>()))
+        if (DogSigth.trackingTargets.Contains(deadEnemy.GetComponent<CharacterStats>()))
         {
-            DogSigth.trackingTargets.Remove(go.GetComponent<CharacterStats>());
+            DogSigth.trackingTargets.Remove(deadEnemy.GetComponent<CharacterStats>());
         }
         if(obj.GetComponent<EnemyAI>().Head)
         obj.GetComponent<EnemyAI>().Head.GetComponent<CapsuleCollider>().enabled = false;
@@ -470,8 +470,8 @@ public class ButtonController :MonoBehaviour{
     public void TimeButton(){
         // The remaining slow-motion charges are stored only as the text of child 0, so that label
         // must always hold an integer or int.Parse throws.
-        int i = int.Parse(TimeButtonObj.transform.GetChild(0).GetComponent<Text>().text);
-        if ( i> 0)
+        int charges = int.Parse(TimeButtonObj.transform.GetChild(0).GetComponent<Text>().text);
+        if ( charges> 0)
         {
             if (TimeSlow == false)
             {
@@ -497,8 +497,8 @@ public class ButtonController :MonoBehaviour{
                     }
                 }
                 //  set  slowtime-  1
-                i--;
-                TimeButtonObj.transform.GetChild(0).GetComponent<Text>().text = i.ToString();
+                charges--;
+                TimeButtonObj.transform.GetChild(0).GetComponent<Text>().text = charges.ToString();
                 TImeSlowButtonPressed = true;
                 TimeSlowFunction();
 
