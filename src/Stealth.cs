@@ -140,7 +140,6 @@ public class Stealth : MonoBehaviour
                 EnemyPosition.GetComponent<CapsuleCollider>().enabled = false;
                 EnemyPosition.GetComponent<NavMeshAgent>().enabled = false;
                 StealthAnimationStart();
-                Vector3 enemyDir = EnemyPosition.transform.forward * 1;
                 // 0 is the strangle, 1 the first knife kill, anything else the second knife kill.
                 // Value 1 plays no camera clip here and leaves the player where the approach
                 // stopped.
@@ -482,30 +481,30 @@ public class Stealth : MonoBehaviour
     /// </summary>
     public void RemoveFromDogSigth(GameObject obj)
     {
-        GameObject obj2 = obj.transform.GetComponent<CharacterStats>().gameObject;
-        if (obj2.gameObject == DogScript.Instance.Target)
+        GameObject deadEnemy = obj.transform.GetComponent<CharacterStats>().gameObject;
+        if (deadEnemy.gameObject == DogScript.Instance.Target)
         {
             DogScript.Instance.Target = null;
         }
 
-        if (obj2.gameObject == DogSigth.Instance.DogTarget)
+        if (deadEnemy.gameObject == DogSigth.Instance.DogTarget)
         {
             DogSigth.Instance.DogTarget = null;
         }
 
-        if (DogSigth.trackingTargets.Contains(obj2.GetComponent<CharacterStats>()))
+        if (DogSigth.trackingTargets.Contains(deadEnemy.GetComponent<CharacterStats>()))
         {
-            DogSigth.trackingTargets.Remove(obj2.GetComponent<CharacterStats>());
+            DogSigth.trackingTargets.Remove(deadEnemy.GetComponent<CharacterStats>());
         }
 
         // Target clearing and the move to the Default layer happen only when EnemyAI.PlayerSoldr
         // exists.
         if (EnemyAI.PlayerSoldr)
         {
-            EnemyAI.PlayerSoldr.GetComponentInChildren<EnemySightSphere>().RemoveFromPlayerSoldier(obj2.transform.gameObject);
+            EnemyAI.PlayerSoldr.GetComponentInChildren<EnemySightSphere>().RemoveFromPlayerSoldier(deadEnemy.transform.gameObject);
             EnemyAI.PlayerSoldr.GetComponent<EnemyAI>().target = null;
             print("NULLING THE TARGET");
-            obj2.gameObject.layer = LayerMask.NameToLayer("Default");
+            deadEnemy.gameObject.layer = LayerMask.NameToLayer("Default");
         }
     }
     void DisableEnemyGun()
