@@ -165,14 +165,14 @@ public class StateManager : MonoBehaviour
         if (vaulting && !VaultComplete)
         {
             BezierCurve curve =(climb)? climbCurve : vaultCurve;
-            float p = curve.length;
+            float curveLength = curve.length;
             float animationSpeed = AnimationControl.Instance.anim.GetFloat("CurveSpeed");
  
             // The step is speed times frame time divided by curve length, so the player moves at a
             // fixed distance rate. A vault uses 6 units per second. With length 3 and deltaTime
             // 0.02, each frame adds 0.04, which covers the curve in about 25 frames.
-            float tt = ((climb)? animationSpeed* 4 : 6) * Time.deltaTime / p;
-            percentage += tt;
+            float step = ((climb)? animationSpeed* 4 : 6) * Time.deltaTime / curveLength;
+            percentage += step;
             if(percentage > 1)
             {
                 // Once past the end, the collider turns solid and VaultComplete stops further
