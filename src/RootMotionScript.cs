@@ -12,9 +12,9 @@ public class RootMotionScript : MonoBehaviour
     {
         if (GetComponent<Animator>())
         {
-            Vector3 velocity = transform.position;
-            velocity.z += 10 * Time.deltaTime;
-            transform.position = velocity;
+            Vector3 position = transform.position;
+            position.z += 10 * Time.deltaTime;
+            transform.position = position;
 
         }
     }
