@@ -43,10 +43,10 @@ public class PainDirectionIndicator : MonoBehaviour
     /// <summary>
     /// Shows the arrow and schedules it to hide 2 seconds later.
     /// </summary>
-    public void PointArrow(GameObject obj) 
+    public void PointArrow(GameObject attacker) 
     {
         arrow.gameObject.SetActive(true);
-        Target = obj;
+        Target = attacker;
         DeactiveArrow();
     }
 }
