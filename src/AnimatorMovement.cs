@@ -272,9 +272,9 @@ public class AnimatorMovement : MonoBehaviour {
     void PlayMeleeSound () {
         character.weaponsController.PlayMeleeSound();
         // Every listed character except this one loses the full damage once per call.
-        foreach (var i in character.weaponsController.currentFirearm.meleeWeapon.availableCharacters) {
-            if (i != character) {
-                i.ragdoll.health -= character.weaponsController.currentFirearm.meleeWeapon.damage;
+        foreach (var other in character.weaponsController.currentFirearm.meleeWeapon.availableCharacters) {
+            if (other != character) {
+                other.ragdoll.health -= character.weaponsController.currentFirearm.meleeWeapon.damage;
             }
         }
     }
