@@ -264,8 +264,8 @@ public class DogScript : MonoBehaviour
     {
         BloodEffect.Play();
         // Steps the dog 0.4 units back along its own local Z before the jump clip.
-        Vector3 forward = transform.TransformDirection(new Vector3(0, 0, -.4f));
-        transform.position += forward;
+        Vector3 backStep = transform.TransformDirection(new Vector3(0, 0, -.4f));
+        transform.position += backStep;
         print("Attack Func");
         GetComponent<Animation>().PlayQueued("Attack Jump", QueueMode.CompleteOthers);
         Invoke("KillEnemy", GetComponent<Animation>().GetClip("Attack Jump").length);
