@@ -327,7 +327,7 @@ public class PlayerActionsTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>Issue 27 find 10: a locked soldier hidden behind a wall kept the cursor on him and the crosshair off.</summary>
+    /// <summary>Once a locked soldier is hidden behind a wall, the cursor leaves him and the crosshair comes back.</summary>
     [Fact]
     public void AutoTargetCursorGoesBackToTheCrosshairWhenTheTargetIsHidden()
     {
@@ -350,7 +350,7 @@ public class PlayerActionsTests : Scene
         Assert.True(r.Sight.CursorObj.activeSelf);
     }
 
-    /// <summary>Issue 27 find 5: the dog's attack button, hidden during a stealth kill, never came back for the target it held.</summary>
+    /// <summary>The dog's attack button, hidden during a stealth kill, comes back for the target it still holds.</summary>
     [Fact]
     public void DogAttackButtonComesBackAfterAStealthKill()
     {
@@ -506,7 +506,7 @@ public class PlayerActionsTests : Scene
         Assert.Equal(1f, r.Anim.GetLayerWeight(3));
         Assert.True(r.Anim.GetCurrentAnimatorStateInfo(3).IsName("Pistol_Equip"));
 
-        // Issue 20 item 2: standing, the second tap puts the pistol away.
+        // Standing, the second tap puts the pistol away.
         r.Buttons.SecondGunButton();
         Assert.True(r.Anim.GetCurrentAnimatorStateInfo(3).IsName("Pistol_UnEquip"));
         Assert.False(IK_Handler_Player.TwoHandedWeapon);
@@ -660,8 +660,6 @@ public class PlayerActionsTests : Scene
         Assert.Equal(0f, anim.lookAtWeight);
         Assert.Empty(Engine.Exceptions);
     }
-
-    // ---- 22 (bomb point) ----
 
     [Fact]
     public void ReachingTheBombPointPlantsTheBombAndItsBlastOpensTheNextPoint()
