@@ -20,7 +20,6 @@ public class MenuScreensTests : Scene
         return t;
     }
 
-    // Job 10
     [Fact]
     public void LegacyStageGridOpensStagesUpToTheSavedProgressAndATapLoadsTheOpenStage()
     {
@@ -92,7 +91,7 @@ public class MenuScreensTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    // Job 11, and the slip of issue 8 item 1 (Awake set the music toggle from TwoShoot).
+    // Awake sets the music toggle from the stored Music choice, not from TwoShoot.
     [Fact]
     public void SettingsShowTheStoredChoicesAndEachButtonFlipsItsSetting()
     {
@@ -135,7 +134,6 @@ public class MenuScreensTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    // Job 12
     [Fact]
     public void AimSliderShowsTheSavedSensitivityAndStoresTheNewOne()
     {
@@ -155,7 +153,6 @@ public class MenuScreensTests : Scene
         Assert.Equal(0.3f, PlayerPrefs.GetFloat("Aim"));
     }
 
-    // Job 13
     [Fact]
     public void NewPlayerGetsTwoHundredPointsAndOnlyAWatchedAdEarnsTwoHundredMore()
     {
@@ -196,7 +193,7 @@ public class MenuScreensTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    // Job 14, and issue 13: nothing changed the weapon, stored the loadout or cleared Up/Down (the bars froze).
+    // The arrows change the weapon and SelectWeapon stores the loadout; the stat bars settle on each weapon shown.
     [Fact]
     public void WeaponSelectionBrowsesAndStoresTheLoadoutWhileTheStatBarsSettleOnEachShownWeapon()
     {
@@ -251,7 +248,6 @@ public class MenuScreensTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    // Job 15
     [Fact]
     public void QuitOverlayKeepsTheHudAndCompleteOverlayHidesItWhileAStaleFlagIsCleared()
     {
@@ -280,7 +276,6 @@ public class MenuScreensTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    // Job 16
     [Fact]
     public void SoundEffectsPlayTheirClipsAndTheSlowMotionSoundsFollowInOrder()
     {
@@ -335,7 +330,6 @@ public class MenuScreensTests : Scene
         Assert.True(fx.audioSource.isPlaying);
     }
 
-    // Job 17
     [Fact]
     public void FpsCounterShowsTheFrameRateAndRightClickCyclesTheCrosshair()
     {

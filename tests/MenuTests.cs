@@ -28,8 +28,6 @@ public class MenuTests : Scene
         Assert.True(canvas.enabled);
     }
 
-    // ---- job 2..9 ----
-
     [Fact]
     public void LocalisedTextShowsTheKeysTextAndShowsItAgainWhenTheLanguageChanges()
     {
@@ -306,7 +304,7 @@ public class MenuTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    // ---- rules (issue 7) ----
+    // ---- rules ----
 
     [Fact]
     public void LockedStagesShowTheLockFromLevelCompletedAndTheirPickOnlyClicks()
