@@ -21,28 +21,28 @@ public class RandomTextAtLoading : MonoBehaviour
     {
         // The int overload excludes the maximum, giving 0 to 5. Cases 0 and 3 share the No Ads
         // hint, so it shows twice as often.
-        int xx = Random.Range(0, 6);
-        if (xx == 0)
+        int hint = Random.Range(0, 6);
+        if (hint == 0)
         {
             GetComponent<Text>().text = "Hint : Remove Ads by pressing the No Ads button.";
         }
-        if (xx == 1)
+        if (hint == 1)
         {
             GetComponent<Text>().text = "Hint : Rotate Camera by dragging finger on screen.";
         }
-        if (xx == 2)
+        if (hint == 2)
         {
             GetComponent<Text>().text = "Hint : Slow time if your need less sensitivity.";
         }
-        if (xx == 3)
+        if (hint == 3)
         {
             GetComponent<Text>().text = "Hint : Remove Ads by pressing the No Ads button.";
         }
-        if (xx == 4)
+        if (hint == 4)
         {
             GetComponent<Text>().text = "Hint : You can adjust game graphics manually.";
         }
-        if (xx == 5)
+        if (hint == 5)
         {
             GetComponent<Text>().text = "Hint : You can adjust game difficulty.";
         }
