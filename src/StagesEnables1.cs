@@ -264,8 +264,8 @@ public class StagesEnables1 : MonoBehaviour
 	/// </summary>
 	void ChaneOpacity(Transform Obj)
 	{
-		Color Opacity = Obj.GetComponent<GUITexture>().GetComponent<GUITexture> ().color;
+		Color Opacity = Obj.GetComponent<GUITexture> ().color;
 		Opacity.a = 0.4f;
-		Obj.GetComponent<GUITexture>().GetComponent<GUITexture>().color = Opacity;
+		Obj.GetComponent<GUITexture>().color = Opacity;
 	}
 }
