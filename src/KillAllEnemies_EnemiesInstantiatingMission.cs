@@ -79,7 +79,7 @@ public class KillAllEnemies_EnemiesInstantiatingMission : MonoBehaviour {
 			
 			// chasing the player
 			EnemiesManager.RunUpdate = false; 
-			EnemyObj = Instantiate (InstantiateEnemyObj, enemiesInstantiation [Index].PositionsOfInstantiation [i].transform.position, Quaternion.identity) as GameObject;
+			EnemyObj = Instantiate (InstantiateEnemyObj, enemiesInstantiation [Index].PositionsOfInstantiation [i].transform.position, Quaternion.identity);
 			// With no PlayerControl instance, enemies target ifMachineGunner instead.
 			if (PlayerControl.Instance != null) {
 				EnemyObj.GetComponent<EnemyAI> ().target = PlayerControl.Instance.GetComponent<CharacterStats> ();
