@@ -5,7 +5,7 @@ public class CameraPositioningAccordingToDialogue : MonoBehaviour
    
     int counter=0;
     public GameObject[] DialoguePositions;
-    int num = 0;
+    int firstPositionCount = 0;
     void Start()
     {
         // A missing key reads as 0, so this branch also runs on first launch.
@@ -38,7 +38,7 @@ public class CameraPositioningAccordingToDialogue : MonoBehaviour
         {
 
             DialoguePositions[0].gameObject.SetActive(true);
-            num++;
+            firstPositionCount++;
         }
 
     }
