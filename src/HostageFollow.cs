@@ -66,8 +66,8 @@ public class HostageFollow : MonoBehaviour
                     Target = Player;
                 else 
                 {
-                    Vector3 distance = transform.position - Target.transform.position;
-                    if (Vector3.Dot(Target.transform.TransformDirection(Vector3.forward), distance) > 0)
+                    Vector3 fromTarget = transform.position - Target.transform.position;
+                    if (Vector3.Dot(Target.transform.TransformDirection(Vector3.forward), fromTarget) > 0)
                     {
                         Target = PlayerBack;
                     }
@@ -169,8 +169,8 @@ public class HostageFollow : MonoBehaviour
                         Target = Player;
                     else
                     {
-                        Vector3 distance = transform.position - Target.transform.position;
-                        if (Vector3.Dot(Target.transform.TransformDirection(Vector3.forward), distance) > 0)
+                        Vector3 fromTarget = transform.position - Target.transform.position;
+                        if (Vector3.Dot(Target.transform.TransformDirection(Vector3.forward), fromTarget) > 0)
                         {
                             Target = PlayerBack;
                         }
@@ -255,10 +255,10 @@ public class HostageFollow : MonoBehaviour
         // Skipping near-zero offsets avoids a zero look direction.
         if ((destination - transform.position).magnitude < 0.1f)
             return;
-        Quaternion rot1 = Quaternion.LookRotation((destination - transform.position).normalized);
+        Quaternion lookRotation = Quaternion.LookRotation((destination - transform.position).normalized);
         // Turns a fraction of the remaining angle each frame. At AgentrotSpeed 5 and 60 fps that
         // is about 8%.
-        transform.rotation = Quaternion.Slerp(transform.rotation, rot1, Time.deltaTime * AgentrotSpeed);
+        transform.rotation = Quaternion.Slerp(transform.rotation, lookRotation, Time.deltaTime * AgentrotSpeed);
 
     }
     bool pathComplete()
