@@ -94,7 +94,7 @@ public class SoundEffectsHelper : MonoBehaviour {
 	/// Current step in the six-step enemy callout cycle, from 0 to 5. EnemySpotPlayer and
 	/// EnableEnemySounds share it.
 	/// </summary>
-	int random = 0;
+	int calloutStep = 0;
 
 	void Awake()
 	{
@@ -425,7 +425,7 @@ public class SoundEffectsHelper : MonoBehaviour {
 	private void MakeSound2(AudioClip originalClip)
 	{
 		// StartCoroutine runs EnableEnemySounds up to its first yield straight away. That sets
-		// EnemySounds to true and advances random before the next line sets the flag back to
+		// EnemySounds to true and advances calloutStep before the next line sets the flag back to
 		// false.
 		HandlingEnemySounds (); 
 
@@ -548,35 +548,35 @@ public class SoundEffectsHelper : MonoBehaviour {
 	public void EnemySpotPlayer()
 	{
 		// Plays six callouts in a fixed order and wraps from the last back to the first.
-		if(random == 0)
+		if(calloutStep == 0)
 		{
 			Instance.GetDownEffect2();
-			random = 1;
+			calloutStep = 1;
 		}
-		else if(random == 1)
+		else if(calloutStep == 1)
 		{
 			Instance.GoThereEffect2();
-			random = 2;
+			calloutStep = 2;
 		}
-		else if(random == 2)
+		else if(calloutStep == 2)
 		{
 			Instance.CircleParameterEffect2();
-			random = 3;
+			calloutStep = 3;
 		}
-		else if(random == 3)
+		else if(calloutStep == 3)
 		{
 			Instance.OpenFireEffect2();
-			random = 4;
+			calloutStep = 4;
 		}
-		else if(random == 4)
+		else if(calloutStep == 4)
 		{
 			Instance.no_c_noEffect2();
-			random = 5;
+			calloutStep = 5;
 		}
 		else
 		{
 			Instance.cc_de_yaEffect2();
-			random = 0;
+			calloutStep = 0;
 		}
 	}
 
@@ -590,39 +590,39 @@ public class SoundEffectsHelper : MonoBehaviour {
 		EnemySounds = true;
 		// Incremented before the wait, so one step is skipped. From 0, the callout 8 seconds later
 		// is GoThere rather than GetDown.
-		random++;
+		calloutStep++;
 		yield return new  WaitForSeconds(8f); 
 
 
-		if(random == 0)
+		if(calloutStep == 0)
 		{
 			GetDownEffect();
-			random = 1;
+			calloutStep = 1;
 		}
-		else if(random == 1)
+		else if(calloutStep == 1)
 		{
 			GoThereEffect();
-			random = 2;
+			calloutStep = 2;
 		}
-		else if(random == 2)
+		else if(calloutStep == 2)
 		{
 			CircleParameterEffect();
-			random = 3;
+			calloutStep = 3;
 		}
-		else if(random == 3)
+		else if(calloutStep == 3)
 		{
 			OpenFireEffect();
-			random = 4;
+			calloutStep = 4;
 		}
-		else if(random == 4)
+		else if(calloutStep == 4)
 		{
 			no_c_noEffect();
-			random = 5;
+			calloutStep = 5;
 		}
 		else
 		{
 			cc_de_yaEffect();
-			random = 0;
+			calloutStep = 0;
 		}
 	}
 
