@@ -170,7 +170,7 @@ public class LevelFlowTests : Scene
         return c;
     }
 
-    // ---- 18. Level setup ----
+    // ---- Level setup ----
 
     [Fact]
     public void LevelSetupShowsTheChosenLevelPlacesThePlayerAndSetsSkyAndEnemyRange()
@@ -206,7 +206,7 @@ public class LevelFlowTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    // ---- 19. Intro dialogue ----
+    // ---- Intro dialogue ----
 
     [Fact]
     public void IntroDialogueTypesTheLevelsLinesMovesTheCameraAndHandsOverToTheTutorial()
@@ -275,7 +275,7 @@ public class LevelFlowTests : Scene
         Assert.Equal(110f, d.MainCameraObj.GetComponent<Camera>().farClipPlane);
     }
 
-    // ---- 20. Tutorial ----
+    // ---- Tutorial ----
 
     [Fact]
     public void TutorialShowsTheStepHintsAndTheCoverStepCompletesTheLevelOnce()
@@ -336,7 +336,7 @@ public class LevelFlowTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    // ---- 21. Cutscenes ----
+    // ---- Cutscenes ----
 
     [Fact]
     public void CutsceneSkipButtonShowsOnceTheCutsceneWasSeenAndSkippingSwapsTheObjects()
@@ -376,7 +376,7 @@ public class LevelFlowTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    // ---- 22. Objective points ----
+    // ---- Objective points ----
 
     [Fact]
     public void ReachingAPointOpensTheNextAndTheLastPointCompletesTheLevel()

@@ -99,7 +99,7 @@ public class ObjectivesTests : Scene
         return t;
     }
 
-    // ---- 23. Kill-all counters ----
+    // ---- Kill-all counters ----
 
     [Fact]
     public void KillAllCounterCountsDownEachGunAndCompletesTheLevelAfterTheLast()
@@ -196,7 +196,7 @@ public class ObjectivesTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    // ---- 24. Camera, egg, tank, tanker, dino counters ----
+    // ---- Camera, egg, tank, tanker, dino counters ----
 
     /// <summary>A sweeping guard camera: its model (child 0), lights, alarm, field of view and hidden wreck.</summary>
     static SurvalanceCamera GuardCamera(Transform parent)
@@ -339,7 +339,7 @@ public class ObjectivesTests : Scene
         Assert.Equal(0, PlayerPrefs.GetInt("Level20Completed"));
     }
 
-    // ---- 25. Dino cage gate ----
+    // ---- Dino cage gate ----
 
     [Fact]
     public void CageGateStartsOnlyForAPlayerComingFromBehind()
@@ -364,7 +364,7 @@ public class ObjectivesTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    // ---- 26. Level complete and game over ----
+    // ---- Level complete and game over ----
 
     [Fact]
     public void LevelCompleteShowsItsOverlayAndStoresTheStageSoTheNextOneOpens()
@@ -411,7 +411,7 @@ public class ObjectivesTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    // ---- 27. Player death ----
+    // ---- Player death ----
 
     [Fact]
     public void PlayerDeathStopsThePlayerDriverPlaysTheDeathAndShowsGameOver()
@@ -454,7 +454,7 @@ public class ObjectivesTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    // ---- 29. Start-up object swaps and objective models ----
+    // ---- Start-up object swaps and objective models ----
 
     [Fact]
     public void StartUpSwapsObjectsAndAShotTankerTurnsToAWreckAndTicksItsObjective()
@@ -515,7 +515,7 @@ public class ObjectivesTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    // ---- 28. Enemy waves ----
+    // ---- Enemy waves ----
 
     /// <summary>The soldier prefab: kept under an inactive holder, as an asset it is not live in the level.</summary>
     static GameObject SoldierPrefab()
