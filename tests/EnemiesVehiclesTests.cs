@@ -144,7 +144,7 @@ public class EnemiesVehiclesTests : Scene
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>Issue 27 find 2: the shell's sound played at the origin of the object it landed on.</summary>
+    /// <summary>The shell's sound plays where the shell lands, not at the origin of the object it landed on.</summary>
     [Fact]
     public void BulletCasingSoundsWhereItLands()
     {
