@@ -88,7 +88,7 @@ public class BodyPartDetector : MonoBehaviour {
 
     void RefreshAllBodyPartAlive () {
         // This is a snapshot taken at Awake, so body parts created later are never tested.
-        allBodyPartAlive = FindObjectsOfType<BodyPartAlive>() as BodyPartAlive[];
+        allBodyPartAlive = FindObjectsOfType<BodyPartAlive>();
     }
 
 }

@@ -676,7 +676,7 @@ public class EnemyAI : MonoBehaviour
         if (!PlayerSoldier)
         {
             //enemy see target
-            if (Physics.Raycast(startPos, dirToTargetStartPos + Vector3.up, out hit, sightRange, (int)excludeLayers))
+            if (Physics.Raycast(startPos, dirToTargetStartPos + Vector3.up, out hit, sightRange, excludeLayers))
             {
                 if (hit.transform.GetComponent<CharacterStats>() && target)
                 {
@@ -696,7 +696,7 @@ public class EnemyAI : MonoBehaviour
             #region Player_AI
 
             //player enemy see target body
-            if (Physics.Raycast(startPos, dirToTargetStartPos + new Vector3(0, 1.8f, 0), out hit, sightRange, (int)excludeLayers))
+            if (Physics.Raycast(startPos, dirToTargetStartPos + new Vector3(0, 1.8f, 0), out hit, sightRange, excludeLayers))
             {
                 Debug.DrawRay(startPos, dirToTargetStartPos + new Vector3(0, 1.8f, 0), Color.red, Mathf.Infinity);
 
@@ -719,7 +719,7 @@ public class EnemyAI : MonoBehaviour
             }
 
             //player enemy see target head
-            if (Physics.Raycast(startPos, dirToTargetStartPos + Vector3.up, out hit, sightRange, (int)excludeLayers))
+            if (Physics.Raycast(startPos, dirToTargetStartPos + Vector3.up, out hit, sightRange, excludeLayers))
             {
                 Debug.DrawRay(startPos, dirToTargetStartPos + Vector3.up, Color.red, Mathf.Infinity);
 

@@ -50,7 +50,7 @@ public class EnemyFireScript : MonoBehaviour
             Fire = false;
             cooldownTimer = cooldown;
 
-            GameObject shell = (GameObject)Instantiate(projectile, bulletSpawnPosition.transform.position, bulletSpawnPosition.transform.rotation);
+            GameObject shell = Instantiate(projectile, bulletSpawnPosition.transform.position, bulletSpawnPosition.transform.rotation);
             if (shell.GetComponent<Rigidbody>())
             {
                 shell.GetComponent<Rigidbody>().AddForce(shell.transform.forward * force, ForceMode.Impulse);
