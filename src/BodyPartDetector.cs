@@ -31,37 +31,37 @@ public class BodyPartDetector : MonoBehaviour {
     void Update () {
         bool canISeeSomeone = false;
 
-        foreach (var i in allBodyPartAlive) {
+        foreach (var bodyPart in allBodyPartAlive) {
             RaycastHit hit;
-            var targetDirection = i.transform.position - transform.position;
-            var viewportPoint = theCamera.WorldToViewportPoint(i.transform.position);
+            var targetDirection = bodyPart.transform.position - transform.position;
+            var viewportPoint = theCamera.WorldToViewportPoint(bodyPart.transform.position);
             bool isVisibleBodyPart;
             // Only parts inside the view rectangle and in front of the camera are tested.
             if (viewportPoint.x > 0 && viewportPoint.x < 1 && viewportPoint.y > 0 && viewportPoint.y < 1 && viewportPoint.z > 0) {
                 if (Physics.Raycast(transform.position, targetDirection, out hit, Mathf.Infinity, mask)) {
                     // A part counts as visible only if the first hit on mask is its own collider,
                     // so anything nearer hides it.
-                    if (hit.collider.gameObject == i.gameObject) {
+                    if (hit.collider.gameObject == bodyPart.gameObject) {
                         isVisibleBodyPart = true;
-                        if (!visibleBodyParts.Contains(i)) {
-                            visibleBodyParts.Add(i);
+                        if (!visibleBodyParts.Contains(bodyPart)) {
+                            visibleBodyParts.Add(bodyPart);
                         }
                     } else {
                         isVisibleBodyPart = false;
-                        if (visibleBodyParts.Contains(i)) {
-                            visibleBodyParts.Remove(i);
+                        if (visibleBodyParts.Contains(bodyPart)) {
+                            visibleBodyParts.Remove(bodyPart);
                         }
                     }
                 } else {
                     isVisibleBodyPart = false;
-                    if (visibleBodyParts.Contains(i)) {
-                        visibleBodyParts.Remove(i);
+                    if (visibleBodyParts.Contains(bodyPart)) {
+                        visibleBodyParts.Remove(bodyPart);
                     }
                 }
             } else {
                 isVisibleBodyPart = false;
-                if (visibleBodyParts.Contains(i)) {
-                    visibleBodyParts.Remove(i);
+                if (visibleBodyParts.Contains(bodyPart)) {
+                    visibleBodyParts.Remove(bodyPart);
                 }
             }
 
