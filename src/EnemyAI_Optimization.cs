@@ -17,9 +17,9 @@ public class EnemyAI_Optimization : MonoBehaviour {
 
 	void startCor ()
     {
-    		StartCoroutine(update());
+    		StartCoroutine(TickEnemies());
     }
-    IEnumerator update()
+    IEnumerator TickEnemies()
     {
     	for (int i = 0; i < Enemies.Length; i++)
 			{	
@@ -28,7 +28,7 @@ public class EnemyAI_Optimization : MonoBehaviour {
 				}
 			}
     	yield return new WaitForSeconds(0.03f);
-    	StartCoroutine(update());
+    	StartCoroutine(TickEnemies());
     
     }
 }
