@@ -81,7 +81,6 @@ public class EnemyTankController : MonoBehaviour
         wheels = new WheelData[LeftChainCollider.Length + rightChainCollider.Length];
 
         int idx = 0;
-        idx = 0;
         // LeftChainWheel and leftTrackBones are read with the collider's index, so they must be at
         // least as long as LeftChainCollider.
         for (int i = 0; i < LeftChainCollider.Length; i++)
