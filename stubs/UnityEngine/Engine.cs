@@ -262,7 +262,6 @@ namespace UnityEngine
         {
             if (c is MonoBehaviour b)
             {
-                if (b.awakened && !b.go.destroyed && b.go.activeInHierarchy && b.enabled && !(c.go.components.Count > 0 && c.go.destroyed)) { }
                 b.StopAllCoroutines();
                 invokes.RemoveAll(i => i.owner == b);
                 if (b.awakened) CallMessage(b, "OnDestroy");
@@ -333,8 +332,7 @@ namespace UnityEngine
                 finally { scriptDepth--; }
                 if (c.done) return;
                 if (!moved) { c.stack.Pop(); continue; }
-                object y = c.stack.Peek().Current;
-                switch (y)
+                switch (c.stack.Peek().Current)
                 {
                     case WaitForSeconds w: { float at = Time.time + w.seconds; c.waitUntil = () => Time.time >= at - 1e-5f; return; }
                     case IEnumerator nested: c.stack.Push(nested); continue;
