@@ -27,7 +27,6 @@ namespace UnityEngine
         public static Camera[] allCameras => Enabled().OrderBy(c => c.depth).ToArray();
         public static int allCamerasCount => Enabled().Count();
         static IEnumerable<Camera> Enabled() => Engine.AllObjects().SelectMany(g => g.components.OfType<Camera>()).Where(c => c.isActiveAndEnabled);
-        internal static void ResetState() => RenderSettings.ResetState();
 
         public Rect pixelRect => new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height);
         public int pixelWidth => (int)pixelRect.width;
