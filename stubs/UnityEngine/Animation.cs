@@ -181,8 +181,8 @@ namespace UnityEngine
             if (same && (fade || float.IsNegativeInfinity(time))) return;
             float t = float.IsNegativeInfinity(time) ? 0 : time * s.length;
             if (same) { l.time = t; return; }
-            var old = l.current; bool wasEntered = l.entered;
-            if (old != null && wasEntered) foreach (var b in old.behaviours.ToList()) b.OnStateExit(this, Info(layer), layer);
+            var old = l.current;
+            if (old != null && l.entered) foreach (var b in old.behaviours.ToList()) b.OnStateExit(this, Info(layer), layer);
             l.current = s; l.time = t; l.entered = true;
             foreach (var b in s.behaviours.ToList()) b.OnStateEnter(this, Info(layer), layer);
         }

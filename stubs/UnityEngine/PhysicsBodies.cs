@@ -244,8 +244,7 @@ namespace UnityEngine
             var hits = Physics.Cast(transform.TransformPoint(center), -transform.up, suspensionDistance + radius, Physics.DefaultRaycastLayers,
                 QueryTriggerInteraction.Ignore, c => body != null && c.attachedRigidbody == body);
             if (hits.Count == 0) return false;
-            var h = hits[0];
-            hit = new WheelHit { point = h.point };
+            hit = new WheelHit { point = hits[0].point };
             return true;
         }
     }
