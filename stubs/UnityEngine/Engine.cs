@@ -75,7 +75,7 @@ namespace UnityEngine
             AfterFixedStep = null;
             Time.ResetState(); PlayerPrefs.DeleteAll(); Input.ResetState(); SceneManager.ResetState();
             Screen.width = 1280; Screen.height = 720; AudioListener.volume = 1;
-            RenderSettings.skybox = null; Random.InitState(1); RenderSettings.ResetState(); Physics.ResetState();
+            Random.InitState(1); RenderSettings.ResetState(); Physics.ResetState();
             UnityEngine.Advertisements.Advertisement.ResetState();
         }
 
