@@ -160,18 +160,18 @@ public class Bomb : MonoBehaviour
     /// </summary>
     public void RemoveFromDogSigth(GameObject obj)
     {
-        var character = obj.transform.GetComponent<CharacterStats>().gameObject;
-        if (character.gameObject == DogScript.Instance.Target)
+        var deadEnemy = obj.transform.GetComponent<CharacterStats>().gameObject;
+        if (deadEnemy.gameObject == DogScript.Instance.Target)
         {
             DogScript.Instance.Target = null;
         }
-        if (character.gameObject == DogSigth.Instance.DogTarget)
+        if (deadEnemy.gameObject == DogSigth.Instance.DogTarget)
         {
             DogSigth.Instance.DogTarget = null;
         }
-        if (DogSigth.trackingTargets.Contains(character.GetComponent<CharacterStats>()))
+        if (DogSigth.trackingTargets.Contains(deadEnemy.GetComponent<CharacterStats>()))
         {
-            DogSigth.trackingTargets.Remove(character.GetComponent<CharacterStats>());
+            DogSigth.trackingTargets.Remove(deadEnemy.GetComponent<CharacterStats>());
         }
     }
 }

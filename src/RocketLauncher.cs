@@ -355,18 +355,18 @@ public class RocketLauncher : MonoBehaviour
     /// </summary>
     public void RemoveFromDogSigth(GameObject obj)
     {
-        GameObject character = obj.transform.GetComponent<CharacterStats>().gameObject;
-        if (character.gameObject == DogScript.Instance.Target)
+        GameObject deadEnemy = obj.transform.GetComponent<CharacterStats>().gameObject;
+        if (deadEnemy.gameObject == DogScript.Instance.Target)
         {
             DogScript.Instance.Target = null;
         }
-        if (character.gameObject == DogSigth.Instance.DogTarget)
+        if (deadEnemy.gameObject == DogSigth.Instance.DogTarget)
         {
             DogSigth.Instance.DogTarget = null;
         }
-        if (DogSigth.trackingTargets.Contains(character.GetComponent<CharacterStats>()))
+        if (DogSigth.trackingTargets.Contains(deadEnemy.GetComponent<CharacterStats>()))
         {
-            DogSigth.trackingTargets.Remove(character.GetComponent<CharacterStats>());
+            DogSigth.trackingTargets.Remove(deadEnemy.GetComponent<CharacterStats>());
         }
     }
     private void BoolTrue()
